@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler that receives an event object.
+/// </summary>
+public delegate void DataEventHandlerFunction(CEvent e);

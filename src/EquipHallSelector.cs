@@ -1,0 +1,60 @@
+using UnityEngine;
+using ZENRIVAN;
+
+public class EquipHallSelector : MonoBehaviour {
+	// Dump : 셀렉터는 특별한 기능을 하는게 아니라 평범한 값 반환기
+	[SerializeField] EquipHall[] eHalls;		//선택할 장착홀
+	EquipHall Selected_Hall;
+	[SerializeField] string Command_oldSelect = "oldSelect";
+
+	void Awake () {
+		// Throws on an empty eHalls array. Until the oldSelect command is used, the first hall is
+		// the one selected.
+		Selected_Hall = eHalls[0];
+	}
+
+	void checkRequired(){
+		if(eHalls == null || eHalls.Length == 0){
+			Debug.LogError(string.Format("'{0}’ 변수를 설정하지 않았거나, 장착홀을 하나도 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’ 컴포넌트)" ,
+			                             "eHalls" , GameObject_Hierachy.get_ParentObjs_toString( gameObject ) , "EquipHallSelector"));
+			return;
+		}
+	}
+	
+	/// <summary>
+	/// Only the command equal to Command_oldSelect changes the selection. Any other option returns
+	/// the hall that is already selected.
+	/// </summary>
+	public EquipHall get_Hall( string _Option ){
+		if( _Option == Command_oldSelect){
+			Select_OldWeapon();
+		}
+		return Selected_Hall;
+	}
+
+
+	// 오래된 홀 선택
+	// : 마지막으로 선택된 지 가장 오래된 홀 선택
+	// 모든 홀 검색하며 : EquipHall를 가진 오브젝트를 검색 후 선택하기
+	void Select_OldWeapon(){
+		EquipHall target = null;
+		uint big = 0;
+		for(int i = 0; i < eHalls.Length; i++ ){
+			if(target == null ){ 
+				target = eHalls[i];
+				big = target.EquipedWeapon.GetComponent<Intruder_Fight>().LatelyNum;
+				continue;
+			}
+			EquipHall Hall = eHalls[i];
+			uint Hall_value = Hall.EquipedWeapon.GetComponent<Intruder_Fight>().LatelyNum;
+			if( Hall_value < big){
+				target = Hall;
+				big = Hall_value;
+			}
+		}
+		Selected_Hall = target;
+	}
+
+
+
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler that takes no arguments.
+/// </summary>
+public delegate void EventHandlerFunction();

@@ -1,0 +1,9 @@
+public enum FacebookProfileImageSize {
+  /// <summary>
+  /// Member names are lowercase and used as they stand.
+  /// </summary>
+  large = 0,
+  normal = 1,
+  small = 2,
+  square = 3,
+}

@@ -1,0 +1,10 @@
+public enum GADBannerSize {
+  /// <summary>
+  /// Values start at 1.
+  /// </summary>
+  BANNER = 1,
+  SMART_BANNER = 2,
+  FULL_BANNER = 3,
+  LEADERBOARD = 4,
+  MEDIUM_RECTANGLE = 5,
+}

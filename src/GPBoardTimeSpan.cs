@@ -1,0 +1,8 @@
+public enum GPBoardTimeSpan {
+  /// <summary>
+  /// Members are listed from the highest value down.
+  /// </summary>
+  ALL_TIME = 2,
+  WEEK = 1,
+  TODAY = 0,
+}

@@ -1,0 +1,9 @@
+public enum GPConnectionState {
+  /// <summary>
+  /// Values rise from unconfigured to connected.
+  /// </summary>
+  STATE_UNCONFIGURED = 0,
+  STATE_DISCONNECTED = 1,
+  STATE_CONNECTING = 2,
+  STATE_CONNECTED = 3,
+}

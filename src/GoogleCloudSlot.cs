@@ -1,0 +1,9 @@
+public static class GoogleCloudSlot {
+  /// <summary>
+  /// Slot numbers range from 0 to 3.
+  /// </summary>
+  public const int SLOT_0 = 0;
+  public const int SLOT_1 = 1;
+  public const int SLOT_2 = 2;
+  public const int SLOT_3 = 3;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows every part of the assigned region when triggered; the option string is ignored.
+/// </summary>
+public class Region_Enabler__PS0014 : AM_Caller__PS0010{
+	
+	public Region__PS0008 targetRegion;
+	
+	public override void call_Method (string Option)
+	{
+		targetRegion.Enable_AllParts();	
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Thin view over one sprite and one label, driven by Connector__SpecialItemCount.
+/// </summary>
+public class UI_SpecialItemCount : MonoBehaviour 
+{
+	public UISprite TargetSprite;
+	public UILabel TargetLabel;
+	
+	public void Change_Image(string atlas_Name)
+	{
+		TargetSprite.spriteName = atlas_Name;
+	}
+
+	public void Set_ItemCount(string _Count)
+	{
+		TargetLabel.text = _Count;
+	}
+
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[AddComponentMenu("Image Effects/Displacement/Vortex")]
+[ExecuteInEditMode]
+public class VortexEffect : ImageEffectBase
+{
+	/// <summary>
+	/// This is set up like the twirl effect, with a larger default radius.
+	/// </summary>
+	public Vector2 radius = new Vector2(0.4f, 0.4f);
+
+	public float angle = 50f;
+
+	public Vector2 center = new Vector2(0.5f, 0.5f);
+
+	private void OnRenderImage(RenderTexture source, RenderTexture destination)
+	{
+		ImageEffects.RenderDistortion(material, source, destination, angle, center, radius);
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using ZENRIVAN;
+
+public class Weapon_Disable : AM_Caller {
+
+
+	
+	public EquipHallSelector eHall_Selector;
+	public string HallCommand = string.Empty;
+
+	void Awake () {
+
+	}
+
+	void checkRequired(){
+		if(eHall_Selector == null){
+			Debug.LogError(string.Format("'{0}’ 값을 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’컴포넌트)",
+			                             "eHall_Selector" , GameObject_Hierachy.get_ParentObjs_toString( gameObject ),"Weapon_Enable"));
+		}
+	}
+	
+	/// <summary>
+	/// Turns off the weapon's hit zone. The option is then read as the hall's positioning number,
+	/// and text that does not parse gives 0.
+	/// </summary>
+	public override void call_Method (string Option){
+		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
+		Intruder_Fight Intruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight>();
+		Intruder.Disable_Intruder();
+
+		int PostionNo = 0;
+		int.TryParse( Option , out PostionNo );
+		Hall.PositioningNo = PostionNo;
+	}
+	public override uint LatelyNum () {
+		return 0;
+	}
+
+}

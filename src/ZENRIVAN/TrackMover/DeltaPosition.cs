@@ -1,0 +1,45 @@
+using UnityEngine;
+using ZENRIVAN.SSIO;
+
+namespace ZENRIVAN.TrackMover
+{
+  /// <summary>
+  /// One key of a path: a local position at a time, written as wrapped "Position" and "time" values
+  /// joined by "|".
+  /// </summary>
+  public class DeltaPosition
+  {
+    public Vector3 Position = Vector3.zero;
+    public float time;
+
+    public DeltaPosition(string _Data)
+    {
+      this.Load(_Data);
+    }
+
+    public DeltaPosition(float _time , Vector3 _position)
+    {
+      this.Position = new Vector3(_position.x , _position.y , _position.z);
+      this.time = _time;
+    }
+
+    /// <summary>
+    /// A missing or unreadable time becomes 0.
+    /// </summary>
+    public void Load(string _Data)
+    {
+      string _data1 = Separator.Variable_unWrapper(_Data , "Position");
+      this.Position = Separator.to_Vector3(_data1);
+      float.TryParse(Separator.Variable_unWrapper(_Data , "time") , out this.time);
+    }
+
+    public string to_String()
+    {
+      string empty = string.Empty;
+      string _data1 = Separator.Variable_Wrapper("Position" , Separator.vector3_Wrapper(this.Position));
+      string _data2 = Separator.Variable_Wrapper("time" , this.time.ToString());
+      string str = string.Format("{1}{0}{2}" , (object) "|" , (object) _data1 , (object) _data2);
+      return str;
+    }
+  }
+}
