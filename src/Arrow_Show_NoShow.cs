@@ -1,5 +1,4 @@
 using UnityEngine;
-using PS.AsyncLocate;
 
 public class Arrow_Show_NoShow : AM_Caller__PS0010 {
 	public GameObject ArrowObj;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Throws a dropped weapon upward by Upper, then brings it down to ground below while unwinding
 /// RotationCount turns around x.
 /// </summary>
-public class AttackedDropper__PS0014 : Dropper__PS0014 {
+public class AttackedDropper__PS0014 : Dropper {
 
     [HideInInspector]
     public GameObject DropStandardMarker;
@@ -127,7 +127,7 @@ public class AttackedDropper__PS0014 : Dropper__PS0014 {
     /// </summary>
     public bool get_Position(out Vector3 _Position , GameObject _ItemObj ) {
         // Only the first hit on the earth layer counts; RaycastAll returns hits in no set order.
-        int earthNo = LayerMask.NameToLayer (this.EarthLayer);
+        int earthNo = LayerMask.NameToLayer (EarthLayer);
         _Position = Vector3.zero;
         RaycastHit[] oHits = Physics.RaycastAll(this.DropStandardMarker.transform.position, Vector3.down);
         foreach (RaycastHit hit in oHits) {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class AutoDeath : MonoBehaviour 
 {
 	[SerializeField]
-	NamedList ref_EmemyList;
+	NamedList__PS0016 ref_EmemyList;
 
 	[SerializeField]
 	int ref_keyNo;
@@ -16,7 +16,7 @@ public class AutoDeath : MonoBehaviour
 
 	void Awake()
 	{
-		ref_EmemyList = NamedList.AddList(targetNameList_name);
+		ref_EmemyList = NamedList__PS0016.AddList(targetNameList_name);
 		ref_keyNo = ZENRIVAN.KeyReg.Manager.keyReg(targetKey); 
 	}	
 
@@ -30,7 +30,7 @@ public class AutoDeath : MonoBehaviour
 	/// </summary>
 	void Death()
 	{
-		List<NamedList.OneData_Infor> Iter_Infors =
+		List<ZENRIVAN.NamedList.OneData_Infor> Iter_Infors =
 			ref_EmemyList.get_InforList();
 		
 		foreach(var Iter in Iter_Infors)
@@ -51,8 +51,8 @@ public class AutoDeath : MonoBehaviour
 				Target = Parents[0];
 			}
 			
-			CharacterCombo cCombo =
-				Target.GetComponent<CharacterCombo>();
+			CharacterCombo__PS0006 cCombo =
+				Target.GetComponent<CharacterCombo__PS0006>();
 			
 			if( cCombo == null)
 				continue;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PS.AsyncLocate;
 using ZENRIVAN.KeyValue;
 using ZENRIVAN.KeyReg;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZENRIVAN.F;
 using ZENRIVAN;
 using ZENRIVAN.KeyValue;
 using CharacterCombo = ZENRIVAN.CharacterCombo;

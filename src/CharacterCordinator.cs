@@ -43,86 +43,86 @@ public class CharacterCordinator : MonoBehaviour
 
 	void Add_Comp_to_MainObj()
 	{
-		gameObject.AddComponent("CharacterCombo");
-		gameObject.AddComponent("CC_Method_Action");
-		gameObject.AddComponent("CC_Method_Mover");
-		gameObject.AddComponent("CC_Method_Waiter");
-		gameObject.AddComponent("CC_Method_Rotator");
-		gameObject.AddComponent("CC_Method_TrackMover");
-		gameObject.AddComponent("TrackMoverPlayer");
-		gameObject.AddComponent("Region_Fight");
-		gameObject.AddComponent("EquipmentSystem");
-		gameObject.AddComponent("CC_Method_AnimEvent");
-		gameObject.AddComponent("CharacterPhysics");
-		gameObject.AddComponent("CC_Method_Effect");
-		gameObject.AddComponent("UniqueNaming");
-		gameObject.AddComponent("keyValue_Calculator");
+		gameObject.AddComponent("CharacterCombo__PS0006");
+		gameObject.AddComponent("CC_Method_Action__PS0006");
+		gameObject.AddComponent("CC_Method_Mover__PS0006");
+		gameObject.AddComponent("CC_Method_Waiter__PS0006");
+		gameObject.AddComponent("CC_Method_Rotator__PS0006");
+		gameObject.AddComponent("CC_Method_TrackMover__PS0006");
+		gameObject.AddComponent("TrackMoverPlayer__PS0007");
+		gameObject.AddComponent("Region_Fight__PS0014");
+		gameObject.AddComponent("EquipmentSystem__PS0009");
+		gameObject.AddComponent("CC_Method_AnimEvent__PS0006");
+		gameObject.AddComponent("CharacterPhysics__PS0007");
+		gameObject.AddComponent("CC_Method_Effect__PS0006");
+		gameObject.AddComponent("UniqueNaming__PS0000");
+		gameObject.AddComponent("keyValue_Calculator__PS0014");
 		// The Rigidbody is added here so the rigidbody accessor below can find it.
 		gameObject.AddComponent("Rigidbody");
 	}
 
 	void Add_Comp_to_AnimObj()
 	{
-		Obj_hadAnim.AddComponent("CharacterAction");
-		Obj_hadAnim.AddComponent("CA_ListSet");
+		Obj_hadAnim.AddComponent("CharacterAction__PS0004");
+		Obj_hadAnim.AddComponent("CA_ListSet__PS0004");
 		// Two CA_ListSet components are added.
-		Obj_hadAnim.AddComponent("CA_ListSet");
-		Obj_hadAnim.AddComponent("ActionMethod");
+		Obj_hadAnim.AddComponent("CA_ListSet__PS0004");
+		Obj_hadAnim.AddComponent("ActionMethod__PS0010");
 	}
 
 	void Set_Comp_underMainObj()
 	{
-		CharacterCombo cCombo =
-			GetComponentInChildren<CharacterCombo>();
+		CharacterCombo__PS0006 cCombo =
+			GetComponentInChildren<CharacterCombo__PS0006>();
 		
 		cCombo.cAction =
-			GetComponentInChildren<CharacterAction>();
+			GetComponentInChildren<CharacterAction__PS0004>();
 		cCombo.aMethod =
-			GetComponentInChildren<ActionMethod>();
+			GetComponentInChildren<ActionMethod__PS0010>();
 
-		CC_Method_Action cAction=
-			GetComponentInChildren<CC_Method_Action>();
+		CC_Method_Action__PS0006 cAction=
+			GetComponentInChildren<CC_Method_Action__PS0006>();
 		cAction.action =
-			GetComponentInChildren<CharacterAction>();
+			GetComponentInChildren<CharacterAction__PS0004>();
 		
-		CC_Method_TrackMover cTrackMover =
-			GetComponentInChildren<CC_Method_TrackMover>();
+		CC_Method_TrackMover__PS0006 cTrackMover =
+			GetComponentInChildren<CC_Method_TrackMover__PS0006>();
 		cTrackMover.tmPalyer =
-			GetComponentInChildren<TrackMoverPlayer>();
+			GetComponentInChildren<TrackMoverPlayer__PS0007>();
 		cTrackMover.cAction =
-			GetComponentInChildren<CharacterAction>();
+			GetComponentInChildren<CharacterAction__PS0004>();
 		cTrackMover.cPhy =
-			GetComponentInChildren<CharacterPhysics>();
+			GetComponentInChildren<CharacterPhysics__PS0007>();
 		
-		Region_Fight rf =
-			GetComponentInChildren<Region_Fight>();
+		Region_Fight__PS0014 rf =
+			GetComponentInChildren<Region_Fight__PS0014>();
 		// The region takes this object's name.
 		rf.RegionName = this.name;
 		rf.cCombo =
-			GetComponentInChildren<CharacterCombo>();
+			GetComponentInChildren<CharacterCombo__PS0006>();
 		
-		EquipmentSystem eSystem =
-			GetComponentInChildren<EquipmentSystem>();
+		EquipmentSystem__PS0009 eSystem =
+			GetComponentInChildren<EquipmentSystem__PS0009>();
 		eSystem.cCombo =
-			GetComponentInChildren<CharacterCombo>();
+			GetComponentInChildren<CharacterCombo__PS0006>();
 		
 		
-		CC_Method_AnimEvent cAnimEvent =
-			GetComponentInChildren<CC_Method_AnimEvent>();
+		CC_Method_AnimEvent__PS0006 cAnimEvent =
+			GetComponentInChildren<CC_Method_AnimEvent__PS0006>();
 		
 		cAnimEvent.aMethod =
-			GetComponentInChildren<ActionMethod>();
+			GetComponentInChildren<ActionMethod__PS0010>();
 		
-		CC_Method_Effect cEffect =
-			GetComponentInChildren<CC_Method_Effect>();
+		CC_Method_Effect__PS0006 cEffect =
+			GetComponentInChildren<CC_Method_Effect__PS0006>();
 		cEffect.MainObj = gameObject;
 		cEffect.cCombo =
-			GetComponentInChildren<CharacterCombo>();
+			GetComponentInChildren<CharacterCombo__PS0006>();
 		
-		keyValue_Calculator kvCalcul =
-			GetComponentInChildren<keyValue_Calculator>();
+		keyValue_Calculator__PS0014 kvCalcul =
+			GetComponentInChildren<keyValue_Calculator__PS0014>();
 		kvCalcul.cCombo =
-			GetComponentInChildren<CharacterCombo>();
+			GetComponentInChildren<CharacterCombo__PS0006>();
 		
 		
 		// Rotation on all axes is frozen so physics cannot tip the character over.
@@ -134,11 +134,11 @@ public class CharacterCordinator : MonoBehaviour
 
 	void Set_Comp_AnimMainObj()
 	{
-		ActionMethod aMethod =
-			GetComponentInChildren<ActionMethod>();
+		ActionMethod__PS0010 aMethod =
+			GetComponentInChildren<ActionMethod__PS0010>();
 		
 		aMethod.cAction =
-			GetComponentInChildren<CharacterAction>();
+			GetComponentInChildren<CharacterAction__PS0004>();
 		
 		aMethod.MainObj = gameObject;
 		

@@ -23,7 +23,7 @@ public class CharacterFinder : MonoBehaviour
 
     private void Finder()
     {
-        List<NamedList.OneData_Infor> list = this.HeroList.get_InforList();
+        List<ZENRIVAN.NamedList.OneData_Infor> list = this.HeroList.get_InforList();
         // This runs again every LateUpdate until the list holds at least one hero.
         if (list.Count != 0)
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZENRIVAN.EventSystem;
 
 /// <summary>
 /// This component has empty Start and Update methods.

@@ -5,7 +5,7 @@ using ZENRIVAN.KeyReg;
 public class Connector__Gameover : MonoBehaviour 
 {
 	public GameObject prefab_GameOverUI;
-	public CharacterCombo cCombo;
+	public CharacterCombo__PS0006 cCombo;
 	public float DelayTime =10;
     public string CordinatorSceneName = "GameCordinatorView";
 
@@ -46,7 +46,7 @@ public class Connector__Gameover : MonoBehaviour
 		Instantiate(prefab_GameOverUI);
 
         // The death branch runs once, because ref_isDeath stops any later check.
-        ItemDropper.ClearDropper();
+        ItemDropper__PS0025.ClearDropper();
         ref_isDeath = true;
 	}
 

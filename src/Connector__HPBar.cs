@@ -5,7 +5,7 @@ using ZENRIVAN;
 public class Connector__HPBar : MonoBehaviour 
 {
 	public GameObject prefab_HPBar;
-	public CharacterCombo cCombo;
+	public CharacterCombo__PS0006 cCombo;
 
 	public GameObject MakerObj;
 

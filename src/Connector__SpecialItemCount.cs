@@ -6,7 +6,7 @@ using ZENRIVAN.KeyReg;
 public class Connector__SpecialItemCount : MonoBehaviour 
 {
 	public GameObject prefab_SpecialItemCount;
-	public CharacterCombo cCombo;
+	public CharacterCombo__PS0006 cCombo;
 
 	public string KeyName_ICount = "Special_ItemCount";
 	public string ItemImageName = "Sniper Stance Adjust";

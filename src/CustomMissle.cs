@@ -40,10 +40,10 @@ public class CustomMissle : MonoBehaviour {
 
 
 
-	[SerializeField] Intruder_Fight fIntruder;
-	[SerializeField] IntruderOption iOption;
+	[SerializeField] Intruder_Fight__PS0014 fIntruder;
+	[SerializeField] IntruderOption__PS0008 iOption;
 
-	public Region_Fight fRegion;
+	public Region_Fight__PS0014 fRegion;
 	[SerializeField] float Speed = 0.1f;
 	/// <summary>
 	/// A negative LifeTime disables the timed self-destroy.
@@ -157,7 +157,7 @@ public class CustomMissle : MonoBehaviour {
 		// With isFollowTraget set, a Follower keeps the marker on the target. Without it, the
 		// marker stays at the target's position at fire time.
 		if(isFollowTraget){
-			Follower follwer =DestinationMaker.gameObject.AddComponent<Follower>();
+			Follower__PS0014 follwer =DestinationMaker.gameObject.AddComponent<Follower__PS0014>();
 			follwer.StartFollowing(_target);
 		}
 	}

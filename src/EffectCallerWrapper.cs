@@ -4,8 +4,8 @@ using ZENRIVAN.KeyReg;
 
 public class EffectCallerWrapper : MonoBehaviour {
 
-	public CharacterCombo cCombo;
-	public EffectCaller eCaller;
+	public CharacterCombo__PS0006 cCombo;
+	public EffectCaller__PS0015 eCaller;
 	Cluster kvCluster;
 
 	int myKey;

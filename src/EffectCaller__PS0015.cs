@@ -39,11 +39,11 @@ public class EffectCaller__PS0015 : MonoBehaviour{
 		// unknown parent name just leaves the spawn unparented.
 		PlaySound(_soundName, get_Maker(_MakerName).transform.position, get_Maker(_parentMakerName));
 	}
-	public void PlaySound(string _soundName, string _MakerName, GameObject _parent)
+	public void PlaySound(string _soundName, string _MakerName, GameObject _parent = null)
 	{
 		PlaySound(_soundName, get_Maker(_MakerName).transform.position, _parent);
 	}
-	public void PlaySound(string _soundName, Vector3 _position, GameObject _parent)
+	public void PlaySound(string _soundName, Vector3 _position, GameObject _parent = null)
 	{
 		// If no clip matches the name, go is null and the parent assignment below throws when a
 		// parent is given.
@@ -59,11 +59,11 @@ public class EffectCaller__PS0015 : MonoBehaviour{
 	{
 		PlayEffect(_effectName, get_Maker(_MakerName).transform.position, get_Maker(_parentMakerName));
 	}
-	public void PlayEffect(string _effectName, string _MakerName, GameObject _parent)
+	public void PlayEffect(string _effectName, string _MakerName, GameObject _parent = null)
 	{
 		PlayEffect(_effectName, get_Maker(_MakerName).transform.position, _parent);
 	}
-	public void PlayEffect(string _effectName, Vector3 _position, GameObject _parent)
+	public void PlayEffect(string _effectName, Vector3 _position, GameObject _parent = null)
 	{
 		// An unknown effect name passes null to Instantiate, which fails.
 		GameObject go = (GameObject)Instantiate(get_Effect(_effectName),_position,

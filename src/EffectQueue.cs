@@ -1,7 +1,7 @@
 using UnityEngine;
 using ZENRIVAN;
 
-public class EffectQueue : AM_Caller {
+public class EffectQueue : AM_Caller__PS0010 {
 	// 단순이펙트 생성 큐
 	public EquipHallSelector eHall_Selector;
 	public string HallCommand = string.Empty;
@@ -22,17 +22,17 @@ public class EffectQueue : AM_Caller {
 	/// </summary>
 	public override void call_Method (string Option){
 		if(string.IsNullOrEmpty(Option) ){ return; }
-		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
-		Object_Effects Effect_Q = Hall.EquipedWeapon.GetComponent<Object_Effects>();
+		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
+		Object_Effects__PS0024 Effect_Q = Hall.EquipedWeapon.GetComponent<Object_Effects__PS0024>();
 		Effect_Q.Effect_Que(Option);
 	}
 
 	public override uint LatelyNum () {
-		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
+		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
 		// An empty hall reports 0.
 		if( Hall.EquipedWeapon == null ){ return 0;}
 
-		Intruder_Fight fIntruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight>();
+		Intruder_Fight__PS0014 fIntruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>();
 		return fIntruder.LatelyNum;
 	}
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
-using ZENRIVAN.Max.LoopBox__PS0091;
 using ZENRIVAN;
 using ZENRIVAN.KeyValue;
-using ZENRIVAN.AnimCombo;
 
 /// <summary>
 /// 이펙트와 사운드를 출력하고 그 중 이펙트 정지를 담당하는 아이캐스터.

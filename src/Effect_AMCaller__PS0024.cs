@@ -52,4 +52,8 @@ public class Effect_AMCaller__PS0024 : AM_Caller__PS0010 {
 
 		return Result;
 	}
+
+	public override uint LatelyNum () {
+		return 0;
+	}
 }

@@ -3,8 +3,8 @@ using ZENRIVAN;
 
 public class EquipHallSelector : MonoBehaviour {
 	// Dump : 셀렉터는 특별한 기능을 하는게 아니라 평범한 값 반환기
-	[SerializeField] EquipHall[] eHalls;		//선택할 장착홀
-	EquipHall Selected_Hall;
+	[SerializeField] EquipHall__PS0009[] eHalls;		//선택할 장착홀
+	EquipHall__PS0009 Selected_Hall;
 	[SerializeField] string Command_oldSelect = "oldSelect";
 
 	void Awake () {
@@ -25,7 +25,7 @@ public class EquipHallSelector : MonoBehaviour {
 	/// Only the command equal to Command_oldSelect changes the selection. Any other option returns
 	/// the hall that is already selected.
 	/// </summary>
-	public EquipHall get_Hall( string _Option ){
+	public EquipHall__PS0009 get_Hall( string _Option ){
 		if( _Option == Command_oldSelect){
 			Select_OldWeapon();
 		}
@@ -37,16 +37,16 @@ public class EquipHallSelector : MonoBehaviour {
 	// : 마지막으로 선택된 지 가장 오래된 홀 선택
 	// 모든 홀 검색하며 : EquipHall를 가진 오브젝트를 검색 후 선택하기
 	void Select_OldWeapon(){
-		EquipHall target = null;
+		EquipHall__PS0009 target = null;
 		uint big = 0;
 		for(int i = 0; i < eHalls.Length; i++ ){
 			if(target == null ){ 
 				target = eHalls[i];
-				big = target.EquipedWeapon.GetComponent<Intruder_Fight>().LatelyNum;
+				big = target.EquipedWeapon.GetComponent<Intruder_Fight__PS0014>().LatelyNum;
 				continue;
 			}
-			EquipHall Hall = eHalls[i];
-			uint Hall_value = Hall.EquipedWeapon.GetComponent<Intruder_Fight>().LatelyNum;
+			EquipHall__PS0009 Hall = eHalls[i];
+			uint Hall_value = Hall.EquipedWeapon.GetComponent<Intruder_Fight__PS0014>().LatelyNum;
 			if( Hall_value < big){
 				target = Hall;
 				big = Hall_value;

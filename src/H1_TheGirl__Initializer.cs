@@ -4,8 +4,8 @@ using System;
 public class H1_TheGirl__Initializer : MonoBehaviour 
 {
 	public basicWeapon basicWeapon;
-	public EquipmentSystem eSystem;
-	public Region[] OwnerRegions;
+	public EquipmentSystem__PS0009 eSystem;
+	public Region__PS0008[] OwnerRegions;
 
 	public GameObject CharacterControlerPrefab;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ZENRIVAN;
-using ZENRIVAN.AnimCombo;
 using ZENRIVAN.KeyValue;
 using System;
 

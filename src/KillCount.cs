@@ -8,14 +8,14 @@ public class KillCount : MonoBehaviour
 	public string death_Value= "0";
 
 	[SerializeField]
-	CharacterCombo ref_cCombo;
+	CharacterCombo__PS0006 ref_cCombo;
 
 	[SerializeField]
 	int ref_KeyNO_HP;
 
 	void Start()
 	{
-		ref_cCombo = GetComponent<CharacterCombo>();
+		ref_cCombo = GetComponent<CharacterCombo__PS0006>();
 		ref_KeyNO_HP = Manager.keyReg(key_HP);
 	}
 

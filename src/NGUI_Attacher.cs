@@ -24,7 +24,7 @@ public class NGUI_Attacher : MonoBehaviour {
     if(string.IsNullOrEmpty(uiRootName)) {
       Debug.LogError(
         string.Format("{0}컴포넌트 ({1} 게임오브젝트 속)에 값을 지정하지 안았습니다.", 
-        typeof(FightButtons__Interface_1).Name,
+        typeof(NGUI_Attacher).Name,
         name,
         "uiRootName")
       );

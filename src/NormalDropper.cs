@@ -5,7 +5,7 @@ public class NormalDropper : Dropper {
 
 	// 재료지정
 	[HideInInspector]public GameObject DropStandardMarker;
-	[HideInInspector]public Runner runner;
+	[HideInInspector]public Runner__PS0013 runner;
 
 
 	/// <summary>
@@ -58,9 +58,9 @@ public class NormalDropper : Dropper {
 	/// dropper. That way it stays where it was but no longer follows the item.
 	/// </summary>
 	bool search_Comps(GameObject _ItemObj){
-		DropMaker Maker = _ItemObj.GetComponentInChildren<DropMaker>( );
+		DropMaker__PS0014 Maker = _ItemObj.GetComponentInChildren<DropMaker__PS0014>( );
 		if(Maker == null){ return false; }
-		runner = _ItemObj.GetComponentInChildren<Runner>();
+		runner = _ItemObj.GetComponentInChildren<Runner__PS0013>();
 		if(runner == null){ return false; }
 
 		DropStandardMarker = new GameObject("Standard Maker");

@@ -12,4 +12,8 @@ public class Region_Disabler__PS0014 : AM_Caller__PS0010{
 		targetRegion.Disable_AllParts();	
 	}
 	
+
+	public override uint LatelyNum () {
+		return 0;
+	}
 }

@@ -11,4 +11,8 @@ public class Region_Enabler__PS0014 : AM_Caller__PS0010{
 	{
 		targetRegion.Enable_AllParts();	
 	}
+
+	public override uint LatelyNum () {
+		return 0;
+	}
 }

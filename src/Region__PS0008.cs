@@ -1,4 +1,4 @@
-using PS.GlobalMethod;
+using ZENRIVAN.GlobalMethod;
 using UnityEngine;
 
 /// <summary>

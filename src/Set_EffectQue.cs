@@ -1,7 +1,7 @@
 using UnityEngine;
 using ZENRIVAN;
 
-public class Set_EffectQue : AM_Caller {
+public class Set_EffectQue : AM_Caller__PS0010 {
 	public EquipHallSelector eHall_Selector;
 	
 	[SerializeField] SetEffectType_Kind SetEffectType;
@@ -27,8 +27,8 @@ public class Set_EffectQue : AM_Caller {
 	/// </summary>
 	public override void call_Method (string Option){
 		if(string.IsNullOrEmpty(Option) ){ return; }
-		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
-		Intruder_Fight Intruder = Hall.EquipedWeapon.GetComponent<Intruder_Fight>();
+		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
+		Intruder_Fight__PS0014 Intruder = Hall.EquipedWeapon.GetComponent<Intruder_Fight__PS0014>();
 
 		switch(SetEffectType){
 		case SetEffectType_Kind.HitEffect :
@@ -41,10 +41,10 @@ public class Set_EffectQue : AM_Caller {
 	}
 	
 	public override uint LatelyNum () {
-		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
+		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
 		if( Hall.EquipedWeapon == null ){ return 0;}
 		
-		Intruder_Fight fIntruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight>();
+		Intruder_Fight__PS0014 fIntruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>();
 		return fIntruder.LatelyNum;
 	}
 }

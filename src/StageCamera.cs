@@ -8,13 +8,13 @@ public class StageCamera : MonoBehaviour
 
 	public Vector3 Distance_FromHero=Vector3.zero;
 
-	NamedList HeroList;
+	NamedList__PS0016 HeroList;
 
 	GameObject HeroObj;
 
 	void Awake()
 	{
-		HeroList =  NamedList.AddList(HeroListName);
+		HeroList =  NamedList__PS0016.AddList(HeroListName);
 	}
 
 	void LateUpdate()
@@ -42,7 +42,7 @@ public class StageCamera : MonoBehaviour
 	
 	void FindHero()
 	{
-		List<NamedList.OneData_Infor> _list= 
+		List<ZENRIVAN.NamedList.OneData_Infor> _list= 
 			HeroList.get_InforList();
 
 		if(_list.Count == 0)

@@ -23,14 +23,14 @@ public class StageCleaner : MonoBehaviour
 		// follow.
 		del_kvtrigger();
 
-        ItemDropper.ClearDropper();
-        StageCordinator.ClearCordinator();
+        ItemDropper__PS0025.ClearDropper();
+        StageCordinator__PS0025.ClearCordinator();
 	}
 
 	void del_kvtrigger()
 	{
-		NamedList namedList= NamedList.AddList(EnemyNameList_Key);
-		List<NamedList.OneData_Infor> IterList= namedList.get_InforList();
+		NamedList__PS0016 namedList= NamedList__PS0016.AddList(EnemyNameList_Key);
+		List<ZENRIVAN.NamedList.OneData_Infor> IterList= namedList.get_InforList();
 		
 		foreach(var Iter in IterList)
 		{
@@ -46,7 +46,7 @@ public class StageCleaner : MonoBehaviour
 				Target = parents[0];
 			}
 			
-			kvTrigger[] _rmvthis =Target.GetComponentsInChildren<kvTrigger>();
+			kvTrigger__PS0025[] _rmvthis =Target.GetComponentsInChildren<kvTrigger__PS0025>();
 			
 			foreach(var Iter2 in _rmvthis)
 			{

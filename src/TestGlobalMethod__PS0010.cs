@@ -4,7 +4,7 @@ public class TestGlobalMethod__PS0010 : MonoBehaviour {
   static TestGlobalMethod__PS0010() {
     // The static constructor registers the method when the type is first used, not when the scene
     // loads.
-    ZENRIVAN.GlobalMethod.Manager<int>.Reg_Method("TestGlobalMethod", false, globalMethod);
+    ZENRIVAN.GlobalMethod.Manager<int>.Reg_Method("TestGlobalMethod", false, new ActionMethod__PS0010.Del_eventMethod(globalMethod));
   }
   
 	/**************************/

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZENRIVAN;
-using ZENRIVAN.Save;
-using ZENRIVAN.Event;
-using ZENRIVAN.EventSystem;
 using ZENRIVAN.TrackMover;
 
 /// <summary>

@@ -40,7 +40,7 @@ public class UI_Go : MonoBehaviour {
 		// s.
 		ref_oneCycleTime = blinkTime * blinkCount * 2 + sleepTime;
 
-		ref_showString = ZENRIVAN.AsyncLocate.Localization__PS0027.getData(key_Sheet, key_row);
+		ref_showString = Localization__PS0027.getData(key_Sheet, key_row);
 	}
 
 	void LateUpdate () {
@@ -57,7 +57,7 @@ public class UI_Go : MonoBehaviour {
 				foreach (string tempCmd in EffectCmds) {
 					string recontroll_Pos_Cmd = Change_Position(tempCmd , mySpotPosition);
 					recontroll_Pos_Cmd = Change_MainObjectName(recontroll_Pos_Cmd);
-					ZENRIVAN.AsyncLocate.GlobalCommand__PS0023.executeCommand(recontroll_Pos_Cmd);
+					GlobalCommand__PS0023.executeCommand(recontroll_Pos_Cmd);
 					ref_soundString = recontroll_Pos_Cmd;
 				}
 			}

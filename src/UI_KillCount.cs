@@ -29,7 +29,7 @@ public class UI_KillCount : MonoBehaviour {
 		
 		_Global_KillCount = this;
 
-		ref_KillCountMent = ZENRIVAN.AsyncLocate.Localization__PS0027.getData(Label_SheetName , Label_ColumnName);
+		ref_KillCountMent = Localization__PS0027.getData(Label_SheetName , Label_ColumnName);
 		Show_killCount();
 	}
 	

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PS.AsyncLocate;
 
 public class UI_LableChanger : OneData__PS0016 {
 	[SerializeField]
@@ -50,7 +49,7 @@ public class UI_LableChanger : OneData__PS0016 {
 		if (targetLabel == null) {
 			return;
 		}
-		targetLabel.text = ZENRIVAN.AsyncLocate.Localization__PS0027.getData(key_Sheet , key_row);
+		targetLabel.text = Localization__PS0027.getData(key_Sheet , key_row);
 	}
 
 	void checkRequired() {

@@ -55,7 +55,7 @@ public class UI_MiniMap : MonoBehaviour
 		// empty when this starts.
 		if(ref_HeroCharacter == null)
 		{
-			NamedList ref_Heroes= NamedList.AddList(HeroNameList);
+			NamedList__PS0016 ref_Heroes= NamedList__PS0016.AddList(HeroNameList);
 			var ref_infors = ref_Heroes.get_InforList();
 			if(ref_infors.Count == 0)
 				return;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using ZENRIVAN;
 
-public class Weapon_Disable : AM_Caller {
+public class Weapon_Disable : AM_Caller__PS0010 {
 
 
 	
@@ -24,8 +24,8 @@ public class Weapon_Disable : AM_Caller {
 	/// and text that does not parse gives 0.
 	/// </summary>
 	public override void call_Method (string Option){
-		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
-		Intruder_Fight Intruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight>();
+		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
+		Intruder_Fight__PS0014 Intruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>();
 		Intruder.Disable_Intruder();
 
 		int PostionNo = 0;

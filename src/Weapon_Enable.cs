@@ -6,9 +6,9 @@ using ZENRIVAN.KeyValue;
 
 // Search : Intruder_Fight
 
-public class Weapon_Enable : AM_Caller {
-	public CharacterCombo cCombo;
-	public IntruderOption iOption;
+public class Weapon_Enable : AM_Caller__PS0010 {
+	public CharacterCombo__PS0006 cCombo;
+	public IntruderOption__PS0008 iOption;
 	[SerializeField] int KeyNum;
 
 	public string targetKey = "AttackOption";
@@ -62,7 +62,7 @@ public class Weapon_Enable : AM_Caller {
 	/// read through get_data. When the separator is present, all three fields are needed.
 	/// </summary>
 	public override void call_Method (string Option){
-		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
+		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
 
 		// 회수 정리
 		// 홀번호
@@ -82,7 +82,7 @@ public class Weapon_Enable : AM_Caller {
 		}
 		
 
-		Intruder_Fight Intruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight>();
+		Intruder_Fight__PS0014 Intruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>();
 		Intruder.Enable_Intruder( iOption , Pasting );
 
 		int HallNum = 0;
@@ -127,10 +127,10 @@ public class Weapon_Enable : AM_Caller {
 	}
 
 	public override uint LatelyNum () {
-		EquipHall Hall = eHall_Selector.get_Hall( HallCommand );
+		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
 		if( Hall.EquipedWeapon == null ){ return 0;}
 		
-		Intruder_Fight fIntruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight>();
+		Intruder_Fight__PS0014 fIntruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>();
 		return fIntruder.LatelyNum;
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ZENRIVAN.NamedList;
-using PS.Damage;
 using ZENRIVAN.KeyReg;
 
 public class toTarget_zse__PS0017 : Plan__PS0017

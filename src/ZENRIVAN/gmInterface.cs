@@ -77,6 +77,11 @@ namespace ZENRIVAN
 			}
 		}
 		
+		/// <summary> A method object that the "GlobalMethods" config names by its type. </summary>
+		public interface gmInterface
+		{
+		}
+		
 		public class gMethod
 		{
 			private const string globalKey = "%^& GlobalMethod %^&";

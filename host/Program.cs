@@ -1,0 +1,101 @@
+// The start: does Unity's part for the game's scripts. It registers what the code loads by name,
+// loads the first stage, runs one frame per line of standard input, and prints the scene at the end.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace Start
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			Game.Open(args.Length > 0 ? args[0] : Game.FirstStage);
+			string line;
+			while (!Application.quitRequested && (line = Console.In.ReadLine()) != null)
+				Game.Frame(line);
+			Console.WriteLine(Game.Dump());
+			return 0;
+		}
+	}
+
+	/// <summary> What the start and the tests share: the registries, the scenes and one frame of input. </summary>
+	public static partial class Game
+	{
+		public const string FirstStage = "Stage1";
+
+		/// <summary> The repo's Assets folder, found upward from the program's folder. </summary>
+		public static string AssetsPath()
+		{
+			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+				if (Directory.Exists(Path.Combine(d.FullName, "Assets", "Resources"))) return Path.Combine(d.FullName, "Assets");
+			throw new DirectoryNotFoundException("Assets/Resources not found above " + AppContext.BaseDirectory);
+		}
+
+		/// <summary> Engine state anew, the paths set, everything the code loads by name registered. </summary>
+		public static void Setup()
+		{
+			Host.Reset();
+			Application.dataPath = AssetsPath();
+			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "persistent-" + Environment.ProcessId);
+			Directory.CreateDirectory(Application.persistentDataPath);
+			RegisterData();
+			RegisterCharacters();
+			RegisterFight();
+			RegisterStage();
+			RegisterScreen();
+		}
+
+		public static void Open(string scene)
+		{
+			Setup();
+			Host.LoadScene(scene);
+		}
+
+		static partial void RegisterData();
+		static partial void RegisterCharacters();
+		static partial void RegisterFight();
+		static partial void RegisterStage();
+		static partial void RegisterScreen();
+
+		/// <summary>
+		/// One frame. The line's words are the keys held ("d", ",", "escape"), or: click:TEXT (a GUI button),
+		/// press:NAME and release:NAME (an NGUI button), touch:X,Y (a touch at screen pixels).
+		/// </summary>
+		public static void Frame(string line)
+		{
+			string[] words = (line ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			Input.SetKeys(words.Where(w => !w.Contains(":") || w == ":"));
+			Input.SetTouches(words.Where(w => w.StartsWith("touch:")).Select(w => w.Substring(6).Split(','))
+				.Select(p => new Vector2(float.Parse(p[0]), float.Parse(p[1]))).ToArray());
+			foreach (string w in words.Where(w => w.StartsWith("click:"))) GUI.Click(w.Substring(6).Replace('_', ' '));
+			foreach (string w in words.Where(w => w.StartsWith("press:"))) UIButtonMessage.Press(w.Substring(6), true);
+			foreach (string w in words.Where(w => w.StartsWith("release:"))) UIButtonMessage.Press(w.Substring(8), false);
+			Host.Step();
+		}
+
+		/// <summary> The renderer's stand-in: the scene as text. </summary>
+		public static string Dump()
+		{
+			System.Text.StringBuilder b = new System.Text.StringBuilder();
+			b.AppendLine("== Scene '" + Application.loadedLevelName + "' after " + Host.frameCount + " frames");
+			foreach (GameObject g in Host.Objects.Where(g => g.transform.parent == null)) DumpTree(b, g.transform, 0);
+			b.AppendLine("== GUI");
+			foreach (string d in GUI.drawn) b.AppendLine(d);
+			b.AppendLine("== Handed to the renderer");
+			foreach (string d in Graphics.handed.Skip(Math.Max(0, Graphics.handed.Count - 5))) b.AppendLine(d);
+			b.AppendLine("== Sounds played: " + string.Join(", ", AudioSource.played));
+			return b.ToString();
+		}
+
+		static void DumpTree(System.Text.StringBuilder b, Transform t, int depth)
+		{
+			b.Append(new string(' ', depth * 2)).Append(t.name).Append(' ').Append(t.position.ToString());
+			UILabel label = t.GetComponent<UILabel>();
+			if (label != null) b.Append(" label \"").Append(label.text).Append('"');
+			b.AppendLine();
+			for (int i = 0; i < t.childCount; i++) DumpTree(b, t.GetChild(i), depth + 1);
+		}
+	}
+}

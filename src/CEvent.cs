@@ -1,0 +1,6 @@
+/// <summary>
+/// Event object handed to a DataEventHandlerFunction.
+/// </summary>
+public class CEvent
+{
+}
