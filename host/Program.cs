@@ -25,12 +25,12 @@ namespace Start
 	{
 		public const string FirstStage = "Stage1";
 
-		/// <summary> The repo's Assets folder, found upward from the program's folder. </summary>
+		/// <summary> The repo's Assets folder (the repo's folder is written into the build). </summary>
 		public static string AssetsPath()
 		{
-			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-				if (Directory.Exists(Path.Combine(d.FullName, "Assets", "Resources"))) return Path.Combine(d.FullName, "Assets");
-			throw new DirectoryNotFoundException("Assets/Resources not found above " + AppContext.BaseDirectory);
+			string root = typeof(Game).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
+				.Cast<System.Reflection.AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
+			return Path.GetFullPath(Path.Combine(root, "Assets")).Replace('\\', '/');
 		}
 
 		/// <summary> Engine state anew, the paths set, everything the code loads by name registered. </summary>
@@ -42,9 +42,11 @@ namespace Start
 			Directory.CreateDirectory(Application.persistentDataPath);
 			RegisterData();
 			RegisterCharacters();
+			RegisterMotion();
 			RegisterFight();
-			RegisterStage();
+			RegisterWorld();
 			RegisterScreen();
+			RegisterStage();
 		}
 
 		public static void Open(string scene)
@@ -53,11 +55,14 @@ namespace Start
 			Host.LoadScene(scene);
 		}
 
+		// Each area registers what its code loads by name in a file of its own (host/<Area>.cs).
 		static partial void RegisterData();
 		static partial void RegisterCharacters();
+		static partial void RegisterMotion();
 		static partial void RegisterFight();
-		static partial void RegisterStage();
+		static partial void RegisterWorld();
 		static partial void RegisterScreen();
+		static partial void RegisterStage();
 
 		/// <summary>
 		/// One frame. The line's words are the keys held ("d", ",", "escape"), or: click:TEXT (a GUI button),

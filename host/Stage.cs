@@ -1,5 +1,5 @@
 // The first stage scene, built from the game's own classes with their inspector values set, the way
-// the scene file would have them.
+// the scene file would have them. Each area adds its part in its own file (host/<Area>.cs).
 using UnityEngine;
 
 namespace Start
@@ -13,7 +13,15 @@ namespace Start
 
 		static void BuildStage()
 		{
-			new GameObject("Stage");
+			StageWorld();
+			StageCharacters();
+			StageFight();
+			StageScreen();
 		}
+
+		static partial void StageWorld();
+		static partial void StageCharacters();
+		static partial void StageFight();
+		static partial void StageScreen();
 	}
 }
