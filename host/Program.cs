@@ -66,7 +66,7 @@ namespace Start
 
 		/// <summary>
 		/// One frame. The line's words are the keys held ("d", ",", "escape"), or: click:TEXT (a GUI button),
-		/// press:NAME and release:NAME (an NGUI button), touch:X,Y (a touch at screen pixels).
+		/// press:NAME and release:NAME (an NGUI button, _ for a space), touch:X,Y (a touch at screen pixels).
 		/// </summary>
 		public static void Frame(string line)
 		{
@@ -75,8 +75,8 @@ namespace Start
 			Input.SetTouches(words.Where(w => w.StartsWith("touch:")).Select(w => w.Substring(6).Split(','))
 				.Select(p => new Vector2(float.Parse(p[0]), float.Parse(p[1]))).ToArray());
 			foreach (string w in words.Where(w => w.StartsWith("click:"))) GUI.Click(w.Substring(6).Replace('_', ' '));
-			foreach (string w in words.Where(w => w.StartsWith("press:"))) UIButtonMessage.Press(w.Substring(6), true);
-			foreach (string w in words.Where(w => w.StartsWith("release:"))) UIButtonMessage.Press(w.Substring(8), false);
+			foreach (string w in words.Where(w => w.StartsWith("press:"))) UIButtonMessage.Press(w.Substring(6).Replace('_', ' '), true);
+			foreach (string w in words.Where(w => w.StartsWith("release:"))) UIButtonMessage.Press(w.Substring(8).Replace('_', ' '), false);
 			Host.Step();
 		}
 
@@ -94,11 +94,19 @@ namespace Start
 			return b.ToString();
 		}
 
+		/// <summary> What a character's parts show: the clip its Animation plays, its combo's keys (host/Characters.cs). </summary>
+		static partial void DumpCharacter(System.Text.StringBuilder b, Transform t);
+
 		static void DumpTree(System.Text.StringBuilder b, Transform t, int depth)
 		{
 			b.Append(new string(' ', depth * 2)).Append(t.name).Append(' ').Append(t.position.ToString());
 			UILabel label = t.GetComponent<UILabel>();
 			if (label != null) b.Append(" label \"").Append(label.text).Append('"');
+			UISlider slider = t.GetComponent<UISlider>();
+			if (slider != null) b.Append(" slider ").Append(slider.value.ToString("0.00"));
+			UISprite sprite = t.GetComponent<UISprite>();
+			if (sprite != null) b.Append(" sprite \"").Append(sprite.spriteName).Append('"');
+			DumpCharacter(b, t);
 			b.AppendLine();
 			for (int i = 0; i < t.childCount; i++) DumpTree(b, t.GetChild(i), depth + 1);
 		}

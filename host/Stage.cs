@@ -17,11 +17,16 @@ namespace Start
 			StageCharacters();
 			StageFight();
 			StageScreen();
+			StageData();
+			JoinWorld();
 		}
 
 		static partial void StageWorld();
 		static partial void StageCharacters();
 		static partial void StageFight();
 		static partial void StageScreen();
+		static partial void StageData();
+		// The world's parts that follow the hero and the enemies, once they are in the stage.
+		static partial void JoinWorld();
 	}
 }

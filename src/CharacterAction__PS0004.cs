@@ -408,7 +408,7 @@ public class CharacterAction__PS0004 : MonoBehaviour
 		this.playingClipName = _clipName;
 		this.EndCall_Param = _param;
 		
-		this.PlayAction(_clipName, -10f, 0f, -1f, WrapMode.Loop);
+		this.PlayAction(_clipName, -10f, 0f, -1f, WrapMode.Once);
 		// Speed -10 runs the copy backwards at ten times normal rate. Setting normalizedTime to 1
 		// starts it from its end.
 		animation[Played_animNames[Played_animNames.Count-1]].normalizedTime = 1f;

@@ -46,12 +46,20 @@ public class UIButtonMessage : MonoBehaviour
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
 
-	/// <summary> The host presses (true) or releases (false) the button: every live object of that name gets OnPress. </summary>
-	public static void Press(string buttonName, bool pressed)
+	static readonly List<KeyValuePair<string, bool>> presses = new List<KeyValuePair<string, bool>>();
+
+	/// <summary> The host presses (true) or releases (false) the button: in the next frame, once its touches are read, every live object of that name gets OnPress. </summary>
+	public static void Press(string buttonName, bool pressed) { presses.Add(new KeyValuePair<string, bool>(buttonName, pressed)); }
+
+	internal static void SendPresses()
 	{
-		foreach (GameObject g in Host.Objects)
-			if (g.name == buttonName) g.SendMessage("OnPress", pressed);
+		KeyValuePair<string, bool>[] list = presses.ToArray();
+		presses.Clear();
+		foreach (KeyValuePair<string, bool> p in list)
+			foreach (GameObject g in Host.Objects)
+				if (g.name == p.Key) g.SendMessage("OnPress", p.Value);
 	}
+	internal static void Reset() { presses.Clear(); }
 
 	void OnPress(bool isPressed)
 	{

@@ -6,6 +6,21 @@ using ZENRIVAN;
 public class RegistryTests : Scene
 {
 	class Owner : MonoBehaviour { }
+	class Climber : MonoBehaviour { void Update() { transform.position += new Vector3(1, 1, 0); } }
+
+	[Fact]
+	public void J10_a_kept_height_holds_after_the_frames_moves()
+	{
+		GameObject g = null;
+		Host.Build(() =>
+		{
+			g = new GameObject("hero");
+			g.AddComponent<Climber>();
+			g.AddComponent<KeepHeight__PS0019>().Height = 2;
+		});
+		Frames(2);
+		Assert.Equal(new Vector3(2, 2, 0), g.transform.position);
+	}
 
 	[Fact]
 	public void J10_loopers_run_lowest_priority_first_and_a_destroyed_owners_are_dropped()
@@ -39,4 +54,28 @@ public class RegistryTests : Scene
 		Assert.Equal(3, new Global_Value<int>("Lives", false).Data);
 		Assert.Equal(0, new Global_Value<int>("Combo", true).Data);
 	}
+
+	[Fact]
+	public void J6_gobj_values_live_under_picnic_and_the_dumps_list_each_value_and_end_method()
+	{
+		Owner v = Gobj_GlobalValue__PS0000.AddingValue<Owner>("Score");
+		Assert.Same(v, Gobj_GlobalValue__PS0000.AddingValue<Owner>("Score"));
+		Assert.Null(Gobj_GlobalValue__PS0000.AddingValue<Owner>(""));
+		Assert.Same(Picnic.My.transform, Gobj_GlobalValue__PS0000.getValue("Score").transform.parent.parent);
+		Assert.Null(Gobj_GlobalValue__PS0000.getValue("Lives"));
+
+		new Global_Value<int>(true, "Combo", 7);
+		Picnic.Add_EndMethod("Global_Value_EndScene", () => calls++);
+		Assert.Equal("Global Values : 1\n\t0. Combo : 7\t\t(Scene Only)", Global_Value_Manager.Debug.getString());
+		Assert.Equal("End Method List : \nGlobal_Value_EndScene", Picnic.DI.EndMethod_to_String());
+
+		Host.RegisterScene("Next", () => { });
+		Application.LoadLevel("Next");
+		Frames(1);
+		Assert.Equal(0, calls);
+		Assert.Equal("Global Values : 0", Global_Value_Manager.Debug.getString());
+		Assert.Null(Gobj_GlobalValue__PS0000.getValue("Score"));
+	}
+
+	int calls;
 }

@@ -29,6 +29,11 @@ namespace ZENRIVAN
 
         public static bool Save_to_String(string _data, string _filePath, bool _Deletealready)
         {
+            // A file that is already there is replaced only when _Deletealready is set.
+            if (File.Exists(_filePath) && false == _Deletealready)
+                return false;
+
+            File.WriteAllText(_filePath, _data, new UTF8Encoding(false));
             return true;
         }
 

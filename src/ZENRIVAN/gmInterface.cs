@@ -82,7 +82,7 @@ namespace ZENRIVAN
 		{
 		}
 		
-		public class gMethod
+		public class gMethod : gmInterface
 		{
 			private const string globalKey = "%^& GlobalMethod %^&";
 			private const string configName = "GlobalMethods";

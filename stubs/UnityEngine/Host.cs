@@ -69,7 +69,7 @@ namespace UnityEngine
 			levelToLoad = null; frameCount = 0;
 			Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0;
 			Application.loadedLevelName = string.Empty; Application.quitRequested = false;
-			Input.Reset(); GUI.Reset(); Physics.Reset();
+			Input.Reset(); GUI.Reset(); Physics.Reset(); UIButtonMessage.Reset();
 		}
 
 		internal static void RequestLoad(string name) { levelToLoad = name; }
@@ -81,6 +81,7 @@ namespace UnityEngine
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
+			UIButtonMessage.SendPresses();
 			foreach (MonoBehaviour m in Live()) if (!m.started) { m.started = true; Invoke(m, "Start", null, false); }
 			foreach (MonoBehaviour m in Live()) Invoke(m, "Update", null, false);
 			Animation.StepAll(Time.deltaTime);
