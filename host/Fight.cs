@@ -27,6 +27,8 @@ namespace Start
 				sounds.EffectType = EffectGroup__PS0024.EffectTypeKind.Sound;
 				sounds.SoundKeyList.Add("Hit");
 				sounds.SoundList.Add(hit);
+				sounds.SoundKeyList.Add("Go");
+				sounds.SoundList.Add(Resources.Load<AudioClip>(EffectPath + "Go"));
 				effects.transform.parent = g.transform;
 				sounds.transform.parent = g.transform;
 				Inspect(cmd, "EffectGroups", new[] { effects, sounds });
@@ -87,7 +89,7 @@ namespace Start
 		/// <summary>
 		/// The hero's attack: the option its sword is armed with and the callers that a hit runs, the
 		/// weapon callers that its action rows name (WeaponOn, WeaponOff, HitEffects, WeaponEffect) and
-		/// the effect caller with its list.
+		/// the effect caller with its list, played by name from the "EffectCaller" key.
 		/// </summary>
 		public static void Attacker(GameObject hero)
 		{
@@ -104,6 +106,9 @@ namespace Start
 			EffectCaller__PS0015 caller = effects.AddComponent<EffectCaller__PS0015>();
 			Inspect(caller, "effectList", list);
 			caller.MakerList.Add(hall.gameObject);
+			EffectCallerWrapper wrapper = effects.AddComponent<EffectCallerWrapper>();
+			wrapper.cCombo = combo;
+			wrapper.eCaller = caller;
 			EffectMaker__PS0024 maker = hall.gameObject.AddComponent<EffectMaker__PS0024>();
 			maker.OwnObject = hero;
 

@@ -1,6 +1,5 @@
 // The screen: the main camera following the hero with its light and sepia tone, the minimap camera,
-// the HUD (the kill count, the combo label, the blinking "go", the hero's HP bar and minimap cube) and the
-// debug keys (1, 2, 3: game speed).
+// and the HUD (the kill count, the combo label, the blinking "go", the hero's HP bar and minimap cube).
 using UnityEngine;
 
 namespace Start
@@ -13,13 +12,13 @@ namespace Start
 
 		static partial void RegisterScreen()
 		{
-			// The HP bar: the red bar drops at once, the white one behind it follows slowly.
+			// The HP bar: the front slider drops at once, the one behind it follows slowly.
 			Host.RegisterPrefab(HPBarPrefab, () =>
 			{
 				GameObject g = new GameObject("HPBar");
 				HPbar__Intreface_0 bar = g.AddComponent<HPbar__Intreface_0>();
-				Inspect(bar, "Blood_Slider", UIChild(g, "Blood").AddComponent<UISlider>());
-				Inspect(bar, "Intermmediate_Slider", UIChild(g, "Intermmediate").AddComponent<UISlider>());
+				Inspect(bar, "Blood_Slider", ScreenPart(g, "Blood").AddComponent<UISlider>());
+				Inspect(bar, "Intermmediate_Slider", ScreenPart(g, "Intermmediate").AddComponent<UISlider>());
 				return g;
 			});
 			// "GO!" blinking at the top, with its sound at the camera.
@@ -29,7 +28,7 @@ namespace Start
 				g.transform.localPosition = new Vector3(0, 200, 0);
 				UI_Go go = g.AddComponent<UI_Go>();
 				Inspect(go, "targetLabel", g.AddComponent<UILabel>());
-				Inspect(go, "EffectCmds", new[] { "EffectCmd~PositionEffect~SpotPosition~~0~0~0~Sound~Go~1~~Go" });
+				Inspect(go, "EffectCmds", new[] { "Effect~PositionEffect~SpotPosition~~0~0~0~Sounds~Go~1~~Go" });
 				return g;
 			});
 			Host.RegisterPrefab(MiniMapCubePrefab, () =>
@@ -41,7 +40,7 @@ namespace Start
 			});
 		}
 
-		/// <summary> The cameras, the HUD, the hero's bar and minimap cube, the debug keys. </summary>
+		/// <summary> The cameras, the HUD, the hero's bar and minimap cube. </summary>
 		static partial void StageScreen()
 		{
 			GameObject eye = new GameObject("Main Camera");
@@ -56,7 +55,7 @@ namespace Start
 			look.cameraBackGroundColor = new Color(0.1f, 0.1f, 0.15f);
 			look.skyBox = Resources.Load<Material>("Screen/Skybox");
 			eye.AddComponent<SepiaToneEffect>();
-			GameObject sun = UIChild(eye, "Directional Light");
+			GameObject sun = ScreenPart(eye, "Directional Light");
 			sun.transform.eulerAngles = new Vector3(50, -30, 0);
 			sun.AddComponent<Light>();
 			sun.AddComponent<Light_Setter__PS0025>();
@@ -67,28 +66,26 @@ namespace Start
 
 			GameObject ui = new GameObject("MainUI");
 			ui.AddComponent<UIRoot>();
-			Camera uiEye = UIChild(ui, "Camera").AddComponent<Camera>();
+			Camera uiEye = ScreenPart(ui, "Camera").AddComponent<Camera>();
 			uiEye.orthographic = true;
 			uiEye.orthographicSize = Screen.height / 2;
-			GameObject kills = UIChild(ui, "KillCount");
+			GameObject kills = ScreenPart(ui, "KillCount");
 			kills.transform.localPosition = new Vector3(Screen.width / 2 - 120, Screen.height / 2 - 40, 0);
 			kills.AddComponent<UI_KillCount>().KillCountLabel = kills.AddComponent<UILabel>();
-			GameObject combo = UIChild(ui, "Combo");
+			GameObject combo = ScreenPart(ui, "Combo");
 			combo.transform.localPosition = new Vector3(Screen.width / 2 - 150, 0, 0);
-			combo.AddComponent<UI_Combo>().ComboLabel = UIChild(combo, "ComboLabel").AddComponent<UILabel>();
-			UIChild(ui, "Go").AddComponent<Connector__UI_Go>().prefab_Go = (GameObject)Resources.Load(GoPrefab);
+			combo.AddComponent<UI_Combo>().ComboLabel = ScreenPart(combo, "ComboLabel").AddComponent<UILabel>();
+			ScreenPart(ui, "Go").AddComponent<Connector__UI_Go>().prefab_Go = (GameObject)Resources.Load(GoPrefab);
 
 			foreach (GameObject g in Host.Objects)
 				foreach (RegComp__PS0016 reg in g.GetComponents<RegComp__PS0016>())
 					if (reg.ListName == "HeroCharacters") HeroHUD(reg.keyObj);
-
-			new GameObject("Debug").AddComponent<FrameAdjuster__M05>();
 		}
 
 		/// <summary> The hero's HP bar over its head and its cube on the minimap. </summary>
 		static void HeroHUD(GameObject hero)
 		{
-			GameObject hud = UIChild(hero, "HUD");
+			GameObject hud = ScreenPart(hero, "HUD");
 			Connector__HPBar bar = hud.AddComponent<Connector__HPBar>();
 			bar.prefab_HPBar = (GameObject)Resources.Load(HPBarPrefab);
 			bar.cCombo = hero.GetComponent<CharacterCombo__PS0006>();
@@ -100,7 +97,7 @@ namespace Start
 			cube.MatchTarget = hero;
 		}
 
-		static GameObject UIChild(GameObject parent, string name)
+		static GameObject ScreenPart(GameObject parent, string name)
 		{
 			GameObject g = new GameObject(name);
 			g.transform.parent = parent.transform;

@@ -78,6 +78,7 @@ namespace Start
 				ExitMenu();
 				new GameObject("StageCordinator").AddComponent<StageCordinator__PS0025>();
 				World();
+				new GameObject("HeroSelecter").AddComponent<CharacterSelecter__PS0022>().CharacterPrefabNameList = new[] { HeroPrefab };
 			});
 		}
 
@@ -243,10 +244,11 @@ namespace Start
 			return g;
 		}
 
-		/// <summary> The exit menu under its own UI root (the first root, as UI_EXIT takes it), with its three buttons. </summary>
+		/// <summary> The exit menu under its own UI root (the first root, as UI_EXIT takes it), with its buttons Yes, No and Title (on release). </summary>
 		static void ExitMenu()
 		{
 			GameObject root = new GameObject("UI Root (Exit)");
+			root.transform.position = new Vector3(0, 2000, 0);  // away from the world: its back collider covers the screen
 			root.AddComponent<UIRoot>();
 			GameObject menu = new GameObject("UI_EXIT");
 			menu.transform.parent = root.transform;

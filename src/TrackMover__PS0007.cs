@@ -153,9 +153,7 @@ public class TrackMover__PS0007 : MonoBehaviour {
       // 해당 번호에 따라 플레이 원소 재생
       if( GUI.Button(new Rect(baseLeft, 340, 100, 40), "Play Anim") ) {
 
-        // Indexes the sheet with the player's clip index, which assumes both lists hold the clips
-        // in the same order.
-        string clipName = _tm._dataSheet[ _tm.player.PlayIndex ].ClipName;
+        string clipName = _tm.player.AnimName_ListUp[ _tm.player.PlayIndex ];
         _tm.player.PlayAction(clipName, _tm.player.Speed, _tm.player.StartCut, _tm.player.EndCut, true, WrapMode.Loop);
         _tm._tmPlayer.CharMovePlay(_tm.player, clipName, _tm.adjustHeight);
       }

@@ -62,7 +62,7 @@ public class keyValue_Calculator__PS0014 : MonoBehaviour {
             if (Plus(cmd)) { continue; }
             else if (Minus(cmd)) { continue; }
             else { Debug.LogError(
-                string.Format("‘{0}’ 커맨드를 처리할 연산 메소드는 없습니다./n('{1}’ 게임오브젝트 속, ‘{2}’ 커맨드)"
+                string.Format("‘{0}’ 커맨드를 처리할 연산 메소드는 없습니다.\n('{1}’ 게임오브젝트 속, ‘{2}’ 커맨드)"
                 , cmd , ZENRIVAN.GameObject_Hierachy.get_ParentObjs_toString(this.gameObject) , "keyValue_Calculator__PS0014")); }
         }
     }

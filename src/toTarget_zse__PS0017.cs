@@ -345,9 +345,8 @@ public class toTarget_zse__PS0017 : Plan__PS0017
             foreach(Zone__PS0020 myZone in myZones)
             {
                  Route__PS0020 nowRoute = ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(myZone, targetZone, myObj, targetObj, ref thisDistance);
-                 // This keeps the lowest distance. A null route from get_NearRoute still counts as
-                 // a candidate and sets the distance to -1.
-                 if(_nearRoute == null || nearDistance > thisDistance)
+                 // This keeps the lowest distance; a zone pair with no route is skipped.
+                 if(nowRoute != null && (_nearRoute == null || nearDistance > thisDistance))
                   {
                       _nearRoute = nowRoute;
                       nearDistance = thisDistance;

@@ -34,8 +34,7 @@ public class CharacterTests : Scene
 		Frames(1);
 		Frames(1, "a");
 		Assert.Equal("Dash_Left", Key("Direction"));
-		Frames(1);
-		Frames(4);
+		Frames(5);
 		Frames(1, "a");
 		Assert.Equal("Left", Key("Direction"));     // the second tap came after the 0.1 s window
 		Frames(1, ",");
@@ -140,6 +139,22 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
+	public void J14_the_third_punch_follows_its_track_and_runs_its_global_command()
+	{
+		BuildHero();
+		int sounds = AudioSource.played.Count;
+		Frames(1);
+		for (int i = 0; i < 3; i++) { Frames(1, ","); Frames(10); }
+		Assert.Equal("Punch3", combo.PlayCombo.Name);
+		Assert.Equal("Attack3", Clip);
+		Assert.Equal(new[] { "Hit" }, AudioSource.played.Skip(sounds));   // its start mark's command
+		float t = combo.GetComponentInChildren<Animation>().states.Single(s => s.enabled).time;
+		Assert.InRange(t, 0.1f, 0.4f);
+		Assert.Equal(0.8f * t / 0.4f, combo.transform.position.z, 3);       // the track: 0.8 forward by 0.4 s
+		Assert.Equal(0f, combo.transform.position.x, 3);
+	}
+
+	[Fact]
 	public void J14_keep_conditions_switch_runs_and_the_mover_and_rotator_follow_the_step()
 	{
 		BuildHero();
@@ -152,8 +167,7 @@ public class CharacterTests : Scene
 		Frames(1, "a");
 		Assert.Equal("Run_Left", combo.PlayCombo.Name);
 		Assert.Equal(270f, combo.transform.eulerAngles.y, 3);
-		Frames(1);
-		Frames(1);
+		Frames(2);
 		Assert.Equal("Idle", combo.PlayCombo.Name);
 		float stopped = combo.transform.position.x;
 		Frames(2);

@@ -34,12 +34,12 @@ public class WorldTests : Scene
 		rule.CreateRate = rule.CreateMaxRate;
 		rule.Count_min = rule.Count_max = 2;
 		GameObject zombie = Zombies.First();
+		SetKey(zombie, "HP", "0");  // it dies the game's way and is deleted
 		Vector3 at = zombie.transform.position;
-		Object.Destroy(zombie);
-		Frames(1);
+		for (int n = 0; n < 150 && zombie != null; n++) { at = zombie.transform.position; Frames(1); }
 		Item__PS0025 item = Find<Item__PS0025>();
 		Assert.Equal("SpecialItem(Clone)", item.name);
-		Assert.Equal(new[] { at.x, 0.5f, at.z }, new[] { item.transform.position.x, item.transform.position.y, item.transform.position.z });
+		Assert.Equal(new Vector3(at.x, 0.5f, at.z).ToString(), item.transform.position.ToString());
 		Assert.Equal(2, item.count);
 		Assert.Equal("ITEM", item.tag);
 		Assert.False(Logged("아이템을"));  // the dropper keeps its setters' logging off
@@ -49,7 +49,7 @@ public class WorldTests : Scene
 	public void J30_setters_roll_only_for_their_prefab_and_option_and_only_the_first_dropper_serves()
 	{
 		GameObject zombie = Prefab(G.EnemyPrefab), item = Prefab(G.ItemPrefab);
-		ItemDropperSetter__PS0025 normal = null, boss = null;
+		ItemDropperSetter__PS0025 boss = null;
 		Build(() =>
 		{
 			GameObject d = new GameObject("Dropper");
@@ -62,7 +62,7 @@ public class WorldTests : Scene
 				s.Unique_Option = option;
 				s.DropItem_Prefab = item;
 				s.CreateRate = option == "Normal" ? 100 : 0;
-				if (option == "Normal") normal = s; else boss = s;
+				boss = s;
 			}
 			new GameObject("Second").AddComponent<ItemDropper__PS0025>();
 			return d;
@@ -74,6 +74,7 @@ public class WorldTests : Scene
 		Assert.Null(Find<Item__PS0025>());
 		ItemDropper__PS0025.Drop(zombie, "Normal", new Vector3(1, 5, 2));
 		Assert.Equal(new Vector3(1, 0.5f, 2).ToString(), Find<Item__PS0025>().transform.position.ToString());
+		Assert.False(Logged("아이템을"));
 		Assert.Null(boss.CreatItem(true, Vector3.zero));
 		Assert.True(Logged("아이템을 생성하지 못했습니다"));  // logged when the caller asks for it
 
@@ -148,7 +149,7 @@ public class WorldTests : Scene
 		foreach (GameObject z in Zombies) SetKey(z, "HP", "0");
 		Frames(2);
 		Assert.Null(Obj("Gate Blocker"));
-		Assert.Empty(Host.Objects.Where(g => g.GetComponent<kvTrigger__PS0025>() != null));
+		Assert.Null(Find<kvTrigger__PS0025>());
 
 		Hero.transform.position = new Vector3(14.5f, 0, 0);
 		Frames(2);
@@ -267,5 +268,369 @@ public class WorldTests : Scene
 		Assert.False(Application.quitRequested);
 		G.Frame("release:Yes");
 		Assert.True(Application.quitRequested);
+	}
+	// ---- J32 spawning
+
+	static GameObject Plain(string name) { return new GameObject(name); }
+
+	static void ListEntry(string list, GameObject key)
+	{
+		RegComp__PS0016 reg = key.AddComponent<RegComp__PS0016>();
+		reg.ListName = list;
+		reg.keyObj = key;
+		reg.targetComp = reg;
+	}
+
+	[Fact]
+	public void J32_the_loader_spawns_nearest_first_changed_prefab_options_stats_triggers_and_drop_requests()
+	{
+		GameObject zombie = Host.RegisterPrefab("Test/Zombie", () =>
+		{
+			CharacterCombo__PS0006 combo = G.Character("Zombie", "Enemies", "Zombie");
+			CharacterID__PS0025 id = combo.gameObject.AddComponent<CharacterID__PS0025>();
+			id.cCombo = combo;
+			id.StartSet = false;
+			id.CharacterType = "Zombie";
+			GameObject o = new GameObject("Option Strong");
+			o.transform.parent = combo.transform;
+			LoadOptionner__PS0026 opt = o.AddComponent<LoadOptionner__PS0026>();
+			opt.KeyName = "Strong";
+			opt.target_ID = id;
+			return combo.gameObject;
+		});
+		GameObject stand = Host.RegisterPrefab("Test/Stand", () => Plain("Stand"));
+		CharacterSetter__PS0025 setter = null;
+		Build(() =>
+		{
+			ListEntry("HeroCharacters", Plain("Hero"));
+			GameObject status = Plain("StatusLoader");
+			status.AddComponent<StatusLoader__PS0025>();
+			CharacterInfor__PS0025 strong = Plain("Strong").AddComponent<CharacterInfor__PS0025>();
+			strong.transform.parent = status.transform;
+			strong.CharacterType = "Zombie";
+			strong.OptionKeyName = "Strong";
+			strong.Statuses = new[] { "HP;300", "Power;30" };
+			CharacterChanger__PS0025 change = Plain("Changer").AddComponent<CharacterChanger__PS0025>();
+			change.key_Prefab = stand;
+			change.Change_Prefab = zombie;
+
+			CharaterLoader__PS0025 loader = Plain("Loader").AddComponent<CharaterLoader__PS0025>();
+			loader.Load_DelayFrame = 2;
+			loader.triggerKey = "Down";
+			loader.AddComps = new[] { "LoaderChecker" };
+			setter = Plain("Setter").AddComponent<CharacterSetter__PS0025>();
+			setter.TargetLoader = loader;
+			foreach (float x in new[] { 8f, 3f })
+			{
+				CharacterSetterPositionner__PS0025 p = Plain("Spot").AddComponent<CharacterSetterPositionner__PS0025>();
+				p.transform.parent = setter.transform;
+				p.transform.position = new Vector3(x, 0, 1);
+				p.TargetCharacter = x > 5 ? zombie : stand;
+				p.OptionKey = x > 5 ? "Normal" : "Strong";
+			}
+			return loader.gameObject;
+		});
+		setter.Update_toLoader();
+		Frames(1);
+		GameObject first = Zombies.Single();
+		Assert.Equal(new Vector3(3, 0, 1).ToString(), first.transform.position.ToString());
+		Assert.Equal("300", Key(first, "HP"));
+		Assert.Equal("30", Key(first, "Power"));
+		Assert.Equal("Down", first.GetComponent<kvTrigger__PS0025>().triggerKey);
+		Assert.Same(first.GetComponent<CharacterCombo__PS0006>(), first.GetComponent<kvTrigger__PS0025>().cCombo);
+		Assert.Same(zombie, first.GetComponent<ItempDropRequester__PS0025>().unique_Prefab);
+		Assert.Equal("Strong", first.GetComponent<ItempDropRequester__PS0025>().unique_Option);
+		Assert.NotNull(first.GetComponent<LoaderChecker>());
+		Frames(2);
+		Assert.Single(Zombies);
+		Frames(1);
+		GameObject second = Zombies.Single(z => z != first);
+		Assert.Equal("100", Key(second, "HP"));
+		Assert.Equal("Normal", second.GetComponent<ItempDropRequester__PS0025>().unique_Option);
+		Frames(4);
+		Assert.Null(Obj("Loader"));
+
+		first.GetComponent<CharacterID__PS0025>().Set_Status("Giant");  // the harmless mistake: an option with no stat set
+		Assert.True(Logged("‘Zombie : Giant’ 이름의 케릭터 타입을 스테이터스 로더에서 찾지 못햇습니다."));
+	}
+
+	[Fact]
+	public void J32_waves_come_on_time_with_a_boss_every_BossLoad_th_and_a_monster_setter_drops_the_controller()
+	{
+		Host.RegisterPrefab("Test/Wave", () => Plain("Wave"));
+		Host.RegisterPrefab("Test/Boss", () => Plain("Boss"));
+		Build(() =>
+		{
+			Survival_Loader s = Plain("Survival").AddComponent<Survival_Loader>();
+			s.FirstLoadTime = 1;
+			s.LoadDelay = 1;
+			s.BossLoad = 2;
+			s.EnemyLoaders = new[] { Prefab("Test/Wave") };
+			s.BossLoaders = new[] { Prefab("Test/Boss") };
+			MonsterSetter m = Plain("MonsterSetter").AddComponent<MonsterSetter>();
+			m.transform.position = new Vector3(-3, 0, 2);
+			m.MosterPrefab = Prefab(G.HeroPrefab);
+			return s.gameObject;
+		});
+		GameObject monster = Hero;
+		Assert.Equal(new Vector3(-3, 0, 2).ToString(), monster.transform.position.ToString());
+		Frames(25);
+		Assert.Equal(0, Count("Wave(Clone)"));
+		Assert.Null(monster.GetComponentInChildren<CharacterController>());
+		Frames(10);
+		Assert.Equal(1, Count("Wave(Clone)"));
+		Frames(30);
+		Assert.Equal(2, Count("Wave(Clone)"));
+		Assert.Equal(0, Count("Boss(Clone)"));
+		Frames(30);
+		Assert.Equal(1, Count("Boss(Clone)"));
+	}
+
+	[Fact]
+	public void J32_selectors_make_their_character_and_go_self_delete_waits_for_a_quiet_list_and_a_setter_needs_its_loader()
+	{
+		Host.RegisterPrefab("Test/Wave", () => Plain("Wave"));
+		GameObject key = null, target = null;
+		Build(() =>
+		{
+			CharacterSelecter__PS0022 byName = Plain("ByName").AddComponent<CharacterSelecter__PS0022>();
+			byName.transform.position = new Vector3(2, 0, 3);
+			byName.CharacterPrefabNameList = new[] { "Test/Missing", "Test/Wave" };
+			byName.SelectedCharactrer = 1;
+			CharacterSelecter__PS0022 missing = Plain("Missing").AddComponent<CharacterSelecter__PS0022>();
+			missing.CharacterPrefabNameList = new[] { "Test/Missing", "Test/Wave" };
+			missing.SelectedCharactrer = 5;  // past the end: back to the first name, which is no resource
+			CharacterSelecter_Prefab__PS0022 byPrefab = Plain("ByPrefab").AddComponent<CharacterSelecter_Prefab__PS0022>();
+			byPrefab.transform.position = new Vector3(-2, 0, 0);
+			byPrefab.CharacterPrefabs = new[] { Prefab("Test/Wave") };
+
+			key = Plain("Last Enemy");
+			ListEntry("Quiet", key);
+			selfDelete__PS0016 d = Plain("SelfDelete").AddComponent<selfDelete__PS0016>();
+			d.listName = "Quiet";
+			d.targetObj = target = Plain("Target");
+			d.checkDelay = 0.5f;
+			return d.gameObject;
+		});
+		Frames(1);
+		Assert.Null(Obj("ByName"));
+		Assert.Null(Obj("ByPrefab"));
+		Assert.NotNull(Obj("Missing"));
+		GameObject[] waves = Host.Objects.Where(g => g.name == "Wave").ToArray();
+		Assert.Equal(new[] { "(2.0, 0.0, 3.0)", "(-2.0, 0.0, 0.0)" }, waves.Select(w => w.transform.position.ToString()));
+		Assert.All(waves, w => Assert.Null(w.transform.parent));
+
+		Frames(30);
+		Assert.False(target == null);
+		Object.Destroy(key);
+		Frames(10);
+		Assert.False(target == null);
+		Frames(10);
+		Assert.True(target == null);
+
+		Plain("Setter").AddComponent<CharacterSetter__PS0025>().Update_toLoader();
+		Assert.True(Logged("'TargetLoader’ 값을 지정하지 않았습니다."));
+	}
+
+	// ---- J35 maps
+
+	[Fact]
+	public void J35_the_stage_makes_its_map_with_walls_and_floor_and_a_second_map_joins_at_the_connect_points()
+	{
+		Stage(1);
+		WorldSystem_for_Action__PS0012 world = Find<WorldSystem_for_Action__PS0012>();
+		Map_wsfa__PS0012 first = world.latelyMap;
+		Assert.Equal(Vector3.zero.ToString(), first.transform.position.ToString());
+		BoxCollider wall = first.GetComponentsInChildren<BoxCollider>().Single(c => c.name == "Top Wall (-x)");
+		Assert.Equal("(-16.0, 1.5, 0.0) (2.0, 3.0, 14.0)", wall.transform.position + " " + wall.size);
+		BoxCollider earth = first.GetComponentsInChildren<BoxCollider>().Single(c => c.name == "Earth");
+		Assert.Equal("(0.0, -1.0, 0.0) (40.0, 2.0, 20.0) Earth", earth.transform.position + " " + earth.size + " " + LayerMask.LayerToName(earth.gameObject.layer));
+		Rigidbody rock = Build(() => G.Box(null, "Rock", new Vector3(-12, 3, 4), Vector3.one, false)).AddComponent<Rigidbody>();
+		Frames(30);
+		Assert.Equal(0.5f, rock.transform.position.y, 2);  // resting on the floor
+
+		world.createMap("TestStage", "East", "West");
+		Assert.Equal(2, world.MapList.Count);
+		Assert.Equal(new Vector3(30, 0, 0).ToString(), world.latelyMap.transform.position.ToString());
+		Assert.Equal(Vector3.zero, world.latelyMap.get_cPoint("Nowhere"));
+		Assert.True(Logged("adf"));
+		world.onlyOneMap();
+		Frames(1);
+		Assert.Single(world.MapList);
+		Assert.True(first == null);
+	}
+
+	[Fact]
+	public void J35_a_test_world_with_no_hero_warns_and_one_with_a_hero_prefab_makes_it()
+	{
+		Build(() =>
+		{
+			WorldSystem_for_Action__PS0012 w = Plain("World").AddComponent<WorldSystem_for_Action__PS0012>();
+			w.Callers = new MapCaller_wefa__PS0012[] { Prefab(G.MapPrefab).GetComponent<TestMapCaller__PS0012>() };
+			w.gameObject.AddComponent<TestWorldSystem__PS0012>().wsfa = w;
+			return w.gameObject;
+		});
+		Assert.True(Logged("테스트 월드에 HeroObj와 prefabHero 모두 값을 설정하지 않았습니다."));
+		Assert.NotNull(Obj("Map_wsfa__PS0012(Clone)"));
+	}
+
+	// ---- J36 section streaming
+
+	[Fact]
+	public void J36_going_east_swaps_the_west_props_for_the_east_ones_and_the_east_setter_brings_a_wave_and_a_blocker()
+	{
+		Stage(15);
+		Assert.NotNull(Obj("Props_West"));
+		Assert.Contains("Label: LoadedMaps : Props_West", GUI.drawn);
+		int loaders = Count("ZombieLoader(Clone)");
+		Hero.transform.position = new Vector3(5, 0, 0);  // on the border: two sections, no swap; but in the east end zone
+		Frames(2);
+		Assert.NotNull(Obj("Props_West"));
+		Assert.NotNull(Obj("Blocker"));
+		Assert.Equal(loaders + 1, Count("ZombieLoader(Clone)"));
+		Assert.Null(Find<cl_Setter__PS0022>());
+		Hero.transform.position = new Vector3(10, 0, 0);
+		Frames(2);
+		Assert.Null(Obj("Props_West"));
+		Assert.NotNull(Obj("Props_East"));
+		Assert.Contains("Label: LoadedMaps : Props_East", GUI.drawn);
+	}
+
+	static Zone__PS0020 Zone(Transform section, string name, float x)
+	{
+		return G.Box(section, name, new Vector3(x, 1.5f, 0), new Vector3(9.8f, 3, 10), true).AddComponent<Zone__PS0020>();
+	}
+
+	static Mover_ZSE__PS0020 Mover(float x)
+	{
+		return G.Box(null, "Mover", new Vector3(x, 1, 0), new Vector3(0.6f, 2, 0.6f), true).AddComponent<Mover_ZSE__PS0020>();
+	}
+
+	[Fact]
+	public void J36_a_loader_waits_for_its_mover_keeps_shared_maps_and_setters_swap_one_blocker()
+	{
+		Host.RegisterPrefab("Test/Shared", () => Plain("Shared"));
+		Host.RegisterPrefab("Test/Wall", () => Plain("Wall"));
+		MapLoader__PS0021 loader = null;
+		Mover_ZSE__PS0020 mover = null;
+		CharacterLoader__PS0022 chars = null;
+		Build(() =>
+		{
+			foreach (string n in new[] { "A", "B" })
+			{
+				GameObject s = Plain("Section " + n);
+				s.AddComponent<Section__PS0020>();
+				Zone(s.transform, "Zone " + n, n == "A" ? 0 : 10);
+			}
+			mover = Mover(0);
+			loader = Plain("Loader").AddComponent<MapLoader__PS0021>();
+			foreach (string n in new[] { "A", "B" })
+			{
+				LoadSet__PS0021 set = Plain("Set " + n).AddComponent<LoadSet__PS0021>();
+				set.transform.parent = loader.transform;
+				set.sectionName = "Section " + n;
+				set.prefabs = new[] { Prefab("Test/Shared"), Prefab(n == "A" ? G.BonusPrefab : G.BlockerPrefab) };
+			}
+			loader.gameObject.AddComponent<ShowLoadedMap_toScreen__PS0021>()._loader = loader;
+			chars = Plain("Chars").AddComponent<CharacterLoader__PS0022>();
+			chars.listName = "Crowd";
+			chars.triggerCharCount = 1;
+			foreach (string n in new[] { "A", "B" })
+			{
+				cl_Setter__PS0022 c = Plain("Zone " + n).AddComponent<cl_Setter__PS0022>();
+				c.transform.parent = chars.transform;
+				c.prefabs = new GameObject[0];
+				c.prefabBlocker = Prefab("Test/Wall");
+			}
+			ListEntry("Crowd", Plain("One"));
+			ListEntry("Crowd", Plain("Two"));
+			return loader.gameObject;
+		});
+		Frames(2);
+		Assert.False(loader.enabled);  // no mover: the loader is off
+		Assert.Contains("Label: 로드된 맵이 없습니다.", GUI.drawn);
+		loader.reStart(mover);
+		chars.reStart(mover);
+		Frames(2);
+		GameObject shared = Obj("Shared");
+		Assert.NotNull(Obj("Bonus"));
+		Assert.Equal(2, chars.setterList.Count);  // two in the crowd: the setters wait
+		Object.Destroy(Obj("Two"));
+		Frames(3);
+		GameObject wall = Obj("Wall");
+		Assert.NotNull(wall);
+		mover.transform.position = new Vector3(10, 1, 0);
+		Frames(2);
+		Assert.Same(shared, Obj("Shared"));
+		Assert.Null(Obj("Bonus"));
+		Assert.NotNull(Obj("Blocker"));
+		Assert.Same(wall, Obj("Wall"));  // the same blocker stays
+		Assert.Empty(chars.setterList);
+	}
+
+	// ---- J37 zones and routes
+
+	[Fact]
+	public void J37_the_stage_zones_find_their_paths_the_nearest_route_goes_through_the_centre_and_the_hero_mover_follows()
+	{
+		Stage(15);
+		Zone__PS0020[] zones = Host.Objects.Select(g => g.GetComponent<Zone__PS0020>()).Where(z => z != null).ToArray();
+		Zone__PS0020 west = zones.Single(z => z.name == "Zone_WestEnd"), east = zones.Single(z => z.name == "Zone_EastEnd");
+		float distance = 0;
+		Route__PS0020 route = ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(west, east, ref distance);
+		Assert.Equal(new[] { "Zone_WestEnd", "Zone_Centre", "Zone_EastEnd" }, route.ZoneList.Select(z => z.name));
+		Assert.Equal(12f, distance, 3);
+		Assert.False(Find<Section__PS0020>().enabled);
+
+		Mover_ZSE__PS0020 mover = Hero.GetComponentInChildren<Mover_ZSE__PS0020>();
+		Assert.Equal(new[] { "Zone_Centre" }, mover.get_InnerZones().Select(z => z.name));
+		Hero.transform.position = new Vector3(-10, 0, 0);
+		Frames(2);
+		Assert.Equal(new[] { "Zone_WestEnd" }, mover.get_InnerZones().Select(z => z.name));
+		Assert.NotNull(Obj("Bonus(Clone)"));
+		Hero.transform.position = new Vector3(10, 0, 0);
+		Frames(2);
+		Assert.Null(Obj("Bonus(Clone)"));
+		Assert.Null(Obj("BonusLoader"));
+	}
+
+	[Fact]
+	public void J37_no_route_gives_minus_one_a_path_in_one_zone_is_refused_a_removed_path_drops_its_routes()
+	{
+		Zone__PS0020 a = null, b = null, c = null;
+		Build(() =>
+		{
+			GameObject s = Plain("Section");
+			s.AddComponent<Section__PS0020>();
+			a = Zone(s.transform, "A", 0);
+			b = Zone(s.transform, "B", 10);
+			c = Zone(s.transform, "C", 30);
+			foreach (float[] ends in new[] { new[] { 3f, 7f }, new[] { 1f, 2f } })
+			{
+				GameObject p = Plain("Path " + ends[0]);
+				p.AddComponent<EscapePath__PS0020>();
+				foreach (float x in ends)
+				{
+					GameObject t = Plain("Terminal");
+					t.transform.parent = p.transform;
+					t.transform.position = new Vector3(x, 0.5f, 0);
+					t.AddComponent<EscapePathTerminal__PS0020>();
+				}
+			}
+			ContactLoader__PS0020 contact = Plain("Contact").AddComponent<ContactLoader__PS0020>();
+			return s;
+		});
+		Frames(2);
+		Assert.True(Logged("Path 1 게임오브젝트 속 패스에 설정된 터미널들이 같은 존에 속해 있습니다."));  // the harmless mistake
+		Assert.True(Logged("'mover'값을 지정하지 않아 본 컴포넌트를 비활성화 합니다."));
+		Assert.False(Find<ContactLoader__PS0020>().enabled);
+		float distance = 0;
+		Assert.Null(ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(a, c, ref distance));
+		Assert.Equal(-1f, distance);
+		Assert.NotNull(ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(a, b, Obj("Section"), null, ref distance));
+		Assert.Equal(4 + System.Math.Sqrt(3 * 3 + 0.5 * 0.5), distance, 3);  // the path, and the start object to its terminal
+		Object.Destroy(Obj("Path 3"));
+		Frames(1);
+		Assert.Null(ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(a, b, ref distance));
 	}
 }

@@ -70,6 +70,7 @@ namespace UnityEngine
 			Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0;
 			Application.loadedLevelName = string.Empty; Application.quitRequested = false;
 			Input.Reset(); GUI.Reset(); Physics.Reset(); UIButtonMessage.Reset();
+			AudioSource.played.Clear(); Graphics.handed.Clear();
 		}
 
 		internal static void RequestLoad(string name) { levelToLoad = name; }
