@@ -1,7 +1,7 @@
 // The fight: the global commands and droppers that the code loads by name, the effects they make,
 // and what joins the characters into the fight: a hit region on each, the hero's attack (the
 // intruder option and its callers, the weapon callers its actions name, its effect caller), the
-// sword's effect commands and the enemy's death.
+// sword's effect commands, the enemy's bite and the enemy's death.
 using UnityEngine;
 
 namespace Start
@@ -51,12 +51,15 @@ namespace Start
 				fx.Commands = new[] { "Effect~PositionEffect~SpotPosition~DOT~0~0~0~Effects~Spark~0.3~~Hit", "Effect~PositionEffect~0~0~0~DOT~0~0~0~Sounds~Hit~0~~Swing" };
 				return sword;
 			});
-			// The enemy as its loader makes it: a hit region, and death when its HP is gone.
+			// The enemy as its loader makes it: a hit region that the other enemies' teeth ignore, its bite, and death when its HP is gone.
 			Host.RegisterPrefab(EnemyPrefab, () =>
 			{
 				GameObject enemy = Resources.Load<GameObject>(EnemyPrefab);
 				CharacterCombo__PS0006 combo = enemy.GetComponent<CharacterCombo__PS0006>();
-				HitRegion(enemy);
+				RegionPart__PS0008 body = HitRegion(enemy);
+				body.Ignore = body.gameObject.AddComponent<IgnoreObj__nL__PS0018>();
+				body.Ignore.nList_Name = "EnemyParts";
+				Biter(enemy);
 				Inspect(enemy.AddComponent<Death_DeleteComp__PS0009>(), "cCombo", combo);
 				CharacterDeleter__PS0025 deleter = enemy.AddComponent<CharacterDeleter__PS0025>();
 				deleter.cCombo = combo;
@@ -84,6 +87,31 @@ namespace Start
 			RegionPart__PS0008 part = body.AddComponent<RegionPart__PS0008>();
 			part.rPartName = "Body";
 			return part;
+		}
+
+		/// <summary>
+		/// The enemy's bite: the option its teeth are armed with (one touch; the hit written into the
+		/// bitten region, HP down by its Power) and the weapon callers its Bite rows name (WeaponOn, WeaponOff).
+		/// </summary>
+		static void Biter(GameObject enemy)
+		{
+			CharacterCombo__PS0006 combo = enemy.GetComponent<CharacterCombo__PS0006>();
+			GameObject fight = new GameObject("Fight");
+			fight.transform.parent = enemy.GetComponentInChildren<ActionMethod__PS0010>().transform;
+			IntruderOption__PS0008 option = fight.AddComponent<IntruderOption__PS0008>();
+			option.OptionName = "Bite";
+			fight.AddComponent<Fight_iCaller__PS0014>().Index = 0;
+			fight.AddComponent<hpDown_iCaller__PS0014>().Index = 1;
+			EquipHallSelector selector = fight.AddComponent<EquipHallSelector>();
+			Inspect(selector, "eHalls", new[] { enemy.GetComponentInChildren<EquipHall__PS0009>() });
+			Weapon_Enable on = fight.AddComponent<Weapon_Enable>();
+			on.methodName = "WeaponOn";
+			on.cCombo = combo;
+			on.iOption = option;
+			on.eHall_Selector = selector;
+			Weapon_Disable off = fight.AddComponent<Weapon_Disable>();
+			off.methodName = "WeaponOff";
+			off.eHall_Selector = selector;
 		}
 
 		/// <summary>

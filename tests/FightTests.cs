@@ -183,6 +183,25 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void J22_in_the_stage_a_zombies_bite_takes_its_power_from_the_heros_hp_and_never_hurts_another_zombie()
+	{
+		Host.LoadScene("Stage1");
+		hero = Host.Objects.First(g => g.GetComponent<H1_TheGirl__Initializer>() != null);
+		Set(hero, "HP", "1000");    // alive until the second wave stands in the first one's places
+		List<string> hp = new List<string>();
+		bool damaged = false;
+		for (int i = 0; i < 800; i++)
+		{
+			Frames(1);
+			if (Key(hero, "HP") != hp.LastOrDefault()) hp.Add(Key(hero, "HP"));
+			damaged |= hero.GetComponent<CharacterCombo__PS0006>().PlayCombo.Name == "Damage";
+		}
+		Assert.Equal(new[] { "1000", "990", "980" }, hp.Take(3));    // the biter's power 10 x rate 1
+		Assert.True(hp.Count > 10 && damaged);
+		Assert.Equal(new[] { "100", "100", "100", "100" }, Host.Objects.Where(g => g.name.StartsWith("Zombie(Clone)")).Select(z => Key(z, "HP")));
+	}
+
+	[Fact]
 	public void J23_a_killed_enemy_loses_its_region_and_ai_is_counted_on_the_stage_and_deleted_two_seconds_later()
 	{
 		Host.LoadScene("Stage1");
