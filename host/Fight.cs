@@ -102,8 +102,14 @@ namespace Start
 			option.OptionName = "Bite";
 			fight.AddComponent<Fight_iCaller__PS0014>().Index = 0;
 			fight.AddComponent<hpDown_iCaller__PS0014>().Index = 1;
+			WeaponCallers(fight, combo, option, enemy.GetComponentInChildren<EquipHall__PS0009>());
+		}
+
+		/// <summary> The hall's selector and the callers that action rows name: WeaponOn arms the hall's weapon with the option, WeaponOff disarms it. </summary>
+		static EquipHallSelector WeaponCallers(GameObject fight, CharacterCombo__PS0006 combo, IntruderOption__PS0008 option, EquipHall__PS0009 hall)
+		{
 			EquipHallSelector selector = fight.AddComponent<EquipHallSelector>();
-			Inspect(selector, "eHalls", new[] { enemy.GetComponentInChildren<EquipHall__PS0009>() });
+			Inspect(selector, "eHalls", new[] { hall });
 			Weapon_Enable on = fight.AddComponent<Weapon_Enable>();
 			on.methodName = "WeaponOn";
 			on.cCombo = combo;
@@ -112,6 +118,7 @@ namespace Start
 			Weapon_Disable off = fight.AddComponent<Weapon_Disable>();
 			off.methodName = "WeaponOff";
 			off.eHall_Selector = selector;
+			return selector;
 		}
 
 		/// <summary>
@@ -156,16 +163,7 @@ namespace Start
 			fight.AddComponent<Hit_WeaponEffect_iCaller__PS0014>().Index = 4;
 			fight.AddComponent<remover_WeaponEffect_iCaller__PS0014>().callType = IntruderCaller__PS0008.callTypeKind.Disable;
 
-			EquipHallSelector selector = fight.AddComponent<EquipHallSelector>();
-			Inspect(selector, "eHalls", new[] { hall });
-			Weapon_Enable on = fight.AddComponent<Weapon_Enable>();
-			on.methodName = "WeaponOn";
-			on.cCombo = combo;
-			on.iOption = option;
-			on.eHall_Selector = selector;
-			Weapon_Disable off = fight.AddComponent<Weapon_Disable>();
-			off.methodName = "WeaponOff";
-			off.eHall_Selector = selector;
+			EquipHallSelector selector = WeaponCallers(fight, combo, option, hall);
 			Set_EffectQue hits = fight.AddComponent<Set_EffectQue>();
 			hits.methodName = "HitEffects";
 			hits.eHall_Selector = selector;
