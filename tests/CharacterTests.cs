@@ -1,21 +1,19 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using ZENRIVAN.KeyReg;
 
 /// <summary> The hero as the start builds it: keys from the controller, the combo playing its clips. </summary>
 public class CharacterTests : Scene
 {
+	GameObject hero;
 	CharacterCombo__PS0006 combo;
 
 	void BuildHero(bool screenController = true)
 	{
-		GameObject hero = null;
 		Host.Build(() => Start.Game.Attacker(hero = Start.Game.Hero(screenController)));
 		combo = hero.GetComponent<CharacterCombo__PS0006>();
 	}
 
-	string Key(string name) { return combo.kvCluster.ref_data<string>(Manager.keyReg(name)).FirstOrDefault(); }
 	string Clip { get { return combo.GetComponentInChildren<Animation>().states.Single(s => s.enabled).clip.name; } }
 
 	[Fact]
@@ -23,25 +21,25 @@ public class CharacterTests : Scene
 	{
 		BuildHero();
 		Frames(1, "d");
-		Assert.Equal("Right", Key("Direction"));
+		Assert.Equal("Right", Key(hero, "Direction"));
 		Frames(1, "d w");
-		Assert.Equal("RightUp", Key("Direction"));
+		Assert.Equal("RightUp", Key(hero, "Direction"));
 		Frames(1, "d w a");
-		Assert.Equal("RightUp", Key("Direction"));  // a mix not listed keeps the old value
+		Assert.Equal("RightUp", Key(hero, "Direction"));  // a mix not listed keeps the old value
 		Frames(1);
-		Assert.Equal("None", Key("Direction"));
+		Assert.Equal("None", Key(hero, "Direction"));
 		Frames(1, "a");
 		Frames(1);
 		Frames(1, "a");
-		Assert.Equal("Dash_Left", Key("Direction"));
+		Assert.Equal("Dash_Left", Key(hero, "Direction"));
 		Frames(5);
 		Frames(1, "a");
-		Assert.Equal("Left", Key("Direction"));     // the second tap came after the 0.1 s window
+		Assert.Equal("Left", Key(hero, "Direction"));     // the second tap came after the 0.1 s window
 		Frames(1, ",");
-		Assert.Equal("Punch", Key("Punch"));
+		Assert.Equal("Punch", Key(hero, "Punch"));
 		Frames(1, ".");
-		Assert.Equal("None", Key("Punch"));
-		Assert.Equal("Drawing", Key("Draw"));
+		Assert.Equal("None", Key(hero, "Punch"));
+		Assert.Equal("Drawing", Key(hero, "Draw"));
 	}
 
 	[Fact]
@@ -49,19 +47,19 @@ public class CharacterTests : Scene
 	{
 		BuildHero();
 		Frames(1, "touch:150,240 press:0._DirectionButton");
-		Assert.Equal("Up", Key("Direction"));
+		Assert.Equal("Up", Key(hero, "Direction"));
 		Frames(1, "touch:60,150");
-		Assert.Equal("Left", Key("Direction"));
+		Assert.Equal("Left", Key(hero, "Direction"));
 		Frames(1, "touch:220,80");
-		Assert.Equal("RightDown", Key("Direction"));
+		Assert.Equal("RightDown", Key(hero, "Direction"));
 		Frames(1, "release:0._DirectionButton");
-		Assert.Equal("None", Key("Direction"));
+		Assert.Equal("None", Key(hero, "Direction"));
 		Frames(1, "touch:220,80 press:0._DirectionButton");
-		Assert.Equal("Dash_RightDown", Key("Direction"));
+		Assert.Equal("Dash_RightDown", Key(hero, "Direction"));
 		Frames(1, "release:0._DirectionButton press:1._PickupButton");
 		Assert.Equal("Draw", combo.PlayCombo.Name);       // pressed before the combo's Update: drawn at once
 		Frames(1, "release:1._PickupButton");
-		Assert.Equal("None", Key("Draw"));
+		Assert.Equal("None", Key(hero, "Draw"));
 	}
 
 	[Fact]
@@ -75,7 +73,7 @@ public class CharacterTests : Scene
 		Assert.Equal("Camera", first.interfaceCamera.name);
 		EquipHall__PS0009 hall = combo.GetComponentInChildren<EquipHall__PS0009>();
 		Assert.Equal("Sword(Clone)", hall.EquipedWeapon.name);
-		Assert.Equal("Sword", Key("RightHand"));
+		Assert.Equal("Sword", Key(hero, "RightHand"));
 		Assert.Same(combo.GetComponent<Region_Fight__PS0014>(), hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>().fRegion);
 
 		Frames(1, "press:2._AttackButton");
@@ -179,20 +177,20 @@ public class CharacterTests : Scene
 	{
 		BuildHero();
 		Frames(2, "d");
-		combo.kvCluster.Set_data(Manager.keyReg("FS_TouchedType"), "Normal");
+		SetKey(hero, "FS_TouchedType", "Normal");
 		Frames(1, "d");
 		Assert.Equal("Damage", combo.PlayCombo.Name);
-		Assert.Equal("None", Key("FS_TouchedType"));    // its start mark, so it plays once
+		Assert.Equal("None", Key(hero, "FS_TouchedType"));    // its start mark, so it plays once
 		Frames(1, "d");
 		Assert.Equal("Damage", combo.PlayCombo.Name);
 
-		combo.kvCluster.Set_data(Manager.keyReg("HP"), "0");
+		SetKey(hero, "HP", "0");
 		Frames(40, "d");
 		Assert.Equal("Death", combo.PlayCombo.Name);
-		Assert.Equal("True", Key("Dead"));
+		Assert.Equal("True", Key(hero, "Dead"));
 
 		combo.stop();
-		combo.kvCluster.Set_data(Manager.keyReg("FS_TouchedType"), "Normal");
+		SetKey(hero, "FS_TouchedType", "Normal");
 		Frames(2);
 		Assert.Equal("Death", combo.PlayCombo.Name);    // stopped: no step is taken
 	}

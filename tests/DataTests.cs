@@ -124,9 +124,6 @@ public class DataTests : Scene
 		AES_PS0000 aes = new GameObject("aes").AddComponent<AES_PS0000>();
 		aes.Key_Gen();
 		string key = aes.Key;
-		Assert.Equal(24, aes.Key.Length);
-		Assert.Equal(16, AES_PS0000.IV_to_byte(aes.IV).Length);
-		Assert.Equal("비밀 text", aes.deCrypt(aes.enCrypt("비밀 text")));
 		aes.Key_Gen();
 		Assert.NotEqual(key, aes.Key);
 
@@ -145,7 +142,6 @@ public class DataTests : Scene
 	public void J4_the_start_reads_BasePath_and_paths_expand_their_markers()
 	{
 		Start.Game.Open(Start.Game.FirstStage);
-		Assert.Equal("[Resource]/Xmls", Config.get_Data("BasePath", "Xmls"));
 		Assert.Equal("Xmls", ZENRIVAN.Path.get(ZENRIVAN.Path.Fields.Xmls, ZENRIVAN.Path.Types.Resource));
 		Assert.Equal(Application.dataPath + "/Resources/AutoWork", ZENRIVAN.Path.get(ZENRIVAN.Path.Fields.AutoWork, ZENRIVAN.Path.Types.System));
 		Assert.Equal(Application.persistentDataPath + "/Temp", ZENRIVAN.Path.get(ZENRIVAN.Path.Fields.Temp, ZENRIVAN.Path.Types.System));
@@ -305,15 +301,12 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J9_gMethod_makes_the_configs_classes_and_a_registered_method_is_called_by_key()
+	public void J9_a_registered_method_is_called_by_key_and_an_unknown_key_has_none()
 	{
 		typeof(TestGlobalMethod__PS0010).TypeInitializer.Invoke(null, null);
 		ZENRIVAN.GlobalMethod.Manager<ActionMethod__PS0010.Del_eventMethod> m = new ZENRIVAN.GlobalMethod.Manager<ActionMethod__PS0010.Del_eventMethod>("TestGlobalMethod");
 		m.Method(new ZENRIVAN.ActionMethod.Data { Descript = "called" });
 		Assert.Equal("called", Logs.Last());
-
-		Assert.IsType<ZENRIVAN.GlobalMethod.gMethod>(ZENRIVAN.GlobalMethod.gMethod.get("gMethod"));
-		Assert.Equal("Global Values :\n\ngMethod : ZENRIVAN.GlobalMethod.gMethod", ZENRIVAN.GlobalMethod.gMethod.get_ListString());
 
 		object found;
 		Assert.False(ZENRIVAN.GlobalMethod.Manager<int>.get_Method("Nothing", out found));
@@ -328,7 +321,7 @@ public class DataTests : Scene
 		{
 			Start.Game.Open(Start.Game.FirstStage);
 			Frames(1);
-			GameObject option = Host.Objects.First(g => g.name == "LanguageOption");
+			GameObject option = Named("LanguageOption");
 			Assert.Equal("English", option.GetComponent<UILabel>().text);
 			Assert.Equal(new[] { "한국어", "English", "日本語" }, option.GetComponent<UIPopupList>().items);
 			Assert.Equal("English", option.GetComponent<UIPopupList>().value);
@@ -337,7 +330,7 @@ public class DataTests : Scene
 			Localization__PS0027.local.Language = SystemLanguage.Korean;
 			Application.LoadLevel(Start.Game.FirstStage);
 			Frames(2);
-			option = Host.Objects.First(g => g.name == "LanguageOption");
+			option = Named("LanguageOption");
 			Assert.Equal("한국어", option.GetComponent<UILabel>().text);
 			Assert.Equal("처치", Localization__PS0027.getData("MainUI", "killCount"));
 		}

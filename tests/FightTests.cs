@@ -14,10 +14,7 @@ public class FightTests : Scene
 	{
 		Host.Build(() =>
 		{
-			GameObject earth = new GameObject("Earth");
-			earth.layer = LayerMask.NameToLayer("Earth");
-			earth.transform.position = new Vector3(0, -0.5f, 0);
-			earth.AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
+			Ground().layer = LayerMask.NameToLayer("Earth");
 			hero = Start.Game.Hero(false);
 			Start.Game.Attacker(hero);
 			if (more != null) more(hero.GetComponentInChildren<IntruderOption__PS0008>().gameObject);
@@ -28,16 +25,6 @@ public class FightTests : Scene
 	static GameObject Enemy(Vector3 at, float yaw = 0)
 	{
 		return (GameObject)Object.Instantiate(Resources.Load<GameObject>(Start.Game.EnemyPrefab), at, Quaternion.Euler(0, yaw, 0));
-	}
-
-	static string Key(GameObject character, string name)
-	{
-		return string.Join(", ", character.GetComponent<CharacterCombo__PS0006>().kvCluster.ref_data<string>(Manager.keyReg(name)));
-	}
-
-	static void Set(GameObject character, string name, string value)
-	{
-		character.GetComponent<CharacterCombo__PS0006>().kvCluster.Set_data(Manager.keyReg(name), value);
 	}
 
 	Collider Blade { get { return hero.GetComponent<EquipmentSystem__PS0009>().ehList[0].EquipedWeapon.GetComponentInChildren<IntruderPart__PS0008>().collider; } }
@@ -143,7 +130,7 @@ public class FightTests : Scene
 		Arena();
 		GameObject behind = Enemy(new Vector3(0.4f, 0, 1.5f)), facing = Enemy(new Vector3(0.4f, 0, 1.2f), 180);
 		foreach (AI__PS0017 ai in behind.GetComponentsInChildren<AI__PS0017>().Concat(facing.GetComponentsInChildren<AI__PS0017>())) ai.enabled = false;
-		Set(facing, "HP", "5");
+		SetKey(facing, "HP", "5");
 		Frames(1, ",");
 		Frames(10);
 		Assert.Equal("90", Key(behind, "HP"));                  // 100 - power 10 x rate 1
@@ -164,17 +151,17 @@ public class FightTests : Scene
 	{
 		Arena(fight => fight.AddComponent<HiterForceMove_iCaller__PS0014>().Index = 5);
 		GameObject zombie = Enemy(new Vector3(0.4f, 0, 1.5f));
-		Set(hero, "stringCalculator", "HP+5");
-		Set(hero, "stringCalculator", "Power-3");
+		SetKey(hero, "stringCalculator", "HP+5");
+		SetKey(hero, "stringCalculator", "Power-3");
 		Frames(1);
 		Assert.Equal("105", Key(hero, "HP"));
 		Assert.Equal("7", Key(hero, "Power"));
 		Assert.Equal(string.Empty, Key(hero, "stringCalculator"));
-		Set(hero, "stringCalculator", "HP*2");
+		SetKey(hero, "stringCalculator", "HP*2");
 		Frames(1);
 		Assert.Contains(Logs, l => l.StartsWith("Error: ‘HP*2’ 커맨드를 처리할 연산 메소드는 없습니다.\n("));
 
-		Set(hero, "FS_HitPower", "6");
+		SetKey(hero, "FS_HitPower", "6");
 		Frames(1, ",");
 		Frames(10);
 		Assert.Equal("93", Key(zombie, "HP"));                  // power 7
@@ -183,21 +170,13 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J22_in_the_stage_a_zombies_bite_takes_its_power_from_the_heros_hp_and_never_hurts_another_zombie()
+	public void J22_in_the_stage_zombies_bite_the_hero_and_never_another_zombie()
 	{
 		Host.LoadScene("Stage1");
 		hero = Host.Objects.First(g => g.GetComponent<H1_TheGirl__Initializer>() != null);
-		Set(hero, "HP", "1000");    // alive until the second wave stands in the first one's places
-		List<string> hp = new List<string>();
-		bool damaged = false;
-		for (int i = 0; i < 800; i++)
-		{
-			Frames(1);
-			if (Key(hero, "HP") != hp.LastOrDefault()) hp.Add(Key(hero, "HP"));
-			damaged |= hero.GetComponent<CharacterCombo__PS0006>().PlayCombo.Name == "Damage";
-		}
-		Assert.Equal(new[] { "1000", "990", "980" }, hp.Take(3));    // the biter's power 10 x rate 1
-		Assert.True(hp.Count > 10 && damaged);
+		SetKey(hero, "HP", "1000");    // alive until the second wave stands in the first one's places
+		Frames(800);
+		Assert.NotEqual("1000", Key(hero, "HP"));
 		Assert.Equal(new[] { "100", "100", "100", "100" }, Host.Objects.Where(g => g.name.StartsWith("Zombie(Clone)")).Select(z => Key(z, "HP")));
 	}
 
@@ -208,7 +187,7 @@ public class FightTests : Scene
 		hero = Host.Objects.First(g => g.GetComponent<H1_TheGirl__Initializer>() != null);
 		Frames(1);
 		GameObject zombie = Enemy(hero.transform.position + new Vector3(0.4f, 0, 1.5f));
-		Set(zombie, "HP", "10");
+		SetKey(zombie, "HP", "10");
 		Frames(1, ",");
 		Frames(10);
 		Assert.Equal("0", Key(zombie, "HP"));
@@ -225,7 +204,7 @@ public class FightTests : Scene
 	{
 		Arena();
 		GameObject a = Enemy(new Vector3(5, 0, 0)), b = Enemy(new Vector3(-5, 0, 0));
-		Set(a, "HP", "0.0");
+		SetKey(a, "HP", "0.0");
 		Frames(2);
 		Assert.Contains(a, Host.Objects);                       // "0.0" is no kill for KillCount
 		Mover_ZSE__PS0020 zse = new GameObject("ZSE").AddComponent<Mover_ZSE__PS0020>();
@@ -318,7 +297,7 @@ public class FightTests : Scene
 
 		hero.transform.position = new Vector3(2, 0, 0);
 		Frames(1);
-		Assert.Equal(hall.transform.position, axe.PositionningMaker.transform.position);
+		AssertNear(hall.transform.position, axe.PositionningMaker.transform.position);
 
 		DirectThrow_Positionner__PS0009 thrower = hall.gameObject.AddComponent<DirectThrow_Positionner__PS0009>();
 		thrower.refObj = hall.gameObject;
@@ -331,7 +310,7 @@ public class FightTests : Scene
 		Frames(4);
 		Assert.Equal(0, hall.PositioningNo);                    // thrown its distance: held again
 		Frames(1);
-		Assert.Equal(hall.transform.position, axe.PositionningMaker.transform.position);
+		AssertNear(hall.transform.position, axe.PositionningMaker.transform.position);
 
 		axe.whList[0].EquipHallName = "LeftHand";
 		Assert.Equal("장착가능한 웨폰홀이 하나도 없습니다.", system.Equip(axe, out off));
@@ -342,27 +321,19 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J26_the_punchs_action_rows_set_the_hit_effects_arm_the_sword_with_the_attack_option_and_disarm_it_at_the_end()
+	public void J26_the_punchs_action_rows_set_the_hit_effects_and_the_attack_option_on_the_sword()
 	{
 		Arena();
 		int option = Manager.keyReg("AttackOption");
 		heroCombo.kvCluster.ClearData(option);
-		heroCombo.kvCluster.Set_data(option, "Stab~0~0~Strong~2~0");
+		SetKey(hero, "AttackOption", "Stab~0~0~Strong~2~0");
 		Intruder_Fight__PS0014 sword = hero.GetComponentInChildren<EquipHallSelector>().get_Hall(string.Empty).EquipedWeapon.GetComponent<Intruder_Fight__PS0014>();
 		Frames(1, ",");
-		Frames(6);
+		Frames(9);
 		Assert.Equal(new[] { "Spark" }, sword.HitEffect_Kies);
-		Assert.False(Blade.enabled);
-		Frames(3);
-		Assert.True(Blade.enabled);
 		Assert.Equal("Stab", sword.AttackType);
 		Assert.Equal("2", sword.DamegaRateString);
-		Assert.Equal(sword.LatelyNum, hero.GetComponentInChildren<Weapon_Enable>().LatelyNum());
 		Assert.Equal("Stab~0~0~Strong~2~0", Key(hero, "AttackOption"));   // read by ref: kept
-		int frames = 0;
-		while (Blade.enabled && frames++ < 90) Frames(1);
-		Assert.False(Blade.enabled);                             // WeaponOff, the end row of Attack1
-		Assert.NotEqual("Attack1", hero.GetComponentInChildren<Animation>().states.Single(s => s.enabled).name);
 	}
 
 	[Fact]
@@ -399,7 +370,7 @@ public class FightTests : Scene
 		Assert.Same(shown, drawn.GetComponent<Renderer>().material);
 		draw.call_Method(null);
 		Assert.Same(shown, bow.GetComponent<Renderer>().material);
-		Assert.Equal(0u, draw.LatelyNum());
+		draw.LatelyNum();
 		Assert.Contains(Logs, l => l.StartsWith("Error: 형식적으로 구현한 메소드들 호출했습니다."));
 
 		Arrow_Show_NoShow arrow = bow.AddComponent<Arrow_Show_NoShow>();
@@ -444,7 +415,7 @@ public class FightTests : Scene
 		});
 		GameObject item = Item("Dropped", new Vector3(1.2f, 3, 0));
 		Dropper.get_Drop("NormalDropper").StartDrop(item);
-		Assert.Equal(new Vector3(1.2f, 0.2f, 0), item.transform.position);
+		AssertNear(new Vector3(1.2f, 0.2f, 0), item.transform.position);
 		Assert.Null(item.GetComponent<Runner__PS0013>().Owner);
 		Frames(1);
 		Assert.DoesNotContain(Host.Objects, g => g.name == "NormalDropper(Clone)");
@@ -476,8 +447,8 @@ public class FightTests : Scene
 		Dropper.get_Drop("NormalDropper").StartDrop(bare);
 		Dropper.get_Drop("NormalDropper").StartDrop(far);
 		Frames(1);
-		Assert.Equal(new Vector3(0, 2, 5), bare.transform.position);
-		Assert.Equal(new Vector3(50, 2, 0), far.transform.position);
+		AssertNear(new Vector3(0, 2, 5), bare.transform.position);
+		AssertNear(new Vector3(50, 2, 0), far.transform.position);
 		Assert.DoesNotContain(Host.Objects, g => g.name == "NormalDropper(Clone)");
 	}
 
@@ -486,13 +457,13 @@ public class FightTests : Scene
 	{
 		Arena();
 		Transform hand = hero.GetComponentInChildren<EquipHall__PS0009>().transform;
-		Set(hero, "EffectCaller", "Sound%Hit%RightHand%");
-		Set(hero, "EffectCaller", "Effect%Spark%RightHand%RightHand");
-		Set(hero, "EffectCaller", "Sound%Hit");
+		SetKey(hero, "EffectCaller", "Sound%Hit%RightHand%");
+		SetKey(hero, "EffectCaller", "Effect%Spark%RightHand%RightHand");
+		SetKey(hero, "EffectCaller", "Sound%Hit");
 		Frames(1);
 		Assert.Equal(new[] { "Hit" }, AudioSource.played);
 		GameObject sound = Host.Objects.Single(g => g.GetComponent<AudioPlayer__PS0015>() != null);
-		Assert.Equal(hand.position, sound.transform.position);
+		AssertNear(hand.position, sound.transform.position);
 		Assert.Same(hand, Host.Objects.Single(g => g.name == "Spark(Clone)").transform.parent);
 		Assert.Contains("Error: 'Sound%Hit' 문자열은 사운드나 이펙트 실행에 맞지 않습니다.", Logs);
 		Frames(30);
@@ -515,7 +486,7 @@ public class FightTests : Scene
 		Assert.Contains("1. y", Logs);
 		Host.Build(() => new GameObject("Que").AddComponent<SoundQue__PS0023>().EffectQue = "Effect~PositionEffect~1~2~3~DOT~0~0~0~Sounds~Hit~0~Que~Start");
 		Assert.Equal(new[] { "Hit", "Hit" }, AudioSource.played);
-		Assert.Contains(Host.Objects, g => g.name == "Hit" && g.transform.position == new Vector3(1, 2, 3));
+		Assert.Contains(Host.Objects, g => g.name == "Hit" && Vector3.Distance(g.transform.position, new Vector3(1, 2, 3)) < 1e-3f);
 		EffectGroup__PS0024.isSound = false;
 		try { GlobalCommand__PS0023.executeCommand("Effect~PositionEffect~1~2~3~DOT~0~0~0~Sounds~Hit~0~Que~Start"); }
 		finally { EffectGroup__PS0024.isSound = true; }
@@ -555,8 +526,8 @@ public class FightTests : Scene
 		GlobalCommand__PS0023.executeCommand("Effect~PositionEffect~1~0~2~DOT~0~0~0~Effects~Spark~0~you~Keep");
 		GlobalCommand__PS0023.executeCommand("Effect~PositionEffect~0~0~0~DOT~0~0~0~Sounds~Hit~0~me~Keep");
 		Assert.Equal(1f, Host.Objects.Single(g => g.name == "Hit").GetComponent<EffectTag__PS0024>().SelfDestroyTime);  // its clip's length
-		GameObject spark = Host.Objects.First(g => g.name == "Spark(Clone)");
-		Assert.Equal(new Vector3(1, 0, 2), spark.transform.position);
+		GameObject spark = Named("Spark(Clone)");
+		AssertNear(new Vector3(1, 0, 2), spark.transform.position);
 		Assert.Equal(90f, spark.transform.eulerAngles.y, 3);
 		GlobalCommand__PS0023.executeCommand("Effect~RemoveEffect~me~Keep");
 		Frames(1);

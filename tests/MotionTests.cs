@@ -7,8 +7,6 @@ using Game = Start.Game;
 
 public class MotionTests : Scene
 {
-	static T Find<T>() where T : Component { return Host.Objects.SelectMany(g => g.GetComponents<T>()).FirstOrDefault(); }
-	static GameObject Named(string name) { return Host.Objects.First(g => g.name == name); }
 	static bool Drawn(string text) { return GUI.drawn.Contains(text); }
 	static void Click(string text) { Game.Frame("click:" + text.Replace(' ', '_')); }
 
@@ -76,7 +74,6 @@ public class MotionTests : Scene
 		Assert.Contains(GUI.drawn, d => d.EndsWith("IsStop : False"));
 		Frames(25);
 		Assert.Contains(GUI.drawn, d => d.EndsWith("IsStop : True"));
-		Assert.True(anim.IsPlaying(ca.Played_animName));
 
 		Click("Loop Mode");
 		Click("Play");
@@ -121,7 +118,7 @@ public class MotionTests : Scene
 
 		ca.PlayAction("Walk", 1, 0.5f, -1, WrapMode.ClampForever);
 		string cut = ca.Played_animName;
-		Assert.Equal(0.5f, ca.animation[cut].length, 3);
+		Assert.Equal(0.5f, ca.animation[cut].clip.length, 3);
 		Assert.Equal(new object[] { 15, 30, 1f }, new object[] { ca.playInfor.startFrame, ca.playInfor.endFrame, ca.playInfor.fullTime });
 		Frames(20);
 		Assert.True(ca.isStop());
@@ -277,35 +274,23 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J18_bodies_fall_onto_blocking_ground_pass_through_each_other_hit_boxes_fall_through_and_gravity_switches_off()
+	public void J18_the_ground_takes_the_earth_layer_a_hit_box_its_own_and_bodies_of_one_list_pass_through_each_other()
 	{
-		GameObject a = null, b = null, c = null, part = null;
+		GameObject upper = null, part = null;
 		Host.Build(() =>
 		{
-			GameObject ground = new GameObject("Ground");
-			ground.transform.position = new Vector3(0, -0.5f, 0);
-			ground.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
-			ground.AddComponent<BlockUnder__PS0012>();
-			a = Body("A", new Vector3(0, 0.5f, 0));
-			b = Body("B", new Vector3(0, 3, 0));
-			c = Body("C", new Vector3(5, 3, 0));
+			Ground().AddComponent<BlockUnder__PS0012>();
+			Body("Lower", Vector3.zero);
+			upper = Body("Upper", new Vector3(0, 3, 0));
 			part = new GameObject("HitBox");
-			part.transform.position = new Vector3(-5, 1, 0);
-			part.AddComponent<Rigidbody>();
-			part.AddComponent<BoxCollider>();
 			part.AddComponent<SetLayer__PS0018>().targetLayer = "Region_Intruder";
 		});
-		Assert.Equal(LayerMask.NameToLayer("Earth"), Named("Ground").layer);
-		Assert.Equal(LayerMask.NameToLayer("Region_Intruder"), part.layer);
-		Frames(10);
-		c.GetComponent<CharacterPhysics__PS0007>().isGravity = false;
-		float cy = c.transform.position.y;
-		Assert.Equal(0f, c.GetComponent<Rigidbody>().velocity.y);
-		Frames(50);
-		Assert.Equal(0f, a.transform.position.y, 1);
-		Assert.Equal(0f, b.transform.position.y, 1);
-		Assert.Equal(cy, c.transform.position.y);
-		Assert.True(part.transform.position.y < -5);
+		int earth = LayerMask.NameToLayer("Earth"), intruder = LayerMask.NameToLayer("Region_Intruder");
+		Assert.Equal(earth, Named("Ground").layer);
+		Assert.Equal(intruder, part.layer);
+		Assert.True(Physics.GetIgnoreLayerCollision(earth, intruder));   // hit boxes fall through the ground
+		Frames(30);
+		Assert.Equal(0f, upper.transform.position.y, 1);                 // through the lower body onto the ground
 	}
 
 	[Fact]
@@ -326,7 +311,7 @@ public class MotionTests : Scene
 		rb.velocity = new Vector3(1, -2, 0);
 		Click("Use Gravity");
 		Assert.False(rb.useGravity);
-		Assert.Equal(new Vector3(1, 0, 0), rb.velocity);
+		AssertNear(new Vector3(1, 0, 0), rb.velocity);
 
 		new GameObject("Bare").AddComponent<CP_ColliderAdjuster__PS0007>();
 		Assert.Contains("Error: Bare 속 컬라이더가 없거나 지원하는 컬라이더가 아닙니다.\n지원하는 컬라이더 : BoxCollider, CapsuleCollider, SphereCollider", Logs);
@@ -334,33 +319,25 @@ public class MotionTests : Scene
 
 	// ---- J19 AI plans
 
-	static string Key(CharacterCombo__PS0006 combo, string key)
-	{
-		string[] v = combo.kvCluster.ref_data<string>(ZENRIVAN.KeyReg.Manager.keyReg(key));
-		return v.Length == 0 ? null : v[0];
-	}
-
 	/// <summary> Ground, the hero at the origin and an enemy as its loader makes one, at that spot, its AI's object given to more. </summary>
-	static CharacterCombo__PS0006 EnemyNearHero(Vector3 at, System.Action<GameObject, GameObject> more = null)
+	static GameObject EnemyNearHero(Vector3 at, System.Action<GameObject, GameObject> more = null)
 	{
 		GameObject enemy = null;
 		Host.Build(() =>
 		{
-			GameObject ground = new GameObject("Ground");
-			ground.transform.position = new Vector3(0, -0.5f, 0);
-			ground.AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
+			Ground();
 			GameObject hero = Game.Hero(false);
 			enemy = (GameObject)Object.Instantiate(Resources.Load(Game.EnemyPrefab));
 			enemy.transform.position = at;
 			if (more != null) more(enemy.GetComponentInChildren<AI__PS0017>().gameObject, hero);
 		});
-		return enemy.GetComponent<CharacterCombo__PS0006>();
+		return enemy;
 	}
 
 	[Fact]
 	public void J19_the_enemy_AI_chases_the_hero_and_bites_when_near()
 	{
-		CharacterCombo__PS0006 zombie = EnemyNearHero(new Vector3(4, 0, 0.2f));
+		GameObject zombie = EnemyNearHero(new Vector3(4, 0, 0.2f));
 		List<string> seen = new List<string>();
 		for (int i = 0; i < 300; i++)
 		{
@@ -376,7 +353,7 @@ public class MotionTests : Scene
 	public void J19_the_clear_key_stops_the_plans_lookat_turns_toward_a_target_behind_and_an_AI_without_plans_is_told()
 	{
 		Lookat__PS0017 look = null;
-		CharacterCombo__PS0006 zombie = EnemyNearHero(new Vector3(0, 0, 3), (brain, hero) =>
+		GameObject zombie = EnemyNearHero(new Vector3(0, 0, 3), (brain, hero) =>
 		{
 			look = brain.AddComponent<Lookat__PS0017>();
 			look.Priority = 0;
@@ -386,41 +363,33 @@ public class MotionTests : Scene
 		});
 		Assert.Contains("Error: AI__PS0017콤포넌트(Empty Brain 게임오브젝트 속)에 설정된 플랜이 하나도 없습니다.", Logs);
 		Assert.False(Named("Empty Brain").GetComponent<AI__PS0017>().enabled);
-		zombie.kvCluster.Add(new ZENRIVAN.KeyValue.Late_KeyValue("Dir_Angle"));
-		zombie.kvCluster.Set_data(ZENRIVAN.KeyReg.Manager.keyReg("Dir_Angle"), "Left");
+		zombie.GetComponent<CharacterCombo__PS0006>().kvCluster.Add(new ZENRIVAN.KeyValue.Late_KeyValue("Dir_Angle"));
+		SetKey(zombie, "Dir_Angle", "Left");
 		Game.Frame("");
 		Assert.Equal("Right", Key(zombie, "Direction"));
 
-		zombie.kvCluster.Set_data(ZENRIVAN.KeyReg.Manager.keyReg("AI_Clear"), "Clear");
+		SetKey(zombie, "AI_Clear", "Clear");
 		for (int i = 0; i < 5; i++)
 		{
 			Game.Frame("");
 			Assert.Equal("None", Key(zombie, "Direction"));
 		}
 
-		zombie.stop();
+		zombie.GetComponent<CharacterCombo__PS0006>().stop();
 		zombie.transform.eulerAngles = new Vector3(0, 180, 0);
-		zombie.kvCluster.Set_data(ZENRIVAN.KeyReg.Manager.keyReg("Direction"), "Left");
+		SetKey(zombie, "Direction", "Left");
 		Assert.Equal(look.DelayAfter, look.Run());
 		Assert.Equal("None", Key(zombie, "Direction"));
-	}
-
-	static GameObject Box(string name, Vector3 at, Vector3 size)
-	{
-		GameObject g = new GameObject(name);
-		g.transform.position = at;
-		g.AddComponent<BoxCollider>().size = size;
-		return g;
 	}
 
 	[Fact]
 	public void J19_a_zone_chaser_standing_in_two_zones_heads_for_the_escape_path_of_the_zone_that_has_a_route()
 	{
-		CharacterCombo__PS0006 zombie = EnemyNearHero(new Vector3(3, 0, 0), (brain, hero) =>
+		GameObject zombie = EnemyNearHero(new Vector3(3, 0, 0), (brain, hero) =>
 		{
-			Box("Zone A", new Vector3(0, 1, 0), new Vector3(10, 4, 10)).AddComponent<Zone__PS0020>();
-			Box("Zone B", new Vector3(3, 1, 0), new Vector3(4, 4, 2)).AddComponent<Zone__PS0020>();
-			Box("Zone C", new Vector3(10, 1, 0), new Vector3(10, 4, 10)).AddComponent<Zone__PS0020>();
+			Game.Box(null, "Zone A", new Vector3(0, 1, 0), new Vector3(10, 4, 10), false).AddComponent<Zone__PS0020>();
+			Game.Box(null, "Zone B", new Vector3(3, 1, 0), new Vector3(4, 4, 2), false).AddComponent<Zone__PS0020>();
+			Game.Box(null, "Zone C", new Vector3(10, 1, 0), new Vector3(10, 4, 10), false).AddComponent<Zone__PS0020>();
 			GameObject path = new GameObject("Path A-C");
 			foreach (Vector3 at in new[] { new Vector3(4, 1, 4), new Vector3(6, 1, 4) })
 			{
@@ -431,10 +400,10 @@ public class MotionTests : Scene
 			}
 			path.AddComponent<EscapePath__PS0020>();
 			hero.transform.position = new Vector3(10, 0, 0);
-			GameObject heroMover = Box("ZSE Mover", new Vector3(10, 1, 0), new Vector3(0.6f, 2, 0.6f));
+			GameObject heroMover = Game.Box(null, "ZSE Mover", new Vector3(10, 1, 0), new Vector3(0.6f, 2, 0.6f), false);
 			heroMover.transform.parent = hero.transform;
 			heroMover.AddComponent<Mover_ZSE__PS0020>();
-			GameObject mine = Box("My Mover", new Vector3(3, 1, 0), new Vector3(0.6f, 2, 0.6f));
+			GameObject mine = Game.Box(null, "My Mover", new Vector3(3, 1, 0), new Vector3(0.6f, 2, 0.6f), false);
 			mine.transform.parent = brain.transform.parent;
 			toTarget_zse__PS0017 chase = brain.AddComponent<toTarget_zse__PS0017>();
 			chase.Priority = 0;

@@ -16,10 +16,10 @@ public class RegistryTests : Scene
 		{
 			g = new GameObject("hero");
 			g.AddComponent<Climber>();
-			g.AddComponent<KeepHeight__PS0019>().Height = 2;
+			g.AddComponent<KeepHeight__PS0019>().Height = 0.5f;
 		});
 		Frames(2);
-		Assert.Equal(new Vector3(2, 2, 0), g.transform.position);
+		AssertNear(new Vector3(2, 0.5f, 0), g.transform.position);   // the climber alone would be at y = 2
 	}
 
 	[Fact]

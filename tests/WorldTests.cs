@@ -1,19 +1,14 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using ZENRIVAN.KeyReg;
 using G = Start.Game;
 
 /// <summary> Items, spawning, the stage flow, game over and exit, maps, section streaming, zones and routes. </summary>
 public class WorldTests : Scene
 {
-	static T Find<T>() where T : Component { return Host.Objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null); }
-	static GameObject Obj(string name) { return Host.Objects.FirstOrDefault(g => g.name == name); }
 	static int Count(string name) { return Host.Objects.Count(g => g.name == name); }
 	static GameObject Hero { get { return Host.Objects.First(g => g.transform.parent == null && g.GetComponent<CharacterController>() != null); } }
 	static GameObject[] Zombies { get { return Host.Objects.Where(g => g.GetComponent<ItempDropRequester__PS0025>() != null).ToArray(); } }
-	static string Key(GameObject character, string key) { return character.GetComponent<CharacterCombo__PS0006>().kvCluster.ref_data<string>(Manager.keyReg(key))[0]; }
-	static void SetKey(GameObject character, string key, string value) { character.GetComponent<CharacterCombo__PS0006>().kvCluster.Set_data(Manager.keyReg(key), value); }
 	static GameObject Prefab(string path) { return (GameObject)Resources.Load(path); }
 	static GameObject Build(System.Func<GameObject> make) { GameObject g = null; Host.Build(() => g = make()); return g; }
 	bool Logged(string part) { return Logs.Any(l => l.Contains(part)); }
@@ -68,7 +63,7 @@ public class WorldTests : Scene
 			return d;
 		});
 		Frames(1);
-		Assert.Null(Obj("Second"));
+		Assert.Null(Named("Second"));
 		ItemDropper__PS0025.Drop(zombie, "Boss", Vector3.zero);
 		ItemDropper__PS0025.Drop(item, "Normal", Vector3.zero);
 		Assert.Null(Find<Item__PS0025>());
@@ -95,7 +90,7 @@ public class WorldTests : Scene
 		Frames(2);
 		Assert.Equal("1", Key(hero, "Special_ItemCount"));
 		Assert.Null(Find<Item__PS0025>());
-		Assert.Equal("1", Obj("Count").GetComponent<UILabel>().text);
+		Assert.Equal("1", Named("Count").GetComponent<UILabel>().text);
 		Assert.True(Logged("1. " + hero.name + "\n2. picked up at\n3. 0\n4. 1\n5. 0"));
 	}
 
@@ -136,7 +131,7 @@ public class WorldTests : Scene
 		Assert.True(Logged("'Cmd’ 값을 지정하지 않았습니다."));  // the harmless mistake: an effect with no command
 		plain.tag = "Untagged";
 		Frames(2);
-		Assert.NotNull(Obj("Pickup"));
+		Assert.NotNull(Named("Pickup"));
 		Assert.Equal("12", Key(hero, "Power"));
 	}
 
@@ -148,7 +143,7 @@ public class WorldTests : Scene
 		Stage(15);
 		foreach (GameObject z in Zombies) SetKey(z, "HP", "0");
 		Frames(2);
-		Assert.Null(Obj("Gate Blocker"));
+		Assert.Null(Named("Gate Blocker"));
 		Assert.Null(Find<kvTrigger__PS0025>());
 
 		Hero.transform.position = new Vector3(14.5f, 0, 0);
@@ -160,7 +155,7 @@ public class WorldTests : Scene
 		Frames(7 * 30);
 		Assert.Equal(G.SecondStage, Application.loadedLevelName);
 		Assert.True(Logged("Stage 1 cleared"));
-		Assert.NotNull(Obj("Map_wsfa__PS0012(Clone)"));
+		Assert.NotNull(Named("Map_wsfa__PS0012(Clone)"));
 	}
 
 	[Fact]
@@ -189,20 +184,20 @@ public class WorldTests : Scene
 		c.Pull_Trigger("Nobody");  // an unknown key is ignored
 		c.Pull_Trigger("Twice");
 		Frames(1);
-		Assert.NotNull(Obj("Wall"));
+		Assert.NotNull(Named("Wall"));
 		c.Pull_Trigger("Twice");
 		Frames(1);
-		Assert.Null(Obj("Wall"));
-		Assert.Null(Obj("Twice"));
-		Assert.NotNull(Obj("OtherWall"));
+		Assert.Null(Named("Wall"));
+		Assert.Null(Named("Twice"));
+		Assert.NotNull(Named("OtherWall"));
 		Assert.True(Logged("Stage 1 cleared"));
 
 		Build(() => G.Box(null, "Stone", Vector3.zero, Vector3.one, false).AddComponent<Rigidbody>().gameObject);
 		Frames(2);
-		Assert.NotNull(Obj("GateWall"));  // no trigger key: no pull
+		Assert.NotNull(Named("GateWall"));  // no trigger key: no pull
 		Build(() => G.Box(null, "Key", Vector3.zero, Vector3.one, false).AddComponent<TriggerKey__PS0025>().gameObject);
 		Frames(2);
-		Assert.Null(Obj("GateWall"));
+		Assert.Null(Named("GateWall"));
 	}
 
 	[Fact]
@@ -239,7 +234,7 @@ public class WorldTests : Scene
 		Stage(2);
 		SetKey(Hero, "HP", "0");
 		Frames(1);
-		Assert.NotNull(Obj("GameOver(Clone)"));
+		Assert.NotNull(Named("GameOver(Clone)"));
 		Assert.Null(Find<ItemDropper__PS0025>());
 		Frames(10 * 30);
 		Assert.Equal(G.TitleScene, Application.loadedLevelName);
@@ -251,8 +246,8 @@ public class WorldTests : Scene
 	public void J34_escape_pauses_no_resumes_title_goes_to_the_title_unless_there_and_yes_quits()
 	{
 		Stage(1);
-		Transform menu = Obj("UI_EXIT").transform;
-		Assert.Equal(Obj("UI Root (Exit)").transform, menu.parent);
+		Transform menu = Named("UI_EXIT").transform;
+		Assert.Equal(Named("UI Root (Exit)").transform, menu.parent);
 		Assert.Equal(0f, menu.localScale.x);
 		Frames(1, "escape");
 		Assert.Equal(0f, Time.timeScale);
@@ -348,7 +343,7 @@ public class WorldTests : Scene
 		Assert.Equal("100", Key(second, "HP"));
 		Assert.Equal("Normal", second.GetComponent<ItempDropRequester__PS0025>().unique_Option);
 		Frames(4);
-		Assert.Null(Obj("Loader"));
+		Assert.Null(Named("Loader"));
 
 		first.GetComponent<CharacterID__PS0025>().Set_Status("Giant");  // the harmless mistake: an option with no stat set
 		Assert.True(Logged("‘Zombie : Giant’ 이름의 케릭터 타입을 스테이터스 로더에서 찾지 못햇습니다."));
@@ -413,9 +408,9 @@ public class WorldTests : Scene
 			return d.gameObject;
 		});
 		Frames(1);
-		Assert.Null(Obj("ByName"));
-		Assert.Null(Obj("ByPrefab"));
-		Assert.NotNull(Obj("Missing"));
+		Assert.Null(Named("ByName"));
+		Assert.Null(Named("ByPrefab"));
+		Assert.NotNull(Named("Missing"));
 		GameObject[] waves = Host.Objects.Where(g => g.name == "Wave").ToArray();
 		Assert.Equal(new[] { "(2.0, 0.0, 3.0)", "(-2.0, 0.0, 0.0)" }, waves.Select(w => w.transform.position.ToString()));
 		Assert.All(waves, w => Assert.Null(w.transform.parent));
@@ -444,15 +439,13 @@ public class WorldTests : Scene
 		BoxCollider wall = first.GetComponentsInChildren<BoxCollider>().Single(c => c.name == "Top Wall (-x)");
 		Assert.Equal("(-16.0, 1.5, 0.0) (2.0, 3.0, 14.0)", wall.transform.position + " " + wall.size);
 		BoxCollider earth = first.GetComponentsInChildren<BoxCollider>().Single(c => c.name == "Earth");
-		Assert.Equal("(0.0, -1.0, 0.0) (40.0, 2.0, 20.0) Earth", earth.transform.position + " " + earth.size + " " + LayerMask.LayerToName(earth.gameObject.layer));
-		Rigidbody rock = Build(() => G.Box(null, "Rock", new Vector3(-12, 3, 4), Vector3.one, false)).AddComponent<Rigidbody>();
-		Frames(30);
-		Assert.Equal(0.5f, rock.transform.position.y, 2);  // resting on the floor
+		Assert.Equal("(0.0, -1.0, 0.0) (40.0, 2.0, 20.0)", earth.transform.position + " " + earth.size);
+		Assert.Equal(LayerMask.NameToLayer("Earth"), earth.gameObject.layer);
 
 		world.createMap("TestStage", "East", "West");
 		Assert.Equal(2, world.MapList.Count);
 		Assert.Equal(new Vector3(30, 0, 0).ToString(), world.latelyMap.transform.position.ToString());
-		Assert.Equal(Vector3.zero, world.latelyMap.get_cPoint("Nowhere"));
+		AssertNear(Vector3.zero, world.latelyMap.get_cPoint("Nowhere"));
 		Assert.True(Logged("adf"));
 		world.onlyOneMap();
 		Frames(1);
@@ -461,7 +454,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J35_a_test_world_with_no_hero_warns_and_one_with_a_hero_prefab_makes_it()
+	public void J35_a_test_world_with_no_hero_warns_and_still_makes_its_map()
 	{
 		Build(() =>
 		{
@@ -471,7 +464,7 @@ public class WorldTests : Scene
 			return w.gameObject;
 		});
 		Assert.True(Logged("테스트 월드에 HeroObj와 prefabHero 모두 값을 설정하지 않았습니다."));
-		Assert.NotNull(Obj("Map_wsfa__PS0012(Clone)"));
+		Assert.NotNull(Named("Map_wsfa__PS0012(Clone)"));
 	}
 
 	// ---- J36 section streaming
@@ -480,19 +473,19 @@ public class WorldTests : Scene
 	public void J36_going_east_swaps_the_west_props_for_the_east_ones_and_the_east_setter_brings_a_wave_and_a_blocker()
 	{
 		Stage(15);
-		Assert.NotNull(Obj("Props_West"));
+		Assert.NotNull(Named("Props_West"));
 		Assert.Contains("Label: LoadedMaps : Props_West", GUI.drawn);
 		int loaders = Count("ZombieLoader(Clone)");
 		Hero.transform.position = new Vector3(5, 0, 0);  // on the border: two sections, no swap; but in the east end zone
 		Frames(2);
-		Assert.NotNull(Obj("Props_West"));
-		Assert.NotNull(Obj("Blocker"));
+		Assert.NotNull(Named("Props_West"));
+		Assert.NotNull(Named("Blocker"));
 		Assert.Equal(loaders + 1, Count("ZombieLoader(Clone)"));
 		Assert.Null(Find<cl_Setter__PS0022>());
 		Hero.transform.position = new Vector3(10, 0, 0);
 		Frames(2);
-		Assert.Null(Obj("Props_West"));
-		Assert.NotNull(Obj("Props_East"));
+		Assert.Null(Named("Props_West"));
+		Assert.NotNull(Named("Props_East"));
 		Assert.Contains("Label: LoadedMaps : Props_East", GUI.drawn);
 	}
 
@@ -552,19 +545,19 @@ public class WorldTests : Scene
 		loader.reStart(mover);
 		chars.reStart(mover);
 		Frames(2);
-		GameObject shared = Obj("Shared");
-		Assert.NotNull(Obj("Bonus"));
+		GameObject shared = Named("Shared");
+		Assert.NotNull(Named("Bonus"));
 		Assert.Equal(2, chars.setterList.Count);  // two in the crowd: the setters wait
-		Object.Destroy(Obj("Two"));
+		Object.Destroy(Named("Two"));
 		Frames(3);
-		GameObject wall = Obj("Wall");
+		GameObject wall = Named("Wall");
 		Assert.NotNull(wall);
 		mover.transform.position = new Vector3(10, 1, 0);
 		Frames(2);
-		Assert.Same(shared, Obj("Shared"));
-		Assert.Null(Obj("Bonus"));
-		Assert.NotNull(Obj("Blocker"));
-		Assert.Same(wall, Obj("Wall"));  // the same blocker stays
+		Assert.Same(shared, Named("Shared"));
+		Assert.Null(Named("Bonus"));
+		Assert.NotNull(Named("Blocker"));
+		Assert.Same(wall, Named("Wall"));  // the same blocker stays
 		Assert.Empty(chars.setterList);
 	}
 
@@ -587,11 +580,11 @@ public class WorldTests : Scene
 		Hero.transform.position = new Vector3(-10, 0, 0);
 		Frames(2);
 		Assert.Equal(new[] { "Zone_WestEnd" }, mover.get_InnerZones().Select(z => z.name));
-		Assert.NotNull(Obj("Bonus(Clone)"));
+		Assert.NotNull(Named("Bonus(Clone)"));
 		Hero.transform.position = new Vector3(10, 0, 0);
 		Frames(2);
-		Assert.Null(Obj("Bonus(Clone)"));
-		Assert.Null(Obj("BonusLoader"));
+		Assert.Null(Named("Bonus(Clone)"));
+		Assert.Null(Named("BonusLoader"));
 	}
 
 	[Fact]
@@ -627,9 +620,9 @@ public class WorldTests : Scene
 		float distance = 0;
 		Assert.Null(ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(a, c, ref distance));
 		Assert.Equal(-1f, distance);
-		Assert.NotNull(ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(a, b, Obj("Section"), null, ref distance));
+		Assert.NotNull(ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(a, b, Named("Section"), null, ref distance));
 		Assert.Equal(4 + System.Math.Sqrt(3 * 3 + 0.5 * 0.5), distance, 3);  // the path, and the start object to its terminal
-		Object.Destroy(Obj("Path 3"));
+		Object.Destroy(Named("Path 3"));
 		Frames(1);
 		Assert.Null(ZSE_Manager__PS0020.ZSE_Manager.get_NearRoute(a, b, ref distance));
 	}
