@@ -33,12 +33,15 @@ namespace Start
 			return Path.GetFullPath(Path.Combine(root, "Assets")).Replace('\\', '/');
 		}
 
+		/// <summary> persistentDataPath: unless set (the tests set their own), one fixed folder, Persistent beside Assets. </summary>
+		public static string PersistentPath;
+
 		/// <summary> Engine state anew, the paths set, everything the code loads by name registered. </summary>
 		public static void Setup()
 		{
 			Host.Reset();
 			Application.dataPath = AssetsPath();
-			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "persistent-" + Environment.ProcessId);
+			Application.persistentDataPath = PersistentPath ?? Path.GetFullPath(Path.Combine(AssetsPath(), "..", "Persistent")).Replace('\\', '/');
 			Directory.CreateDirectory(Application.persistentDataPath);
 			RegisterData();
 			RegisterCharacters();
@@ -101,7 +104,7 @@ namespace Start
 		{
 			b.Append(new string(' ', depth * 2)).Append(t.name).Append(' ').Append(t.position.ToString());
 			UILabel label = t.GetComponent<UILabel>();
-			if (label != null) b.Append(" label \"").Append(label.text).Append('"');
+			if (label != null) b.Append(" label \"").Append(label.text).Append('"').Append(t.localScale.x == 0 ? " at scale 0" : "");
 			UISlider slider = t.GetComponent<UISlider>();
 			if (slider != null) b.Append(" slider ").Append(slider.value.ToString("0.00"));
 			UISprite sprite = t.GetComponent<UISprite>();

@@ -185,7 +185,7 @@ public class TrackMover__PS0007 : MonoBehaviour {
           }
           else {
             _tm.player.PlayAction(_tm._dataSheet[i].ClipName, _tm.player.Speed, _tm.player.StartCut, _tm.player.EndCut, true, WrapMode.ClampForever);
-            _tm._tmPlayer.CharMovePlay(_tm.player, _tm._dataSheet[i].ClipName, _tm.adjustHeight);
+            _tm._tmPlayer.CharMovePlay(_tm.player, _tm._dataSheet[i], _tm.adjustHeight);
           }
         }
       }

@@ -26,6 +26,8 @@ public class UI_Combo : MonoBehaviour {
 		}
 		onlyOne_Combo = this;
 		ComboLabel.transform.localScale = Vector3.zero;
+		// An action row naming the global method "Combo" shows its GlobalParameta as the combo count.
+		ZENRIVAN.GlobalMethod.Manager<int>.Reg_Method("Combo", false, new ActionMethod__PS0010.Del_eventMethod(_data => setCombo_Global(_data.GlobalParameta)));
 	}
 	void checkRequired() {
 		if (ComboLabel == null) {

@@ -53,6 +53,9 @@ public class cl_Setter__PS0022 : MonoBehaviour
             return;
         }
 
+        if (_preBlocker != null)
+            Destroy(_preBlocker);
+
         _preBlocker = Instantiate(prefabBlocker) as GameObject;
         _preBlocker.name = prefabBlocker.name;
     }

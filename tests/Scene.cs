@@ -14,6 +14,8 @@ public abstract class Scene : IDisposable
 
 	protected Scene()
 	{
+		Start.Game.PersistentPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "persistent-" + Environment.ProcessId);
+		Application.systemLanguage = SystemLanguage.English;
 		Start.Game.Setup();
 		ZENRIVAN.Global_Value_Manager.Datas.Clear();
 		Picnic.EndMethodList = new List<Picnic.SceneEndMethiod_Infor>();

@@ -477,13 +477,13 @@ public class WorldTests : Scene
 		Assert.Contains("Label: LoadedMaps : Props_West", GUI.drawn);
 		int loaders = Count("ZombieLoader(Clone)");
 		Hero.transform.position = new Vector3(5, 0, 0);  // on the border: two sections, no swap; but in the east end zone
-		Frames(2);
+		Frames(1);
 		Assert.NotNull(Named("Props_West"));
 		Assert.NotNull(Named("Blocker"));
 		Assert.Equal(loaders + 1, Count("ZombieLoader(Clone)"));
 		Assert.Null(Find<cl_Setter__PS0022>());
-		Hero.transform.position = new Vector3(10, 0, 0);
 		Frames(2);
+		Assert.Equal(5.5f, Hero.transform.position.x, 3);  // pushed out of the blocker behind it: in the east section alone
 		Assert.Null(Named("Props_West"));
 		Assert.NotNull(Named("Props_East"));
 		Assert.Contains("Label: LoadedMaps : Props_East", GUI.drawn);

@@ -48,7 +48,8 @@ namespace UnityEngine
 		public static string persistentDataPath = string.Empty;
 		public static string loadedLevelName { get; internal set; }
 		public static bool isPlaying = true;
-		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		/// <summary> The machine's UI language, by its language's English name; Unknown when it has none. </summary>
+		public static SystemLanguage systemLanguage = Enum.TryParse(new System.Globalization.CultureInfo(System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName).EnglishName, out SystemLanguage language) ? language : SystemLanguage.Unknown;
 		public static bool quitRequested { get; internal set; }
 		/// <summary> The level is loaded at the end of the frame, as in Unity. </summary>
 		public static void LoadLevel(string name) { Host.RequestLoad(name); }

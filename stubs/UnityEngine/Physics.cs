@@ -174,7 +174,7 @@ namespace UnityEngine
 				if ((body.constraints & RigidbodyConstraints.FreezePositionY) != 0) move.y = 0;
 				if ((body.constraints & RigidbodyConstraints.FreezePositionZ) != 0) move.z = 0;
 				body.transform.position = body.transform.position + move;
-				if (move.y < 0) Land(body, all);
+				PushOut(body, all);
 			}
 
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
@@ -213,21 +213,26 @@ namespace UnityEngine
 				foreach (Component c in body.gameObject.components.ToArray()) if (!c.destroyed) Host.Invoke(c, message, value, true);
 		}
 
-		/// <summary> A falling body stops on top of a solid collider that it has sunk into. </summary>
-		static void Land(Rigidbody body, List<Collider> all)
+		/// <summary>
+		/// A body is pushed out of each solid collider without a rigidbody that it has sunk into (a floor, a wall),
+		/// along the axis of least overlap, and stops moving along that axis.
+		/// </summary>
+		static void PushOut(Rigidbody body, List<Collider> all)
 		{
 			foreach (Collider mine in body.GetComponentsInChildren<Collider>().Where(c => c.enabled && !c.isTrigger))
 				foreach (Collider other in all)
 				{
-					if (other.isTrigger || other.attachedRigidbody == body || Ignored(mine, other)) continue;
+					if (other.isTrigger || other.attachedRigidbody != null || Ignored(mine, other)) continue;
 					Vector3 p, mmin, mmax, omin, omax;
 					if (!Overlap(mine, other, out p)) continue;
 					mine.WorldBox(out mmin, out mmax); other.WorldBox(out omin, out omax);
-					if (mmin.y < omax.y && (mmin.y + mmax.y) / 2 > omax.y)
-					{
-						body.transform.position = body.transform.position + new Vector3(0, omax.y - mmin.y, 0);
-						body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
-					}
+					float[] moveOut = { omax.x - mmin.x, omin.x - mmax.x, omax.y - mmin.y, omin.y - mmax.y, omax.z - mmin.z, omin.z - mmax.z };
+					int least = 0;
+					for (int i = 1; i < moveOut.Length; i++) if (Math.Abs(moveOut[i]) < Math.Abs(moveOut[least])) least = i;
+					if (moveOut[least] == 0) continue;
+					Vector3 axis = new Vector3(least / 2 == 0 ? 1 : 0, least / 2 == 1 ? 1 : 0, least / 2 == 2 ? 1 : 0);
+					body.transform.position = body.transform.position + axis * moveOut[least];
+					body.velocity = body.velocity - Vector3.Scale(body.velocity, axis);
 				}
 		}
 
