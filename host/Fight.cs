@@ -37,37 +37,34 @@ namespace Start
 			Host.RegisterPrefab(CommandPath + "Test", () => { GameObject g = new GameObject("Test"); g.AddComponent<TestCommand__PS0023>(); return g; });
 			Host.RegisterPrefab(Dropper.dropResourcePath + "NormalDropper", () => { GameObject g = new GameObject("NormalDropper"); g.AddComponent<NormalDropper>(); return g; });
 			Host.RegisterPrefab(Dropper.dropResourcePath + "AttackedDropper", () => { GameObject g = new GameObject("AttackedDropper"); g.AddComponent<AttackedDropper__PS0014>(); return g; });
+		}
 
-			// The sword's own effects: a spark where it hits, named by the actions (Set_EffectQue).
-			Host.RegisterPrefab(SwordPrefab, () =>
-			{
-				GameObject sword = Resources.Load<GameObject>(SwordPrefab);
-				Intruder_Fight__PS0014 intruder = sword.GetComponent<Intruder_Fight__PS0014>();
-				intruder.HitEffect_Kies = new string[0];
-				intruder.DisableEffect_Kies = new string[0];
-				Object_Effects__PS0024 fx = sword.AddComponent<Object_Effects__PS0024>();
-				fx.MainObj = sword;
-				fx.CommandKeys = new[] { "Spark", "Swing" };
-				fx.Commands = new[] { "Effect~PositionEffect~SpotPosition~DOT~0~0~0~Effects~Spark~0.3~~Hit", "Effect~PositionEffect~0~0~0~DOT~0~0~0~Sounds~Hit~0~~Swing" };
-				return sword;
-			});
-			// The enemy as its loader makes it: a hit region that the other enemies' teeth ignore, its bite, and death when its HP is gone.
-			Host.RegisterPrefab(EnemyPrefab, () =>
-			{
-				GameObject enemy = Resources.Load<GameObject>(EnemyPrefab);
-				CharacterCombo__PS0006 combo = enemy.GetComponent<CharacterCombo__PS0006>();
-				RegionPart__PS0008 body = HitRegion(enemy);
-				body.Ignore = body.gameObject.AddComponent<IgnoreObj__nL__PS0018>();
-				body.Ignore.nList_Name = "EnemyParts";
-				Biter(enemy);
-				Inspect(enemy.AddComponent<Death_DeleteComp__PS0009>(), "cCombo", combo);
-				CharacterDeleter__PS0025 deleter = enemy.AddComponent<CharacterDeleter__PS0025>();
-				deleter.cCombo = combo;
-				deleter.targetObj = enemy;
-				deleter.Delay = 2f;
-				enemy.AddComponent<KillCount>();
-				return enemy;
-			});
+		/// <summary> The sword's own effects: a spark where it hits, named by the actions (Set_EffectQue). </summary>
+		static void SwordEffects(GameObject sword)
+		{
+			Intruder_Fight__PS0014 intruder = sword.GetComponent<Intruder_Fight__PS0014>();
+			intruder.HitEffect_Kies = new string[0];
+			intruder.DisableEffect_Kies = new string[0];
+			Object_Effects__PS0024 fx = sword.AddComponent<Object_Effects__PS0024>();
+			fx.MainObj = sword;
+			fx.CommandKeys = new[] { "Spark", "Swing" };
+			fx.Commands = new[] { "Effect~PositionEffect~SpotPosition~DOT~0~0~0~Effects~Spark~0.3~~Hit", "Effect~PositionEffect~0~0~0~DOT~0~0~0~Sounds~Hit~0~~Swing" };
+		}
+
+		/// <summary> The enemy's part of the fight: a hit region that the other enemies' teeth ignore, its bite, and death when its HP is gone. </summary>
+		static void EnemyFight(GameObject enemy)
+		{
+			CharacterCombo__PS0006 combo = enemy.GetComponent<CharacterCombo__PS0006>();
+			RegionPart__PS0008 body = HitRegion(enemy);
+			body.Ignore = body.gameObject.AddComponent<IgnoreObj__nL__PS0018>();
+			body.Ignore.nList_Name = "EnemyParts";
+			Biter(enemy);
+			Inspect(enemy.AddComponent<Death_DeleteComp__PS0009>(), "cCombo", combo);
+			CharacterDeleter__PS0025 deleter = enemy.AddComponent<CharacterDeleter__PS0025>();
+			deleter.cCombo = combo;
+			deleter.targetObj = enemy;
+			deleter.Delay = 2f;
+			enemy.AddComponent<KillCount>();
 		}
 
 		/// <summary> The hero's part of the fight, set before its Awake as the scene file has it. </summary>
@@ -80,10 +77,7 @@ namespace Start
 		/// <summary> The body box that weapons hit: a RegionPart under the character's Region_Fight. </summary>
 		public static RegionPart__PS0008 HitRegion(GameObject root)
 		{
-			GameObject body = new GameObject("HitBody");
-			body.transform.parent = root.transform;
-			body.transform.localPosition = new Vector3(0, 1, 0);
-			body.AddComponent<BoxCollider>().size = new Vector3(0.8f, 2f, 0.8f);
+			GameObject body = Box(root.transform, "HitBody", new Vector3(0, 1, 0), new Vector3(0.8f, 2f, 0.8f), false);
 			RegionPart__PS0008 part = body.AddComponent<RegionPart__PS0008>();
 			part.rPartName = "Body";
 			return part;

@@ -23,10 +23,7 @@ namespace Start
 		/// </summary>
 		static void TrackMoverTool()
 		{
-			GameObject floor = new GameObject("Floor");
-			floor.transform.position = new Vector3(0, -0.5f, 0);
-			floor.AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
-			floor.AddComponent<BlockUnder__PS0012>();
+			Box(null, "Floor", new Vector3(0, -0.5f, 0), new Vector3(40, 1, 40), false).AddComponent<BlockUnder__PS0012>();
 
 			GameObject root = new GameObject("Mover");
 			root.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;

@@ -44,9 +44,9 @@ namespace Start
 			Application.persistentDataPath = PersistentPath ?? Path.GetFullPath(Path.Combine(AssetsPath(), "..", "Persistent")).Replace('\\', '/');
 			Directory.CreateDirectory(Application.persistentDataPath);
 			RegisterData();
+			RegisterFight();  // the effects that the characters' prefabs load
 			RegisterCharacters();
 			RegisterMotion();
-			RegisterFight();
 			RegisterWorld();
 			RegisterScreen();
 			RegisterStage();

@@ -70,15 +70,17 @@ namespace Start
 			Host.RegisterScene(TitleScene, () =>
 			{
 				ExitMenu();
-				new GameObject("Title").AddComponent<UILabel>().text = "Title";
+				new GameObject("TitleLabel").AddComponent<UILabel>().text = "Title";
 				new GameObject("TitleLoaded").AddComponent<LoaderChecker>().CheckString = TitleScene;
 			});
 			Host.RegisterScene(SecondStage, () =>
 			{
-				ExitMenu();
+				Host.Build(ExitMenu);  // its root is the first, before the hero's screen controller
 				new GameObject("StageCordinator").AddComponent<StageCordinator__PS0025>();
 				World();
-				new GameObject("HeroSelecter").AddComponent<CharacterSelecter__PS0022>().CharacterPrefabNameList = new[] { HeroPrefab };
+				// The selecter makes the hero as it wakes; then the hero is joined to the world as Stage 1's is.
+				Host.Build(() => new GameObject("HeroSelecter").AddComponent<CharacterSelecter__PS0022>().CharacterPrefabNameList = new[] { HeroPrefab });
+				JoinWorld();
 			});
 		}
 
@@ -129,8 +131,8 @@ namespace Start
 		}
 
 		/// <summary>
-		/// After the characters: the hero gets its zone mover, trigger key, item picker, game over and item
-		/// counter; the loaders follow its mover; the enemy loaders pull the stage trigger and ask for drops.
+		/// After the characters: the hero gets its zone mover, trigger key, item picker, game over, item
+		/// counter and the test world's hero camera; the loaders follow its mover.
 		/// </summary>
 		static partial void JoinWorld()
 		{
@@ -153,18 +155,23 @@ namespace Start
 			Connector__SpecialItemCount count = hero.AddComponent<Connector__SpecialItemCount>();
 			count.prefab_SpecialItemCount = (GameObject)Resources.Load(ItemCountPrefab);
 			count.cCombo = combo;
+			// The test world hands the map to the hero camera's arm, so the holder wakes first (an earlier script
+			// execution order): an orthographic camera of its own that lags the hero inside the map.
+			Host.Build(() =>
+			{
+				HeroCamera_Holder__PS0012 holder = ScreenPart(hero, "Camera Holder").AddComponent<HeroCamera_Holder__PS0012>();
+				holder.isMainCamera = false;
+				holder.heroCamera = new GameObject("Hero Camera").AddComponent<Camera>();
+				holder.heroCamera.orthographic = true;
+			});
 
 			foreach (GameObject g in Host.Objects)
 			{
 				foreach (MapLoader__PS0021 l in g.GetComponents<MapLoader__PS0021>()) l.Mover = mover;
 				foreach (CharacterLoader__PS0022 l in g.GetComponents<CharacterLoader__PS0022>()) l.mover = mover;
 				foreach (ContactLoader__PS0020 l in g.GetComponents<ContactLoader__PS0020>()) l.mover = mover;
-				foreach (TestWorldSystem__PS0012 w in g.GetComponents<TestWorldSystem__PS0012>())
-					if (hero.GetComponentInChildren<HeroCamera_Holder__PS0012>() != null) w.HeroObj = hero;
+				foreach (TestWorldSystem__PS0012 w in g.GetComponents<TestWorldSystem__PS0012>()) w.HeroObj = hero;
 			}
-			CharaterLoader__PS0025 enemies = ((GameObject)Resources.Load(EnemyLoaderPrefab)).GetComponent<CharaterLoader__PS0025>();
-			enemies.triggerKey = EnemiesDownKey;
-			enemies.Insert_itempRequest_toCharacter = true;
 		}
 
 		/// <summary> The world system making the map through its caller, and the map loader of the map's sections. </summary>

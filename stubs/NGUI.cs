@@ -48,7 +48,7 @@ public class UIButtonMessage : MonoBehaviour
 
 	static readonly List<KeyValuePair<string, bool>> presses = new List<KeyValuePair<string, bool>>();
 
-	/// <summary> The host presses (true) or releases (false) the button: in the next frame, once its touches are read, every live object of that name gets OnPress. </summary>
+	/// <summary> The host presses (true) or releases (false) the button: in the next frame, once its touches are read, every live object of that name that can be seen (not at zero scale) gets OnPress. </summary>
 	public static void Press(string buttonName, bool pressed) { presses.Add(new KeyValuePair<string, bool>(buttonName, pressed)); }
 
 	internal static void SendPresses()
@@ -57,7 +57,7 @@ public class UIButtonMessage : MonoBehaviour
 		presses.Clear();
 		foreach (KeyValuePair<string, bool> p in list)
 			foreach (GameObject g in Host.Objects)
-				if (g.name == p.Key) g.SendMessage("OnPress", p.Value);
+				if (g.name == p.Key && g.transform.lossyScale.x != 0 && g.transform.lossyScale.y != 0) g.SendMessage("OnPress", p.Value);
 	}
 	internal static void Reset() { presses.Clear(); }
 

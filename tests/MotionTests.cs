@@ -335,7 +335,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J19_the_enemy_AI_chases_the_hero_and_bites_when_near()
+	public void J19_the_enemy_AI_turns_to_the_hero_behind_it_chases_it_and_bites_when_near()
 	{
 		GameObject zombie = EnemyNearHero(new Vector3(4, 0, 0.2f));
 		List<string> seen = new List<string>();
@@ -345,8 +345,10 @@ public class MotionTests : Scene
 			string now = Key(zombie, "Direction") + "/" + Key(zombie, "Attack");
 			if (seen.Count == 0 || seen.Last() != now) seen.Add(now);
 			if (now == "None/Bite") Assert.InRange(zombie.transform.position.x, 0.9f, 1f);
+			if (now == "None/Bite") Assert.Equal(270f, zombie.transform.eulerAngles.y, 1);  // facing the hero
 		}
-		Assert.Equal(new[] { "Left/None", "None/None", "None/Bite", "None/None", "None/Bite" }, seen.Take(5));
+		// the first Left is the turn (the hero is behind the zombie facing +z), the second the chase
+		Assert.Equal(new[] { "Left/None", "None/None", "Left/None", "None/None", "None/Bite", "None/None", "None/Bite" }, seen.Take(7));
 	}
 
 	[Fact]

@@ -141,13 +141,16 @@ public class WorldTests : Scene
 	public void J33_the_wave_down_opens_the_gate_touching_it_clears_the_stage_and_the_next_stage_loads()
 	{
 		Stage(15);
+		SetKey(Hero, "HP", "1000");
+		Frames(150, "d");
+		Assert.InRange(Hero.transform.position.x, 10.9f, 11.2f);  // stopped by the gate blocker (its face at 11.5), give or take a frame's step
+		Assert.Null(Find<StageCleaner>());
 		foreach (GameObject z in Zombies) SetKey(z, "HP", "0");
 		Frames(2);
 		Assert.Null(Named("Gate Blocker"));
 		Assert.Null(Find<kvTrigger__PS0025>());
 
-		Hero.transform.position = new Vector3(14.5f, 0, 0);
-		Frames(2);
+		Frames(30, "d");
 		Assert.NotNull(Find<StageCleaner>());
 		Assert.NotNull(Find<AutoDeath>());
 		Assert.Null(Find<ItemDropper__PS0025>());
@@ -155,7 +158,8 @@ public class WorldTests : Scene
 		Frames(7 * 30);
 		Assert.Equal(G.SecondStage, Application.loadedLevelName);
 		Assert.True(Logged("Stage 1 cleared"));
-		Assert.NotNull(Named("Map_wsfa__PS0012(Clone)"));
+		Frames(1);
+		Assert.Contains("Label: LoadedMaps : Props_West", GUI.drawn);  // its hero joined to its world
 	}
 
 	[Fact]
@@ -254,15 +258,22 @@ public class WorldTests : Scene
 		Assert.Equal(1f, menu.localScale.x);
 		G.Frame("release:No");
 		Assert.Equal(1f, Time.timeScale);
+		G.Frame("release:Yes");  // the hidden menu takes no press
+		G.Frame("release:Title");
+		Assert.False(Application.quitRequested);
+		Assert.Equal(G.FirstStage, Application.loadedLevelName);
+		G.Frame("escape");
 		G.Frame("release:Title");
 		Frames(1);
 		Assert.Equal(G.TitleScene, Application.loadedLevelName);
+		G.Frame("escape");
 		G.Frame("release:Title");  // already on the title: nothing happens
 		Frames(1);
 		Assert.Equal(G.TitleScene, Application.loadedLevelName);
 		Assert.False(Application.quitRequested);
 		G.Frame("release:Yes");
 		Assert.True(Application.quitRequested);
+		Assert.DoesNotContain(Logs, l => l.StartsWith("Error"));
 	}
 	// ---- J32 spawning
 

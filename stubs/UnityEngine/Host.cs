@@ -35,7 +35,7 @@ namespace UnityEngine
 		public static void RegisterAsset(string path, Object asset) { prefabs[path] = asset; }
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		/// <summary> Builds objects the way a scene loads: inspector values are set in build, Awake comes after. </summary>
+		/// <summary> Builds objects the way a scene loads: inspector values are set in build, Awake comes after (a build within a build wakes its own at its end). </summary>
 		public static void Build(Action build)
 		{
 			List<MonoBehaviour> outer = pendingAwake;
@@ -44,8 +44,9 @@ namespace UnityEngine
 			finally
 			{
 				List<MonoBehaviour> list = pendingAwake;
-				pendingAwake = outer;
+				pendingAwake = null;
 				foreach (MonoBehaviour m in list) Awake(m);
+				pendingAwake = outer;
 			}
 		}
 
