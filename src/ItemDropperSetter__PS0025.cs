@@ -70,9 +70,9 @@ public class ItemDropperSetter__PS0025 : MonoBehaviour {
 		{	// 생성.
 			
 			if(createLog)
-			Debug.Log(string.Format("'{0}’ 아이템을 '{1}’에 생성했습니다.\n" +
-			                        "생성에 필요한 비율 : ’{2}/{3}’, 랜덤처리로 나온값 : ‘{4}'",
-			                        Unique_Prefab.name, position, CreateRate,CreateMaxRate,ref_createdRandValue));
+				Debug.Log(string.Format("'{0}’ 아이템을 '{1}’에 생성했습니다.\n" +
+				                        "생성에 필요한 비율 : ’{2}/{3}’, 랜덤처리로 나온값 : ‘{4}'",
+				                        Unique_Prefab.name, position, CreateRate,CreateMaxRate,ref_createdRandValue));
 			
 			// 생성 예정 위치.
 			Vector3 tempPosi = new Vector3(position.x,position.y,position.z);
@@ -89,9 +89,9 @@ public class ItemDropperSetter__PS0025 : MonoBehaviour {
 		}else
 		{	// 생성하지 않음.
 			if(createLog)
-			Debug.Log(string.Format("'{0}’ 아이템을 생성하지 못했습니다.\n" +
-			                        "생성에 필요한 비율 : ’{1}/{2}’, 랜덤처리로 나온값 : '{3}'",
-			                        Unique_Prefab.name, CreateRate,CreateMaxRate,ref_createdRandValue));
+				Debug.Log(string.Format("'{0}’ 아이템을 생성하지 못했습니다.\n" +
+				                        "생성에 필요한 비율 : ’{1}/{2}’, 랜덤처리로 나온값 : '{3}'",
+				                        Unique_Prefab.name, CreateRate,CreateMaxRate,ref_createdRandValue));
 		}
 		return null;
 	}

@@ -12,7 +12,6 @@ public class Region_Disabler__PS0014 : AM_Caller__PS0010{
 		targetRegion.Disable_AllParts();	
 	}
 	
-
 	public override uint LatelyNum () {
 		return 0;
 	}

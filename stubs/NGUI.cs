@@ -40,7 +40,7 @@ public class UIRoot : MonoBehaviour
 
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+	public enum Trigger { OnClick, OnPress, OnRelease }
 
 	public GameObject target;
 	public string functionName;

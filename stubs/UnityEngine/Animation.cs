@@ -14,17 +14,12 @@ namespace UnityEngine
 		public float time;
 		public string functionName;
 		public int intParameter;
-		public float floatParameter;
-		public string stringParameter;
-		public Object objectReferenceParameter;
-		public AnimationEvent() { }
 	}
 
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
 		public float frameRate = 30f;
-		public WrapMode wrapMode;
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
 	}
@@ -39,34 +34,30 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public bool enabled;
 		[NonSerialized] internal bool fresh;
-		public float length { get { return clip.length; } }
 		public float normalizedTime { get { return clip.length > 0 ? time / clip.length : 0; } set { time = value * clip.length; } }
 	}
 
 	public class Animation : Behaviour
 	{
 		public List<AnimationState> states = new List<AnimationState>();
-		public WrapMode wrapMode;
-		public AnimationClip clip;
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			RemoveClip(newName);
-			states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode });
+			states.Add(new AnimationState { name = newName, clip = clip });
 		}
 		/// <summary> A new clip made of the frames firstFrame..lastFrame of clip. </summary>
 		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame)
 		{
-			AnimationClip part = new AnimationClip { name = newName, frameRate = clip.frameRate, wrapMode = clip.wrapMode };
+			AnimationClip part = new AnimationClip { name = newName, frameRate = clip.frameRate };
 			part.length = Math.Max(0, lastFrame - firstFrame) / clip.frameRate;
 			float from = firstFrame / clip.frameRate;
 			foreach (AnimationEvent e in clip.events.Where(e => e.time >= from && e.time <= from + part.length))
-				part.events.Add(new AnimationEvent { time = e.time - from, functionName = e.functionName, intParameter = e.intParameter, floatParameter = e.floatParameter, stringParameter = e.stringParameter, objectReferenceParameter = e.objectReferenceParameter });
+				part.events.Add(new AnimationEvent { time = e.time - from, functionName = e.functionName, intParameter = e.intParameter });
 			AddClip(part, newName);
 		}
 		public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
@@ -81,7 +72,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void Stop() { foreach (AnimationState s in states) Stop(s); }
 		static void Stop(AnimationState s) { s.enabled = false; s.time = 0; }
 		public void Rewind() { foreach (AnimationState s in states) { s.time = 0; s.fresh = true; } }
 
@@ -141,10 +131,7 @@ namespace UnityEngine
 				object arg = null;
 				Type p = mi.GetParameters().Length == 1 ? mi.GetParameters()[0].ParameterType : null;
 				if (p == typeof(int)) arg = e.intParameter;
-				else if (p == typeof(float)) arg = e.floatParameter;
-				else if (p == typeof(string)) arg = e.stringParameter;
 				else if (p == typeof(AnimationEvent)) arg = e;
-				else if (p != null) arg = e.objectReferenceParameter;
 				try { mi.Invoke(c, p == null ? null : new[] { arg }); }
 				catch (System.Reflection.TargetInvocationException x) { Debug.LogException(x.InnerException); }
 			}

@@ -27,7 +27,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		public static System.Random source = new System.Random();
-		public static void Seed(int seed) { source = new System.Random(seed); }
 		/// <summary> min inclusive, max exclusive. </summary>
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
 		/// <summary> min and max inclusive. </summary>
@@ -65,8 +64,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Type> art = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase)
 		{
-			{ ".anim", typeof(AnimationClip) }, { ".wav", typeof(AudioClip) }, { ".ogg", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) },
-			{ ".mat", typeof(Material) }, { ".png", typeof(Texture) }
+			{ ".anim", typeof(AnimationClip) }, { ".wav", typeof(AudioClip) }, { ".mat", typeof(Material) }
 		};
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
@@ -127,7 +125,6 @@ namespace UnityEngine
 		internal static void Reset() { next = new HashSet<string>(); now = new HashSet<string>(); before = new HashSet<string>(); nextTouches = new Touch[0]; touches = nextTouches; }
 
 		static string Name(KeyCode key) { return key.ToString().ToLowerInvariant(); }
-		public static bool GetKey(string name) { return now.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyDown(string name) { name = name.ToLowerInvariant(); return now.Contains(name) && !before.Contains(name); }
 		public static bool GetKeyUp(string name) { name = name.ToLowerInvariant(); return !now.Contains(name) && before.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }

@@ -32,7 +32,6 @@ namespace UnityEngine
 			try { GameObject g = build(); prefabs[path] = g; return g; }
 			finally { buildingAsset--; }
 		}
-		public static void RegisterAsset(string path, Object asset) { prefabs[path] = asset; }
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
 		/// <summary> Builds objects the way a scene loads: inspector values are set in build, Awake comes after (a build within a build wakes its own at its end). </summary>
@@ -192,15 +191,12 @@ namespace UnityEngine
 			return found;
 		}
 
-		/// <summary> A class by name: the game's assembly (Assembly-CSharp) first, then the engine's. </summary>
+		/// <summary> A component class by name, in the game's assembly (Assembly-CSharp, which holds the engine's stand-in too). </summary>
 		internal static Type FindType(string className)
 		{
-			foreach (Assembly a in new[] { Assembly.Load("Assembly-CSharp"), typeof(Host).Assembly })
-			{
-				Type t = a.GetType(className) ?? a.GetTypes().FirstOrDefault(x => x.Name == className && typeof(Component).IsAssignableFrom(x));
-				if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
-			}
-			return null;
+			Assembly a = typeof(Host).Assembly;
+			Type t = a.GetType(className) ?? a.GetTypes().FirstOrDefault(x => x.Name == className && typeof(Component).IsAssignableFrom(x));
+			return t != null && typeof(Component).IsAssignableFrom(t) ? t : null;
 		}
 	}
 }

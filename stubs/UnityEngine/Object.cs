@@ -165,7 +165,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool awoken, started;
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary> Copies a game object tree the way Instantiate does: serialized fields copied, references inside the tree pointed at the copies. </summary>

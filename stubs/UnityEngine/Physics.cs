@@ -19,13 +19,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool isKinematic;
 		public bool useGravity = true;
 		public CollisionDetectionMode collisionDetectionMode;
 		public RigidbodyConstraints constraints;
 		/// <summary> A force over one physics step (Unity's ForceMode.Force). </summary>
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity = velocity + force / mass * Host.step; }
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity = velocity + force * Host.step; }
 	}
 
 	public class Collider : Component
@@ -70,42 +69,27 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
-		public float height = 2f;
-		/// <summary> 0, 1, 2: the axis along X, Y, Z. </summary>
-		public int direction = 1;
 		internal override Vector3 LocalCenter { get { return center; } }
-		internal override Vector3 LocalSize
-		{
-			get
-			{
-				float d = radius * 2, h = Math.Max(height, d);
-				return new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d);
-			}
-		}
+		/// <summary> Upright, 2 high. </summary>
+		internal override Vector3 LocalSize { get { return new Vector3(radius * 2, Math.Max(2f, radius * 2), radius * 2); } }
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Collider collider { get; internal set; }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Transform transform { get { return collider.transform; } }
 		public ContactPoint[] contacts { get; internal set; }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class LayerMask
@@ -114,7 +98,6 @@ namespace UnityEngine
 		static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
 			"Earth", "StageWall", "Region_Intruder", "Character", "Item", "Trigger" };
 		public static int NameToLayer(string layerName) { return Array.IndexOf(layers, layerName ?? string.Empty) is int i && i >= 0 && layerName != "" ? i : -1; }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Length ? layers[layer] : string.Empty; }
 	}
 
 	public static class Physics
@@ -190,7 +173,7 @@ namespace UnityEngine
 					now.Add(key);
 					if (touching.Contains(key)) continue;
 					if (a.isTrigger || b.isTrigger) { Send(a, "OnTriggerEnter", b); Send(b, "OnTriggerEnter", a); }
-					else { Send(a, "OnCollisionEnter", Hit(b, a, point)); Send(b, "OnCollisionEnter", Hit(a, b, point)); }
+					else { Send(a, "OnCollisionEnter", Hit(b, point)); Send(b, "OnCollisionEnter", Hit(a, point)); }
 				}
 			foreach (Tuple<Collider, Collider> gone in touching)
 				if (!now.Contains(gone) && gone.Item1 && gone.Item2 && gone.Item1.enabled && gone.Item2.enabled && (gone.Item1.isTrigger || gone.Item2.isTrigger))
@@ -198,9 +181,9 @@ namespace UnityEngine
 			touching = now;
 		}
 
-		static Collision Hit(Collider other, Collider self, Vector3 point)
+		static Collision Hit(Collider other, Vector3 point)
 		{
-			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, thisCollider = self, otherCollider = other } } };
+			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point } } };
 		}
 
 		/// <summary> The message goes to the collider's object and, when its body sits on a parent, to the body's object too. </summary>
@@ -246,7 +229,7 @@ namespace UnityEngine
 				c.WorldBox(out min, out max);
 				float near = 0, far = float.MaxValue;
 				if (!Slab(origin.x, d.x, min.x, max.x, ref near, ref far) || !Slab(origin.y, d.y, min.y, max.y, ref near, ref far) || !Slab(origin.z, d.z, min.z, max.z, ref near, ref far)) continue;
-				hits.Add(new RaycastHit { collider = c, distance = near, point = origin + d * near });
+				hits.Add(new RaycastHit { collider = c, point = origin + d * near });
 			}
 			return hits.ToArray();
 		}

@@ -9,22 +9,16 @@ namespace UnityEngine
 {
 	public class Texture : Object { }
 	public class RenderTexture : Texture { }
-	public class Material : Object
-	{
-		public Material() { }
-		public Material(Material source) { name = source.name; }
-	}
+	public class Material : Object { }
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material;
 	}
 
 	public class Light : Behaviour
 	{
 		public Color color = new Color(1, 1, 1);
-		public float intensity = 1f;
 	}
 
 	public static class RenderSettings
