@@ -30,7 +30,7 @@ public class FightTests : Scene
 	Collider Blade { get { return hero.GetComponent<EquipmentSystem__PS0009>().ehList[0].EquipedWeapon.GetComponentInChildren<IntruderPart__PS0008>().collider; } }
 
 	[Fact]
-	public void J21_the_punch_arms_the_sword_whose_blade_meets_the_enemys_region_in_the_physics_step()
+	public void J21_each_punch_of_the_combo_arms_the_sword_whose_blade_meets_the_enemys_region_in_the_physics_step()
 	{
 		List<string> entered = new List<string>();
 		Resources.Load<GameObject>(Start.Game.EnemyPrefab).GetComponent<Region_Fight__PS0014>().EntryMethodName = "Struck";
@@ -49,6 +49,16 @@ public class FightTests : Scene
 		Frames(15);
 		Assert.False(Blade.enabled);     // the attack option's disable time (0.5 s) ran out
 		Assert.Single(entered);
+
+		foreach (string punch in new[] { "Punch2", "Punch3" })
+		{
+			Frames(1, ",");
+			Frames(1);
+			Assert.Equal(punch, heroCombo.PlayCombo.Name);
+			Frames(10);
+		}
+		Assert.Equal(3, entered.Count);  // Attack2 and Attack3 arm the sword too
+		Assert.Equal("70", Key(zombie, "HP"));
 	}
 
 	class Recorder : IntruderCaller__PS0008

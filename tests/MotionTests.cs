@@ -204,8 +204,7 @@ public class MotionTests : Scene
 			float z = walk.Positions.Last().Position.z;
 			Assert.Equal(walk.Positions.Count * 0.05f, z, 3);
 
-			ToolWith("Walk");
-			Click("Play : Walk");
+			Click("Play : Walk");  // the track just recorded
 			Frames(35);
 			Assert.Equal(z, Named("Mover").transform.position.z, 3);
 			ToolWith("Walk");
@@ -335,20 +334,22 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J19_the_enemy_AI_turns_to_the_hero_behind_it_chases_it_and_bites_when_near()
+	public void J19_the_enemy_AI_turns_to_the_hero_behind_it_chases_it_and_bites_it_facing_it()
 	{
-		GameObject zombie = EnemyNearHero(new Vector3(4, 0, 0.2f));
+		GameObject hero = null;
+		GameObject zombie = EnemyNearHero(new Vector3(-3, 0, 2), (brain, h) => { hero = h; Game.Attacker(h); });
 		List<string> seen = new List<string>();
 		for (int i = 0; i < 300; i++)
 		{
 			Game.Frame("");
 			string now = Key(zombie, "Direction") + "/" + Key(zombie, "Attack");
 			if (seen.Count == 0 || seen.Last() != now) seen.Add(now);
-			if (now == "None/Bite") Assert.InRange(zombie.transform.position.x, 0.9f, 1f);
-			if (now == "None/Bite") Assert.Equal(270f, zombie.transform.eulerAngles.y, 1);  // facing the hero
+			if (now == "None/Bite") Assert.Equal(90f, zombie.transform.eulerAngles.y, 1);  // facing the hero, after moving down too
 		}
-		// the first Left is the turn (the hero is behind the zombie facing +z), the second the chase
-		Assert.Equal(new[] { "Left/None", "None/None", "Left/None", "None/None", "None/Bite", "None/None", "None/Bite" }, seen.Take(7));
+		// Lookat turns it (the hero behind it): left, then right, as its Dir_Angle says; the chase goes right and down
+		Assert.Equal(new[] { "Left/None", "Right/None", "None/None", "RightDown/None", "Down/None", "None/None", "None/Bite", "None/None", "None/Bite" }, seen.Take(9));
+		Assert.InRange(zombie.transform.position.x, -1f, -0.9f);  // stopped within its x distance of 1
+		Assert.NotEqual("100", Key(hero, "HP"));
 	}
 
 	[Fact]

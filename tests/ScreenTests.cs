@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -28,13 +29,20 @@ public class ScreenTests : Scene
 		Vector3 head = Camera.main.WorldToScreenPoint(hero.transform.position + new Vector3(0, 2.2f, 0));
 		AssertNear(new Vector3(head.x - Screen.width / 2, head.y - Screen.height / 2, 0), Named("HPBar(Clone)").transform.localPosition);
 
-		UI_Combo.setCombo_Global("3");
-		Frames(20);
-		Assert.Equal("3 Combo", Label("ComboLabel"));
+		List<string> combos = new List<string>();
+		for (int punch = 0; punch < 3; punch++)
+		{
+			Frames(1, ",");
+			Frames(11);
+			combos.Add(Label("ComboLabel"));
+		}
+		Assert.Equal(new[] { "1 Combo", "2 Combo", "3 Combo" }, combos);  // the "Combo" global method of each punch's action rows
+		Frames(2);
 		AssertNear(Vector3.one, Named("ComboLabel").transform.localScale);
 		Assert.Equal(0.4f, Slider("Intermmediate"), 3);
-		Assert.Equal(string.Empty, Label("Go(Clone)"));          // between two blinks
 		AssertNear(hero.transform.position, Named("MiniMapCube(Clone)").transform.position);
+		Frames(43);
+		AssertNear(Vector3.zero, Named("ComboLabel").transform.localScale);  // hidden 1.5 s after the last
 	}
 
 	[Fact]
@@ -65,10 +73,6 @@ public class ScreenTests : Scene
 	public void J38_combo_and_kill_count_keep_one_of_each_and_the_kill_count_reports_what_it_lacks()
 	{
 		Start.Game.Open("Stage1");
-		UI_Combo.setCombo_Global("2");
-		Frames(50);
-		AssertNear(Vector3.zero, Named("ComboLabel").transform.localScale);  // hidden after its 1.5 s
-
 		Host.Build(() =>
 		{
 			new GameObject("Combo2").AddComponent<UI_Combo>().ComboLabel = new GameObject("Label2").AddComponent<UILabel>();

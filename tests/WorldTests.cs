@@ -452,6 +452,11 @@ public class WorldTests : Scene
 		BoxCollider earth = first.GetComponentsInChildren<BoxCollider>().Single(c => c.name == "Earth");
 		Assert.Equal("(0.0, -1.0, 0.0) (40.0, 2.0, 20.0)", earth.transform.position + " " + earth.size);
 		Assert.Equal(LayerMask.NameToLayer("Earth"), earth.gameObject.layer);
+		Assert.False(Logged("HeroObj"));                   // the test world has the stage's hero,
+		Assert.Null(Named("y - Arm").transform.parent);    // whose camera arm it handed the map
+		Hero.transform.position = new Vector3(-14f, 0, 0);
+		Frames(10, "a");
+		Assert.InRange(Hero.transform.position.x, -14.7f, -14.4f);  // the west wall's face at -15 stops it, give or take a frame's step
 
 		world.createMap("TestStage", "East", "West");
 		Assert.Equal(2, world.MapList.Count);
@@ -515,6 +520,7 @@ public class WorldTests : Scene
 	{
 		Host.RegisterPrefab("Test/Shared", () => Plain("Shared"));
 		Host.RegisterPrefab("Test/Wall", () => Plain("Wall"));
+		Host.RegisterPrefab("Test/Fence", () => Plain("Fence"));
 		MapLoader__PS0021 loader = null;
 		Mover_ZSE__PS0020 mover = null;
 		CharacterLoader__PS0022 chars = null;
@@ -539,12 +545,12 @@ public class WorldTests : Scene
 			chars = Plain("Chars").AddComponent<CharacterLoader__PS0022>();
 			chars.listName = "Crowd";
 			chars.triggerCharCount = 1;
-			foreach (string n in new[] { "A", "B" })
+			foreach (string n in new[] { "A", "A", "B" })
 			{
 				cl_Setter__PS0022 c = Plain("Zone " + n).AddComponent<cl_Setter__PS0022>();
 				c.transform.parent = chars.transform;
 				c.prefabs = new GameObject[0];
-				c.prefabBlocker = Prefab("Test/Wall");
+				c.prefabBlocker = Prefab(n == "A" ? "Test/Wall" : "Test/Fence");
 			}
 			ListEntry("Crowd", Plain("One"));
 			ListEntry("Crowd", Plain("Two"));
@@ -558,17 +564,21 @@ public class WorldTests : Scene
 		Frames(2);
 		GameObject shared = Named("Shared");
 		Assert.NotNull(Named("Bonus"));
-		Assert.Equal(2, chars.setterList.Count);  // two in the crowd: the setters wait
+		Assert.Equal(3, chars.setterList.Count);  // two in the crowd: the setters wait
 		Object.Destroy(Named("Two"));
 		Frames(3);
 		GameObject wall = Named("Wall");
 		Assert.NotNull(wall);
+		Frames(1);
+		Assert.Single(chars.setterList);  // the second setter of zone A ran too
+		Assert.Same(wall, Named("Wall"));  // the same blocker stays
 		mover.transform.position = new Vector3(10, 1, 0);
 		Frames(2);
 		Assert.Same(shared, Named("Shared"));
 		Assert.Null(Named("Bonus"));
 		Assert.NotNull(Named("Blocker"));
-		Assert.Same(wall, Named("Wall"));  // the same blocker stays
+		Assert.Null(Named("Wall"));  // a blocker of another name takes its place
+		Assert.NotNull(Named("Fence"));
 		Assert.Empty(chars.setterList);
 	}
 
