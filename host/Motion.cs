@@ -38,12 +38,8 @@ namespace Start
 			head.AddComponent<SphereCollider>().center = new Vector3(0, 1.7f, 0);
 			head.AddComponent<CP_ColliderAdjuster__PS0007>().TMPlayer = player;
 
-			GameObject model = new GameObject("Model");
-			model.transform.parent = root.transform;
-			model.AddComponent<Animation>();
-			GameObject hips = new GameObject("Hips");
-			hips.transform.parent = model.transform;
-			hips.transform.localPosition = new Vector3(0, 1, 0);
+			GameObject hips;
+			GameObject model = Model(root, out hips);
 			CA_ListSet__PS0004 clips = model.AddComponent<CA_ListSet__PS0004>();
 			clips.AlreadyAnims = new AnimationClip[0];
 			clips.Path = TrackFolder + "Anims";

@@ -41,7 +41,7 @@ namespace Start
 		{
 			Host.Reset();
 			Application.dataPath = AssetsPath();
-			Application.persistentDataPath = PersistentPath ?? Path.GetFullPath(Path.Combine(AssetsPath(), "..", "Persistent")).Replace('\\', '/');
+			Application.persistentDataPath = PersistentPath ?? Path.GetFullPath(Path.Combine(Application.dataPath, "..", "Persistent")).Replace('\\', '/');
 			Directory.CreateDirectory(Application.persistentDataPath);
 			RegisterData();
 			RegisterFight();  // the effects that the characters' prefabs load
