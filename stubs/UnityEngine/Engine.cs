@@ -47,8 +47,8 @@ namespace UnityEngine
 		public static string persistentDataPath = string.Empty;
 		public static string loadedLevelName { get; internal set; }
 		public static bool isPlaying = true;
-		/// <summary> The machine's UI language, by its language's English name; Unknown when it has none. </summary>
-		public static SystemLanguage systemLanguage = Enum.TryParse(new System.Globalization.CultureInfo(System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName).EnglishName, out SystemLanguage language) ? language : SystemLanguage.Unknown;
+		/// <summary> The machine's UI language, by its language's English name (English for a locale with no language, such as C); Unknown when the enum lacks it. </summary>
+		public static SystemLanguage systemLanguage = System.Globalization.CultureInfo.CurrentUICulture.Equals(System.Globalization.CultureInfo.InvariantCulture) ? SystemLanguage.English : Enum.TryParse(new System.Globalization.CultureInfo(System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName).EnglishName, out SystemLanguage language) ? language : SystemLanguage.Unknown;
 		public static bool quitRequested { get; internal set; }
 		/// <summary> The level is loaded at the end of the frame, as in Unity. </summary>
 		public static void LoadLevel(string name) { Host.RequestLoad(name); }
