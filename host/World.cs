@@ -78,8 +78,9 @@ namespace Start
 				Host.Build(ExitMenu);  // its root is the first, before the hero's screen controller
 				new GameObject("StageCordinator").AddComponent<StageCordinator__PS0025>();
 				World();
-				// The selecter makes the hero as it wakes; then the hero is joined to the world as Stage 1's is.
+				// The selecter makes the hero as it wakes; then the hero gets Stage 1's screen and is joined to the world as Stage 1's is.
 				Host.Build(() => new GameObject("HeroSelecter").AddComponent<CharacterSelecter__PS0022>().CharacterPrefabNameList = new[] { HeroPrefab });
+				StageScreen();
 				JoinWorld();
 			});
 		}

@@ -26,8 +26,9 @@ public class UI_Combo : MonoBehaviour {
 		}
 		onlyOne_Combo = this;
 		ComboLabel.transform.localScale = Vector3.zero;
-		// An action row naming the global method "Combo" shows its GlobalParameta as the combo count.
-		ZENRIVAN.GlobalMethod.Manager<int>.Reg_Method("Combo", false, new ActionMethod__PS0010.Del_eventMethod(_data => setCombo_Global(_data.GlobalParameta)));
+		// An action row naming the global method "Combo" shows its GlobalParameta as the combo count; the
+		// registration is the scene's own, cleared at its end, so each scene's label registers its own.
+		ZENRIVAN.GlobalMethod.Manager<int>.Reg_Method("Combo", true, new ActionMethod__PS0010.Del_eventMethod(_data => setCombo_Global(_data.GlobalParameta)));
 	}
 	void checkRequired() {
 		if (ComboLabel == null) {

@@ -160,6 +160,10 @@ public class WorldTests : Scene
 		Assert.True(Logged("Stage 1 cleared"));
 		Frames(1);
 		Assert.Contains("Label: LoadedMaps : Props_West", GUI.drawn);  // its hero joined to its world
+		Frames(1, ",");
+		Frames(11);
+		Assert.Equal("1 Combo", Named("ComboLabel").GetComponent<UILabel>().text);  // its own screen, and its label's own "Combo"
+		Assert.False(Logged("Exception"));
 	}
 
 	[Fact]
