@@ -265,6 +265,7 @@ public class FightTests : Scene
 	public void J24_a_fired_missile_arms_follows_its_moving_mark_and_is_destroyed_at_the_goal_or_when_its_time_is_up()
 	{
 		CustomMissle missile = Missile(-1);
+		Ground();
 		GameObject mark = new GameObject("Mark");
 		mark.transform.position = new Vector3(3, 0, 0);
 		missile.Fire(mark, true);
@@ -272,6 +273,7 @@ public class FightTests : Scene
 		Assert.True(arrow.collider.enabled);
 		Frames(4);
 		Assert.InRange(arrow.position.x, 1.9f, 2.1f);          // 15 x 1/30 s a frame
+		Assert.Equal(0f, arrow.position.y, 3);                  // its frozen body is not pushed out of the floor it flies in
 		mark.transform.position = new Vector3(3, 0, 3);
 		Frames(2);
 		Assert.True(arrow.position.z > 0);                      // the mark follows its target

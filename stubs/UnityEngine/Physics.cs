@@ -198,7 +198,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// A body is pushed out of each solid collider without a rigidbody that it has sunk into (a floor, a wall),
-		/// along the axis of least overlap, and stops moving along that axis.
+		/// along the axis of least overlap that its constraints don't freeze, and stops moving along that axis.
 		/// </summary>
 		static void PushOut(Rigidbody body, List<Collider> all)
 		{
@@ -210,9 +210,9 @@ namespace UnityEngine
 					if (!Overlap(mine, other, out p)) continue;
 					mine.WorldBox(out mmin, out mmax); other.WorldBox(out omin, out omax);
 					float[] moveOut = { omax.x - mmin.x, omin.x - mmax.x, omax.y - mmin.y, omin.y - mmax.y, omax.z - mmin.z, omin.z - mmax.z };
-					int least = 0;
-					for (int i = 1; i < moveOut.Length; i++) if (Math.Abs(moveOut[i]) < Math.Abs(moveOut[least])) least = i;
-					if (moveOut[least] == 0) continue;
+					int least = -1;  // along an axis that the body's constraints leave free (FreezePositionX, Y, Z are 2, 4, 8)
+					for (int i = 0; i < moveOut.Length; i++) if (((int)body.constraints & 2 << i / 2) == 0 && (least < 0 || Math.Abs(moveOut[i]) < Math.Abs(moveOut[least]))) least = i;
+					if (least < 0 || moveOut[least] == 0) continue;
 					Vector3 axis = new Vector3(least / 2 == 0 ? 1 : 0, least / 2 == 1 ? 1 : 0, least / 2 == 2 ? 1 : 0);
 					body.transform.position = body.transform.position + axis * moveOut[least];
 					body.velocity = body.velocity - Vector3.Scale(body.velocity, axis);
