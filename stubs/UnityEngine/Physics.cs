@@ -153,9 +153,9 @@ namespace UnityEngine
 				if (body.isKinematic) continue;
 				if (body.useGravity) body.velocity = body.velocity + gravity * dt;
 				Vector3 move = body.velocity * dt;
-				if ((body.constraints & RigidbodyConstraints.FreezePositionX) != 0) move.x = 0;
-				if ((body.constraints & RigidbodyConstraints.FreezePositionY) != 0) move.y = 0;
-				if ((body.constraints & RigidbodyConstraints.FreezePositionZ) != 0) move.z = 0;
+				if (Frozen(body, 0)) move.x = 0;
+				if (Frozen(body, 1)) move.y = 0;
+				if (Frozen(body, 2)) move.z = 0;
 				body.transform.position = body.transform.position + move;
 				PushOut(body, all);
 			}
@@ -196,6 +196,9 @@ namespace UnityEngine
 				foreach (Component c in body.gameObject.components.ToArray()) if (!c.destroyed) Host.Invoke(c, message, value, true);
 		}
 
+		/// <summary> Whether the body's constraints freeze its position along axis 0 (x), 1 (y) or 2 (z): FreezePositionX, Y, Z are 2, 4, 8. </summary>
+		static bool Frozen(Rigidbody body, int axis) { return ((int)body.constraints & 2 << axis) != 0; }
+
 		/// <summary>
 		/// A body is pushed out of each solid collider without a rigidbody that it has sunk into (a floor, a wall),
 		/// along the axis of least overlap that its constraints don't freeze, and stops moving along that axis.
@@ -210,8 +213,8 @@ namespace UnityEngine
 					if (!Overlap(mine, other, out p)) continue;
 					mine.WorldBox(out mmin, out mmax); other.WorldBox(out omin, out omax);
 					float[] moveOut = { omax.x - mmin.x, omin.x - mmax.x, omax.y - mmin.y, omin.y - mmax.y, omax.z - mmin.z, omin.z - mmax.z };
-					int least = -1;  // along an axis that the body's constraints leave free (FreezePositionX, Y, Z are 2, 4, 8)
-					for (int i = 0; i < moveOut.Length; i++) if (((int)body.constraints & 2 << i / 2) == 0 && (least < 0 || Math.Abs(moveOut[i]) < Math.Abs(moveOut[least]))) least = i;
+					int least = -1;
+					for (int i = 0; i < moveOut.Length; i++) if (!Frozen(body, i / 2) && (least < 0 || Math.Abs(moveOut[i]) < Math.Abs(moveOut[least]))) least = i;
 					if (least < 0 || moveOut[least] == 0) continue;
 					Vector3 axis = new Vector3(least / 2 == 0 ? 1 : 0, least / 2 == 1 ? 1 : 0, least / 2 == 2 ? 1 : 0);
 					body.transform.position = body.transform.position + axis * moveOut[least];
