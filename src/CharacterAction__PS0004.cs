@@ -142,12 +142,13 @@ public class CharacterAction__PS0004 : MonoBehaviour
 	}
 	private void Check_EndAnim()
 	{
-		// EndCall is cleared after it fires, so each callback runs once. It must be set again to
-		// get the next notification.
+		// EndCall is cleared before it fires, so each callback runs once, and one that the callback
+		// sets (a chained rewind) waits for the next end.
 		if(this.EndCall != null && isStop())
 		{
-			this.EndCall(this.playingClipName, this.EndCall_Param);
+			Del_EndCall endCall = this.EndCall;
 			this.EndCall = null;
+			endCall(this.playingClipName, this.EndCall_Param);
 		}
 	}
 	

@@ -20,25 +20,28 @@ public class CharacterChanger__PS0025 : MonoBehaviour {
 	 void Awake () {
 
 		// 초기화.
+		if(checkRequired())
+			return;
 		reg_Prefab(key_Prefab, Change_Prefab);
 
 	}
 
-	void checkRequired()
+	bool checkRequired()
 	{
 		if(key_Prefab == null)
 		{
 			Debug.LogError(string.Format("‘{0}’값을 설정하지 않았습니다.\n" +
 			                             "’{1}’게임오브젝트 속, ‘{2}’컴포넌트.", "key_Prefab", ZENRIVAN.GameObject_Hierachy.get_ParentObjs_toString(gameObject),"CharacterChanger__PS0025"));
-			return;
+			return true;
 		}
 
 		if(Change_Prefab == null)
 		{
 			Debug.LogError(string.Format("‘{0}’값을 설정하지 않았습니다.\n" +
 			                             "’{1}’게임오브젝트 속, ‘{2}’컴포넌트.", "Change_Prefab", ZENRIVAN.GameObject_Hierachy.get_ParentObjs_toString(gameObject), "CharacterChanger__PS0025"));
-			return;
+			return true;
 		}
+		return false;
 	}
 
 

@@ -54,14 +54,15 @@ public class CharacterCombo__PS0006 : MonoBehaviour
 	// instance's property
 	public	CharacterCombo.OneCombo			PlayCombo
 	{
-		// Step at Index in the first remaining combo; null when nothing runs or Index is past that
-		// combo's end.
+		// Step at Index in the first remaining combo; null when nothing runs, no step has played
+		// yet or Index is past that combo's end.
 		get
 		{
 			if( ComboMethods == null )										return null;
 			if( ComboMethods.CurData == null )								return null;
 			if( ComboMethods.CurData.comboSet == null )						return null;
 			if( ComboMethods.CurData.comboSet.Count == 0 )					return null;
+			if( ComboMethods.CurData.Index < 0 )							return null;
 			if( ComboMethods.CurData.comboSet[0].Count <= ComboMethods.CurData.Index )	return null;
 
 			return ComboMethods.CurData.comboSet[0][ComboMethods.CurData.Index];
@@ -401,7 +402,8 @@ public class CharacterCombo__PS0006 : MonoBehaviour
 		// for the Default Mothod..
 		public void		Clear()
 		{
-			if( CurData == null )								return;
+			// A set that has played no step yet has no animation of its own to end.
+			if( CurData == null || CurData.Index < 0 )			return;
 
 			CC_Method_Action__PS0006		method			=	(CC_Method_Action__PS0006)Method.get_Method( typeof( CC_Method_Action__PS0006 ) );
 			// The animation of comboSet[0]'s step decides when the set ends; with

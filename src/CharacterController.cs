@@ -180,6 +180,10 @@ public class CharacterController : MonoBehaviour {
 			return;
 		}
 		InRangePosition = get_InRangeTouch();
+		// No touch in the button's range (the finger slid out of it) gives no new direction.
+		if (InRangePosition == Vector2.zero) {
+			return;
+		}
 		
 		Vector2 AngleVector = new Vector2(dButtonPosition.x - InRangePosition.x, dButtonPosition.y - InRangePosition.y);
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using ZENRIVAN.KeyValue;
 
 /// <summary>
-/// Destroys this object once HP has stayed at zero or below for Delay seconds.
+/// Destroys targetObj once HP has stayed at zero or below for Delay seconds.
 /// </summary>
 public class CharacterDeleter__PS0025 : MonoBehaviour {
 
@@ -27,6 +27,9 @@ public class CharacterDeleter__PS0025 : MonoBehaviour {
 	void Awake () {
 		// The key number is resolved once in Awake; changing Key_HP later has no effect.
 		kNO_HP = ZENRIVAN.KeyReg.Manager.keyReg(Key_HP);
+		// A deleter missing its settings says so once and stays off.
+		if(checkRequired())
+			enabled = false;
 	}
 
 	bool checkRequired () {
@@ -73,6 +76,6 @@ public class CharacterDeleter__PS0025 : MonoBehaviour {
 
 		// Example: Delay 4 at 60 frames per second removes the object after about 240 dead frames.
 		if(Delay <= runDelay)
-			Destroy(gameObject);
+			Destroy(targetObj);
 	}
 }

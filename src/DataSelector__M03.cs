@@ -57,6 +57,7 @@ public class DataSelector__M03 : MonoBehaviour
 		if (componentInChildren == null)
 		{
 			Debug.LogError(string.Format("{0}게임오브젝트 속에는 {1}컴포넌트가 없습니다.", Process_Target.name, "CharacterCombo__PS0006"));
+			Process_Cluster = null;
 			return;
 		}
 		// Awake is called directly so kvCluster is set before it is read here.

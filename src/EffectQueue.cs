@@ -17,12 +17,13 @@ public class EffectQueue : AM_Caller__PS0010 {
 	}
 
 	/// <summary>
-	/// An empty option does nothing. Otherwise the option is queued on the Object_Effects of the
-	/// selected hall's weapon.
+	/// An empty option, or an empty hall, does nothing. Otherwise the option is queued on the
+	/// Object_Effects of the selected hall's weapon.
 	/// </summary>
 	public override void call_Method (string Option){
 		if(string.IsNullOrEmpty(Option) ){ return; }
 		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
+		if( Hall.EquipedWeapon == null ){ return; }
 		Object_Effects__PS0024 Effect_Q = Hall.EquipedWeapon.GetComponent<Object_Effects__PS0024>();
 		Effect_Q.Effect_Que(Option);
 	}

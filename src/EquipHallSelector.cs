@@ -35,24 +35,26 @@ public class EquipHallSelector : MonoBehaviour {
 
 	// 오래된 홀 선택
 	// : 마지막으로 선택된 지 가장 오래된 홀 선택
-	// 모든 홀 검색하며 : EquipHall를 가진 오브젝트를 검색 후 선택하기
+	// 모든 홀 검색하며 : EquipHall를 가진 오브젝트를 검색 후 선택하기 (무기가 없는 홀은 건너뛴다)
 	void Select_OldWeapon(){
 		EquipHall__PS0009 target = null;
 		uint big = 0;
 		for(int i = 0; i < eHalls.Length; i++ ){
+			if( eHalls[i].EquipedWeapon == null ){ continue; }
 			if(target == null ){ 
 				target = eHalls[i];
-				big = target.EquipedWeapon.GetComponent<Intruder_Fight__PS0014>().LatelyNum;
+				big = target.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>().LatelyNum;
 				continue;
 			}
 			EquipHall__PS0009 Hall = eHalls[i];
-			uint Hall_value = Hall.EquipedWeapon.GetComponent<Intruder_Fight__PS0014>().LatelyNum;
+			uint Hall_value = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>().LatelyNum;
 			if( Hall_value < big){
 				target = Hall;
 				big = Hall_value;
 			}
 		}
-		Selected_Hall = target;
+		// With every hall empty, the selection stays as it was.
+		if( target != null ){ Selected_Hall = target; }
 	}
 
 

@@ -138,6 +138,13 @@ public class EquipmentSystem__PS0009 : MonoBehaviour
             disList.AddRange(disArmed(vv));
         }
 
+        // A hall that still holds this weapon lets it go, so its old maker goes with it.
+        foreach (EquipHall__PS0009 eh in ehList)
+        {
+            if (eh.EquipedWeapon == _eWeapon)
+                disList.Add(disArmed(eh));
+        }
+
         _disArmed = disList.ToArray();
 
         //포지셔닝 Maker, GameObject생성 및 parent 설정.
@@ -368,10 +375,9 @@ public class EquipmentSystem__PS0009 : MonoBehaviour
 
             foreach (string vv in strs)
             {
-                // 비어있는 String[]이 없는 경우, 강제로 ';'을 붙인 임시 String[]을 생성하는 구조를 지닌다.
-                // 그러면, 맨 마지막 String이 Empty 값을 지닌다.
+                // 비어있는 조각(맨 앞, 맨 뒤, ';;' 사이)은 건너 뛴다.
                 if (string.IsNullOrEmpty(vv))
-                    break;
+                    continue;
 
                 // 중복된 녀석은 넘어 간다.
                 bool isContinue = false;

@@ -14,15 +14,16 @@ public class GlobalMessageLoopper__PS0000 : MonoBehaviour
     void Update()
     {
         // Entries whose owning MonoBehaviour has been destroyed are removed before iterating, so a
-        // dead owner's callback is never called.
+        // dead owner's callback is never called. A copy is walked, so a loop registered by a
+        // callback runs from the next frame.
         Del_Null(this.Update_List);
-        foreach (GMLoop oneLoop in this.Update_List)
+        foreach (GMLoop oneLoop in new List<GMLoop>(this.Update_List))
             oneLoop.LoopMethod();
     }
     void LateUpdate()
     {
         Del_Null(this.LateUpdate_List);
-        foreach (GMLoop oneLoop in this.LateUpdate_List)
+        foreach (GMLoop oneLoop in new List<GMLoop>(this.LateUpdate_List))
             oneLoop.LoopMethod();
     }
     void Del_Null(List<GMLoop> _gmL)

@@ -121,7 +121,7 @@ public class HitEffect_iCaller__PS0014 : IntruderCaller__PS0008
             return;
         }
         
-        var comSTRs = keySource.Split(new string[] { Values.ArraySeparator }, StringSplitOptions.None);
+        var comSTRs = keySource.Split(new string[] { Values.ArraySeparator }, StringSplitOptions.RemoveEmptyEntries);
 
         foreach (var comSTR in comSTRs)
         {
@@ -129,7 +129,7 @@ public class HitEffect_iCaller__PS0014 : IntruderCaller__PS0008
             string sCommand = comSTR;
 
             // A leading '_' plays at the struck Region part's position instead of the contact
-            // point. The '_' is removed first. An empty entry, as from "@@", throws here.
+            // point. The '_' is removed first. Empty entries, as from "@@", were dropped above.
             if (comSTR[0] == '_')
             {
                 sCommand = sCommand.Substring(1, sCommand.Length - 1);

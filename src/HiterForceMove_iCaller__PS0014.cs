@@ -41,8 +41,10 @@ public class HiterForceMove_iCaller__PS0014 : IntruderCaller__PS0008
     /// </summary>
     Vector3 get_PowerVector(Vector3 PowerDirection, float _Power)
     {
-        // Equal filtered positions give zero length, and the division produces NaN.
+        // Equal filtered positions give no direction, so no force.
         float HeadLength = Vector3.Distance(PowerDirection, Vector3.zero);
+        if (HeadLength == 0)
+            return Vector3.zero;
         float gradioan = _Power / HeadLength;
 
         // Scales the direction to twice the power. MoveTowards then caps its length at _Power, so

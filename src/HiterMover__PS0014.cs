@@ -89,7 +89,8 @@ public class HiterMover__PS0014 : MonoBehaviour {
         Vector3 fromPosition = _hitRegion - _myRegion;
 
         float tt_Distance =  Vector3.Distance(fromPosition , Vector3.zero);
-        // Equal positions give a length of zero, so rate becomes infinite or NaN.
+        // Equal positions give no direction to push in, so the offset is zero.
+        if (tt_Distance == 0) { return Vector3.zero; }
         float rate = this.Distance / tt_Distance;
         // Doubling overshoots on purpose; MoveTowards then caps the length at Distance. Example:
         // offset (4,0,0), Distance 1 gives (2,0,0), capped to (1,0,0).

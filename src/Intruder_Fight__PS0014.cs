@@ -49,10 +49,12 @@ public class Intruder_Fight__PS0014 : Intruder__PS0008 {
         this.DamegaRateString = AttackOptions[4];
         this.DisableTime = AttackOptions[5];
         float DT = 0;
-        // An unparsable or zero disable time starts no timer.
+        // An unparsable or zero disable time starts no timer, and stops one still counting down.
         float.TryParse(this.DisableTime, out DT);
         if (DT != 0) {
             base.OnDisable_Timer(DT);
+        } else {
+            enabled = false;
         }
         base.Enable_Intruder(iOption);
     }

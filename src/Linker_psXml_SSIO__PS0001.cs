@@ -30,8 +30,8 @@ public class Linker_psXml_SSIO__PS0001 : Linker_SSIO__PS0001
 			return null;
 		else
 		{
-			// The parsed workbook is stored under a key made from the resource path, so linkers
-			// with the same path share one parse.
+			// The parsed workbook is stored under a key made from the resource path (or, without
+			// one, the assigned asset's id), so linkers with the same path share one parse.
 			Global_Value<ZENRIVAN.SSIO.WorkBook> my_workbook = new Global_Value<ZENRIVAN.SSIO.WorkBook>( createKeyName(), true, createValue );
 			return my_workbook.Data;
 		}
@@ -59,7 +59,7 @@ public class Linker_psXml_SSIO__PS0001 : Linker_SSIO__PS0001
 
 	public string createKeyName()
 	{
-		return string.Format( "{0}-{1}", key_Prefix, resourcePath);
+		return string.Format( "{0}-{1}", key_Prefix, string.IsNullOrEmpty( resourcePath ) ? psXml.GetInstanceID().ToString() : resourcePath );
 	}
 
 	private class _reLoad_psXml

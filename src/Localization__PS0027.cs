@@ -132,8 +132,11 @@ public class Localization__PS0027 : MonoBehaviour {
 	// 스태틱 헬퍼 메서드
 	public static string getData ( string _sheet, string _dataKey ) {
 
-		// The column is chosen by the language's enum name, for example "Korean".
-		return get_RowAll( _sheet, _dataKey ).get_Data( local.Language.ToString() );
+		// The column is chosen by the language's enum name, for example "Korean". A missing sheet
+		// or key gives the same error text as a missing language.
+		Data Row = get_RowAll( _sheet, _dataKey );
+		if ( Row == null ) return Data.Error.NotFind_Key;
+		return Row.get_Data( local.Language.ToString() );
 	}
 
 	public static string[] getRows ( string _sheet, string _dataKey ) {
@@ -141,6 +144,7 @@ public class Localization__PS0027 : MonoBehaviour {
 		List<string> Datas = new List<string>();
 
 		Data Temp = get_RowAll( _sheet, _dataKey );
+		if ( Temp == null ) return Datas.ToArray();
 
 		// Starts at 1 because the first column holds the row's index, not text.
 		for ( int i = 1 ; i < Temp.Count ; i++ ) {

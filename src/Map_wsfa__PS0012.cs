@@ -92,6 +92,7 @@ public class Map_wsfa__PS0012 : MonoBehaviour
         GameObject wall = new GameObject(_wallName);
         wall.transform.parent = _parent;
         wall.transform.localPosition = _localPosition;
+        wall.layer = _parent.gameObject.layer;
 
         BoxCollider wallCollider = wall.AddComponent<BoxCollider>();
         wallCollider.size = _size;

@@ -23,8 +23,8 @@ public class Reader_SSIO_Data__PS0001 : MonoBehaviour
 				if( my_WorkBook == null )
 					return null;
 
-				// Null is returned when the workbook or sheet is missing, so the getters below
-				// throw NullReferenceException in that case.
+				// Null is returned when the workbook or sheet is missing; the getters below then
+				// give Data.Error.NotFind_Key.
 				ZENRIVAN.SSIO.Sheet my_Sheet = my_WorkBook.get_Sheet( Key_Sheet );
 				if( my_Sheet == null )
 					return null;
@@ -38,12 +38,14 @@ public class Reader_SSIO_Data__PS0001 : MonoBehaviour
 
 	public string get_Data_at_Field( string _fieldKey )
 	{
-		// A missing field gives Data.Error.NotFind_Key rather than null.
+		// A missing row or field gives Data.Error.NotFind_Key rather than null.
+		if( RowData == null )
+			return ZENRIVAN.SSIO.Data.Error.NotFind_Key;
 		return RowData.get_Data( _fieldKey );
 	}
 
 	public string get_Data()
 	{
-		return RowData.get_Data( key_Data );
+		return get_Data_at_Field( key_Data );
 	}
 }

@@ -82,8 +82,13 @@ public class RegionPart__PS0008 : MonoBehaviour
     }
 
     /// <summary>
-    /// OnTriggerExit only fires for trigger contacts, yet Init sets isTrigger false on this part.
+    /// Init sets isTrigger false on this part, so its contacts end through OnCollisionExit.
     /// </summary>
+    void OnCollisionExit(Collision _col)
+    {
+        OnTriggerExit(_col.collider);
+    }
+
     void OnTriggerExit(Collider _cor)
     {
         if (region.ExitMethod != null)

@@ -23,12 +23,13 @@ public class Set_EffectQue : AM_Caller__PS0010 {
 	
 	/// <summary>
 	/// The option is split on DataSeparator into the effect key list. For example, "A@B" gives
-	/// {"A","B"}. Empty pieces are kept.
+	/// {"A","B"}. Empty pieces are kept. An empty hall takes nothing.
 	/// </summary>
 	public override void call_Method (string Option){
 		if(string.IsNullOrEmpty(Option) ){ return; }
 		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
-		Intruder_Fight__PS0014 Intruder = Hall.EquipedWeapon.GetComponent<Intruder_Fight__PS0014>();
+		if( Hall.EquipedWeapon == null ){ return; }
+		Intruder_Fight__PS0014 Intruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>();
 
 		switch(SetEffectType){
 		case SetEffectType_Kind.HitEffect :

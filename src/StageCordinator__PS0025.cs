@@ -65,9 +65,8 @@ public class StageCordinator__PS0025 : MonoBehaviour {
 	void ResourceArrayLoad ( string _loadTarget ) {
 		if ( string.IsNullOrEmpty( _loadTarget ) ) return;
 
-		// With None, empty entries are kept. "a;;b" gives three names, the middle one empty, and
-		// each goes to Resources.Load.
-		string[] LoadTargets = _loadTarget.Split( new string[]{ DataSeparator }, System.StringSplitOptions.None );
+		// Empty entries are dropped, so "a;;b;" loads "a" and "b".
+		string[] LoadTargets = _loadTarget.Split( new string[]{ DataSeparator }, System.StringSplitOptions.RemoveEmptyEntries );
 
 		foreach ( string Each in LoadTargets ) {
 			ResourceLoad( Each );

@@ -132,8 +132,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   }
 
   /// <summary>
-  /// If no clip with that name exists, get_Data returns null and that null is passed on to the
-  /// play.
+  /// If no clip with that name exists, get_Data returns null and the clip plays in place.
   /// </summary>
   public void CharMovePlay(CharacterAction__PS0004 _ca, string _animName, float _customHeight)
   {
@@ -144,7 +143,8 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   public void CharMovePlay( CharacterAction__PS0004 _ca , Data _data , float _customHeight)
   {
     this.DataInit(_ca);
-    this.run_charPlay = new _CharPlay(_data, _ca, this, this.gameObject, this.maker, this.preMaker, this.nowMaker, this.roadMaker, this.preRoadMaker, 0, _customHeight);
+    // Without a recorded path there is nothing to follow, and an earlier play stops.
+    this.run_charPlay = _data == null ? null : new _CharPlay(_data, _ca, this, this.gameObject, this.maker, this.preMaker, this.nowMaker, this.roadMaker, this.preRoadMaker, 0, _customHeight);
   }
 
   private void Awake()
@@ -194,10 +194,11 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
 
   /// <summary>
   /// The clip starts before the dummy is placed at the character, and the new play then replaces
-  /// any earlier one.
+  /// any earlier one. A char play stops, since both move the same markers.
   /// </summary>
   public void DoublePlay_Entry(CharacterAction__PS0004 _ca, Data _data)
   {
+    this.run_charPlay = null;
     _ca.PlayAction(_data.ClipName, 1f, 0f, -1f, WrapMode.Once);
     this.dummy.transform.position = new Vector3(_ca.transform.position.x, _ca.transform.position.y, _ca.transform.position.z);
     this.run_doublePlay = new _DoublePlay(new _DoublePlay.Del_endMethod(this.End_DlublePlay), _data, this.dummy, _ca, this.maker, this.preMaker, this.nowMaker, this.roadMaker, this.preRoadMaker, this);
@@ -562,8 +563,8 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     }
 
     /// <summary>
-    /// The step is capped at the remaining time, so the total moved equals each height. It returns
-    /// true once the time is used up.
+    /// The step is capped at the remaining time, so the total moved equals each height; a blending
+    /// time of 0 moves it all at once. It returns true once the time is used up.
     /// </summary>
     public bool adjust_Delta(float _moveTime)
     {
@@ -578,7 +579,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
       this.Runtime += num1;
       foreach (float num3 in this.Heights)
       {
-        float num4 = num1 * num3 / this.BlendingTime;
+        float num4 = this.BlendingTime == 0f ? num3 : num1 * num3 / this.BlendingTime;
         tmPlayer.transform.position = new Vector3(tmPlayer.transform.position.x, tmPlayer.transform.position.y + num4, tmPlayer.transform.position.z);
         this.tmPlayer.adjustHeight += num4;
       }

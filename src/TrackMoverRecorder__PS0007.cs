@@ -50,6 +50,9 @@ public class TrackMoverRecorder__PS0007 : MonoBehaviour {
       _recorder.RecTime = 0;
       _recorder.isWrite_AdjustHeight = false;
       
+      // A recording still running gives way: its guides go first.
+      if( _recorder.OriginGuide != null ) {  Destroy(_recorder.OriginGuide);  }
+      if( _recorder.DeltaGuide != null ) {  Destroy(_recorder.DeltaGuide);  }
       _recorder.OriginGuide = new GameObject("OriginGuide");
       // Parenting, zeroing, then unparenting leaves a world-space marker frozen at the target's
       // start position.

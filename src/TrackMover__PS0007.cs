@@ -36,6 +36,8 @@ public class TrackMover__PS0007 : MonoBehaviour {
   
   /** 캐릭터 지면높이 보정값 리소스에 기록된 값을 실제 얻기 **/
   public float adjustHeight;
+  /// 보정값 입력칸의 글자 (입력 중인 "-", "1." 도 그대로 둔다)
+  string adjustHeightText;
 
   private _recAllAnim _recAll;
   
@@ -162,8 +164,11 @@ public class TrackMover__PS0007 : MonoBehaviour {
     public static void AdjustHeight_Interface(TrackMover__PS0007 _tm) {
       GUI.Label( new Rect(100, 340, 100, 40), "케릭터 높이보정값 : " );
       
-      // A failed parse writes 0 into the height adjustment.
-      float.TryParse( GUI.TextField(new Rect(150, 340, 50, 40), _tm.adjustHeight.ToString()), out _tm.adjustHeight );
+      // The typed text is kept as it is; a failed parse, such as "-" or "", writes 0 into the height
+      // adjustment.
+      if( _tm.adjustHeightText == null ) {  _tm.adjustHeightText = _tm.adjustHeight.ToString();  }
+      _tm.adjustHeightText = GUI.TextField(new Rect(150, 340, 50, 40), _tm.adjustHeightText);
+      float.TryParse( _tm.adjustHeightText, out _tm.adjustHeight );
     }
     
 		/** effect : 현재 플레이를 종료하고 원점으로 로직-데이터를 돌림 **/

@@ -39,8 +39,9 @@ public class UI_EXIT : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// timeScale is written every frame, so while the menu is shown the game stays paused even if
-	/// other code sets timeScale again.
+	/// timeScale is written every frame while the menu is shown, so the game stays paused even if
+	/// other code sets timeScale again. Hidden, it sets timeScale back to 1 only as it closes, so a
+	/// pause made elsewhere stands.
 	/// </summary>
 	void LateUpdate () {
 		check_Input();
@@ -62,8 +63,10 @@ public class UI_EXIT : MonoBehaviour {
 			Time.timeScale = 0;
 			this.transform.localScale = new Vector3(1,1,1);
 		} else {
+			if (this.transform.localScale.x != 0) {
+				Time.timeScale = 1;
+			}
 			this.transform.localScale = Vector3.zero;
-			Time.timeScale = 1;
 		}
 	}
 }

@@ -21,10 +21,11 @@ public class Weapon_Disable : AM_Caller__PS0010 {
 	
 	/// <summary>
 	/// Turns off the weapon's hit zone. The option is then read as the hall's positioning number,
-	/// and text that does not parse gives 0.
+	/// and text that does not parse gives 0. An empty hall is left as it is.
 	/// </summary>
 	public override void call_Method (string Option){
 		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
+		if( Hall.EquipedWeapon == null ){ return; }
 		Intruder_Fight__PS0014 Intruder = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>();
 		Intruder.Disable_Intruder();
 

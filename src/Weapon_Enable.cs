@@ -63,6 +63,8 @@ public class Weapon_Enable : AM_Caller__PS0010 {
 	/// </summary>
 	public override void call_Method (string Option){
 		EquipHall__PS0009 Hall = eHall_Selector.get_Hall( HallCommand );
+		// An empty hall has nothing to arm.
+		if( Hall.EquipedWeapon == null ){ return; }
 
 		// 회수 정리
 		// 홀번호

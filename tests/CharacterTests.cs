@@ -52,6 +52,8 @@ public class CharacterTests : Scene
 		Assert.Equal("Left", Key(hero, "Direction"));
 		Frames(1, "touch:220,80");
 		Assert.Equal("RightDown", Key(hero, "Direction"));
+		Frames(1, "touch:400,400");
+		Assert.Equal("RightDown", Key(hero, "Direction"));  // slid out of the button's range: no new direction
 		Frames(1, "release:0._DirectionButton");
 		Assert.Equal("None", Key(hero, "Direction"));
 		Frames(1, "touch:220,80 press:0._DirectionButton");
@@ -170,6 +172,20 @@ public class CharacterTests : Scene
 		float stopped = combo.transform.position.x;
 		Frames(2);
 		Assert.Equal(stopped, combo.transform.position.x, 3);
+	}
+
+	[Fact]
+	public void J14_keys_that_no_step_takes_leave_the_set_waiting_with_no_step()
+	{
+		BuildHero();
+		hero.GetComponent<CharacterController>().enabled = false;
+		SetKey(hero, "Direction", "Nowhere");
+		Frames(3);
+		Assert.Null(combo.PlayCombo);
+		Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
+		SetKey(hero, "Direction", "None");
+		Frames(1);
+		Assert.Equal("Idle", combo.PlayCombo.Name);
 	}
 
 	[Fact]

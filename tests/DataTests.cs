@@ -112,14 +112,20 @@ public class DataTests : Scene
 	{
 		WorkBook wb = new WorkBook();
 		Sheet sheet = new Sheet { Name = "Items", TypeName = "Item" };
-		Data row = new Data { "Potion", "" };
-		row.Fields.AddRange(new[] { "KEY_ID", "Note" });
+		Data row = new Data { "Potion", "", "Salt & <Pepper>" };
+		row.Fields.AddRange(new[] { "KEY_ID", "Note", "Recipe" });
 		sheet.Add(row);
 		wb.Add(sheet);
 		WorkBook back = psXml.to_Workbook(psXml.to_psXml(wb));
 		Assert.Equal("Item", back[0].TypeName);
-		Assert.Equal(new[] { "Potion", "" }, back.get_Sheet("Items").get_Data("Potion"));
+		Assert.Equal(new[] { "Potion", "", "Salt & <Pepper>" }, back.get_Sheet("Items").get_Data("Potion"));
 		Assert.Empty(psXml.to_Workbook("<workBook></workBook>"));
+
+		Linker_psXml_SSIO__PS0001 hers = new GameObject("hers").AddComponent<Linker_psXml_SSIO__PS0001>(), its = new GameObject("its").AddComponent<Linker_psXml_SSIO__PS0001>();
+		hers.psXml = Resources.Load<TextAsset>("Characters/H1_TheGirl/Combo");
+		its.psXml = Resources.Load<TextAsset>("Characters/Zombie/Combo");
+		Assert.NotNull(hers.get_workBook().get_Sheet("Punch"));
+		Assert.NotNull(its.get_workBook().get_Sheet("Bite"));   // two assets with no path: a workbook each
 
 		AES_PS0000 aes = new GameObject("aes").AddComponent<AES_PS0000>();
 		aes.Key_Gen();
@@ -226,7 +232,10 @@ public class DataTests : Scene
 		Excel_SSIO_Creator__PS0001 creator = new GameObject("c").AddComponent<Excel_SSIO_Creator__PS0001>();
 		creator.excel_Xml_Path = "Sample_KeyValues";
 		Cluster cluster = new Cluster { Name = "Sample" };
-		cluster.Add(creator.get_workBook());
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");   // a comma-decimal machine
+		try { cluster.Add(creator.get_workBook()); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 		int hp = ZENRIVAN.KeyReg.Manager.keyReg("Sample_HP"), hits = ZENRIVAN.KeyReg.Manager.keyReg("Sample_Hits");
 		int secret = ZENRIVAN.KeyReg.Manager.keyReg("Sample_Secret");
 
@@ -349,6 +358,8 @@ public class DataTests : Scene
 			Assert.Contains("'Shop’으로된 이름의 시트는 존재하지 않습니다.", Logs.Last());
 			Assert.Null(Localization__PS0027.get_RowAll("Play", "stop"));
 			Assert.StartsWith("Error: stop키는 Play시트에 없습니다.", Logs.Last());
+			Assert.Equal(Data.Error.NotFind_Key, Localization__PS0027.getData("Play", "stop"));
+			Assert.Empty(Localization__PS0027.getRows("Shop", "go"));
 
 			Host.Reset();
 			new GameObject("x").AddComponent<Localization__PS0027>();

@@ -86,6 +86,8 @@ public class FightTests : Scene
 	public void J21_an_intruder_hits_each_region_once_never_its_own_nor_a_disabled_one_and_stops_at_its_touch_count()
 	{
 		Recorder.Log.Clear();
+		ZENRIVAN.GlobalMethod.Manager<Region__PS0008.del_RegionMethod>.Reg_Method("Left", true,
+			new Region__PS0008.del_RegionMethod((rp, ip) => Recorder.Log.Add("left " + rp.region.RegionName)));
 		Intruder__PS0008 spear = null;
 		IntruderOption__PS0008 option = null;
 		Region__PS0008 own = null, a = null, b = null;
@@ -103,6 +105,7 @@ public class FightTests : Scene
 				option.gameObject.AddComponent<Recorder>().callType = kind;
 			own = Region("Own", 0);
 			a = Region("A", 10);
+			a.ExitMethodName = "Left";
 			b = Region("B", 20);
 			spear.me = new[] { own };
 		});
@@ -116,14 +119,14 @@ public class FightTests : Scene
 		Frames(2);                          // armed over its own region: refused
 		move(a, 10);
 		move(a, 0);                         // A is hit
-		move(a, 10);
+		move(a, 10);                        // each time A is left: its exit callback
 		move(a, 0);                         // not twice in one activation
 		disabler.call_Method(string.Empty);
 		move(b, 0);                         // B's parts are off
 		move(b, 20);
 		enabler.call_Method(string.Empty);
 		move(b, 0);                         // B is hit: the second touch disarms
-		Assert.Equal(new[] { "enable", "A", "B", "disable" }, Recorder.Log);
+		Assert.Equal(new[] { "enable", "A", "left A", "left A", "B", "disable" }, Recorder.Log);
 		Assert.False(spear.Parts[0].collider.enabled);
 
 		Recorder.Log.Clear();
@@ -180,6 +183,26 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void J22_a_hit_from_the_same_spot_on_the_pushing_axis_moves_nothing()
+	{
+		Arena(fight =>
+		{
+			fight.GetComponent<HiterMove_iCaller__PS0014>().Process = HiterMover__PS0014.ProcessKind.Front_Back;
+			HiterForceMove_iCaller__PS0014 force = fight.AddComponent<HiterForceMove_iCaller__PS0014>();
+			force.Index = 5;
+			force.ApplyDirection = HiterForceMove_iCaller__PS0014.ApplyDirection_Kind.FrontBack;
+		});
+		GameObject zombie = Enemy(new Vector3(0, 0, 1));      // in front of the hero: the same x
+		foreach (AI__PS0017 ai in zombie.GetComponentsInChildren<AI__PS0017>()) ai.enabled = false;
+		SetKey(hero, "FS_HitPower", "6");
+		Frames(1, ",");
+		Frames(10);
+		Assert.Equal("90", Key(zombie, "HP"));
+		AssertNear(new Vector3(0, 0, 1), zombie.transform.position);
+		AssertNear(Vector3.zero, zombie.GetComponent<Rigidbody>().velocity);
+	}
+
+	[Fact]
 	public void J22_in_the_stage_zombies_bite_the_hero_and_never_another_zombie()
 	{
 		Host.LoadScene("Stage1");
@@ -233,6 +256,18 @@ public class FightTests : Scene
 		new GameObject("AutoDeath").AddComponent<AutoDeath>();
 		Frames(1);
 		Assert.Equal("0", Key(c, "HP"));
+
+		GameObject keeper = null;
+		Host.Build(() =>
+		{
+			CharacterDeleter__PS0025 deleter = (keeper = new GameObject("Keeper")).AddComponent<CharacterDeleter__PS0025>();
+			deleter.cCombo = c.GetComponent<CharacterCombo__PS0006>();
+			deleter.targetObj = c;
+			deleter.Delay = 0.1f;
+		});
+		Frames(5);
+		Assert.False(c);                                         // a deleter elsewhere removes its target
+		Assert.True(keeper);
 	}
 
 	static CustomMissle Missile(float lifeTime)
@@ -307,6 +342,7 @@ public class FightTests : Scene
 		Assert.Null(sword.transform.parent);
 		Assert.Equal("Axe", Key(hero, "RightHand"));
 
+
 		hero.transform.position = new Vector3(2, 0, 0);
 		Frames(1);
 		AssertNear(hall.transform.position, axe.PositionningMaker.transform.position);
@@ -330,6 +366,21 @@ public class FightTests : Scene
 		Assert.Null(system.Disarmed_if_Equiped("LeftHand"));
 		Assert.Equal(axe, system.disArmed(hall));
 		Assert.Equal("None", Key(hero, "RightHand"));
+
+		Assert.Equal(string.Empty, system.Equip(sword, out off));
+		EquipHall__PS0009 left = new GameObject("LeftHand").AddComponent<EquipHall__PS0009>();
+		left.keyName = "LeftHand";
+		left.requiredBodyParts = "LeftArm";
+		left.Positionners = hall.Positionners;
+		system.ehList.Add(left);
+		GameObject maker = sword.PositionningMaker;
+		sword.whList[0].EquipHallName = "LeftHand";
+		Assert.Equal(string.Empty, system.Equip(sword, out off));   // to a hall that shares no part with the right hand
+		Assert.Same(left, system.get_EquipHall("LeftHand"));
+		Assert.Null(hall.EquipedWeapon);                            // the right hand lets it go, and its maker
+		Assert.Equal("None", Key(hero, "RightHand"));
+		Frames(1);
+		Assert.False(maker);
 	}
 
 	[Fact]
@@ -393,6 +444,25 @@ public class FightTests : Scene
 		Assert.Same(trans, bow.GetComponent<Renderer>().material);
 		arrow.call_Method("Show");
 		Assert.Same(shown, bow.GetComponent<Renderer>().material);
+
+		IntruderOption__PS0008 slash = fight.GetComponent<IntruderOption__PS0008>();
+		sword.Enable_Intruder(slash, new[] { "Slash", "0", "0", "Normal", "1", "0.5" });
+		sword.Enable_Intruder(slash, new[] { "Stab", "0", "0", "Strong", "2", "0" });
+		Frames(20);
+		Assert.True(Blade.enabled);                              // no time of its own: the first one's timer ends nothing
+		sword.Disable_Intruder();
+
+		EquipHall__PS0009 hall = hero.GetComponentInChildren<EquipHall__PS0009>();
+		hero.GetComponent<EquipmentSystem__PS0009>().disArmed(hall);
+		Logs.Clear();
+		int played = AudioSource.played.Count;
+		Assert.Same(hall, fight.GetComponent<EquipHallSelector>().get_Hall("oldSelect"));   // an empty hall is passed over
+		fight.GetComponent<EffectQueue>().call_Method("Swing");
+		effects.call_Method("Spark");
+		fight.GetComponent<Weapon_Enable>().call_Method("0");
+		fight.GetComponent<Weapon_Disable>().call_Method("0");
+		Assert.Equal(played, AudioSource.played.Count);          // an empty hall takes no effect and arms nothing
+		Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
 	}
 
 	static GameObject Item(string name, Vector3 at, bool withMaker = true)

@@ -141,6 +141,10 @@ public class MotionTests : Scene
 		Frames(2);
 		Assert.Equal(new[] { "Idle!" }, ends);
 		Assert.False(ca.animation.isPlaying);
+
+		ca.rewind_from_name("Idle", (clip, param) => ca.rewind_from_name("Walk", (c, p) => ends.Add(c + p), "?"), "!");
+		Frames(8);
+		Assert.Equal(new[] { "Idle!", "Walk?" }, ends);   // a rewind started by an end callback calls its own
 	}
 
 	// ---- J16 animation-event actions
@@ -207,12 +211,17 @@ public class MotionTests : Scene
 			Click("Play : Walk");  // the track just recorded
 			Frames(35);
 			Assert.Equal(z, Named("Mover").transform.position.z, 3);
-			ToolWith("Walk");
+			TrackMoverPlayer__PS0007 player = Find<TrackMoverPlayer__PS0007>();
+			float height = player.adjustHeight;
+			Find<CharacterAction__PS0004>().blendingTime = 0;
 			Click("is Double Play");
 			Click("Play : Walk");
 			Frames(20);
-			Assert.Equal(0f, Named("Mover").transform.position.z);
-			Assert.InRange(Named("Dummy(Clone)").transform.position.z, 0.5f, z);
+			Assert.Equal(z, Named("Mover").transform.position.z, 3);   // the char play stopped: only the dummy moves
+			Assert.InRange(Named("Dummy(Clone)").transform.position.z - z, 0.5f, z);
+			Click("Anim Stop");
+			Frames(1);
+			Assert.Equal(height, player.adjustHeight, 3);                // its height back at once
 		}
 		finally { Directory.Delete(assets, true); }
 	}

@@ -38,6 +38,16 @@ public class RegistryTests : Scene
 		calls.Clear();
 		Frames(1);
 		Assert.Equal(new[] { "a5" }, calls);
+
+		bool first = true;
+		GlobalMessageLoopper__PS0000.reg_Looper(0, GMLoop.LooperKinds.Update, a, () =>
+		{
+			if (first) GlobalMessageLoopper__PS0000.reg_Looper(9, GMLoop.LooperKinds.Update, a, () => calls.Add("a9"));
+			first = false;
+		});
+		calls.Clear();
+		Frames(2);
+		Assert.Equal(new[] { "a5", "a5", "a9" }, calls);   // one registered by a callback runs from the next frame
 	}
 
 	[Fact]

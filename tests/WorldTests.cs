@@ -212,7 +212,7 @@ public class WorldTests : Scene
 	public void J33_the_coordinator_loads_handed_prefabs_and_resources_once_and_a_named_scene_wins_over_the_prefab()
 	{
 		StageCordinator__PS0025.create_Prefabs = new[] { Prefab(G.BlockerPrefab) };
-		StageCordinator__PS0025.create_Resource = G.BonusPrefab + ";" + G.BlockerPrefab;
+		StageCordinator__PS0025.create_Resource = G.BonusPrefab + ";" + G.BlockerPrefab + ";";   // a trailing separator adds nothing
 		Build(() => new GameObject("Cordinator").AddComponent<StageCordinator__PS0025>().gameObject);
 		Assert.Equal(2, Count("Blocker(Clone)"));
 		Assert.Equal(1, Count("Bonus(Clone)"));
@@ -257,6 +257,10 @@ public class WorldTests : Scene
 		Transform menu = Named("UI_EXIT").transform;
 		Assert.Equal(Named("UI Root (Exit)").transform, menu.parent);
 		Assert.Equal(0f, menu.localScale.x);
+		Time.timeScale = 0;
+		Frames(1);
+		Assert.Equal(0f, Time.timeScale);   // a pause made elsewhere stands while the menu is hidden
+		Time.timeScale = 1;
 		Frames(1, "escape");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(1f, menu.localScale.x);
@@ -453,6 +457,7 @@ public class WorldTests : Scene
 		Assert.Equal(Vector3.zero.ToString(), first.transform.position.ToString());
 		BoxCollider wall = first.GetComponentsInChildren<BoxCollider>().Single(c => c.name == "Top Wall (-x)");
 		Assert.Equal("(-16.0, 1.5, 0.0) (2.0, 3.0, 14.0)", wall.transform.position + " " + wall.size);
+		Assert.Equal(LayerMask.NameToLayer("StageWall"), wall.gameObject.layer);
 		BoxCollider earth = first.GetComponentsInChildren<BoxCollider>().Single(c => c.name == "Earth");
 		Assert.Equal("(0.0, -1.0, 0.0) (40.0, 2.0, 20.0)", earth.transform.position + " " + earth.size);
 		Assert.Equal(LayerMask.NameToLayer("Earth"), earth.gameObject.layer);

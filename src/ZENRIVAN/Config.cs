@@ -65,7 +65,10 @@ namespace ZENRIVAN
                 Config_Group__PS0000 cg = newObj.GetComponent<Config_Group__PS0000>();
                 if (cg == null)
                 {
-                    Object.Destroy(newObj);
+                    if (Application.isPlaying)
+                        Object.Destroy(newObj);
+                    else
+                        Object.DestroyImmediate(newObj);
                     isStop = true;
                     return null;
                 }

@@ -48,12 +48,11 @@ namespace ZENRIVAN
             string result = string.Empty;
 
             // A Resource path only drops the marker and one leading slash, for use with
-            // Resources.Load; "[Resource]/Xmls" becomes "Xmls". An empty result throws on
-            // Substring.
+            // Resources.Load; "[Resource]/Xmls" becomes "Xmls" and "[Resource]" the empty root.
             if (_type == Types.Resource)
             {
                 result = orgin.Replace(ResourceString, string.Empty);
-                if (result.Substring(0, 1) == "/")
+                if (result.StartsWith("/"))
                     result = result.Substring(1);
                 
                 return result;

@@ -17,6 +17,10 @@ namespace UnityEngine
 	{
 		string m_name = string.Empty;
 		internal bool destroyed;
+		static int lastId;
+		readonly int id = ++lastId;
+
+		public int GetInstanceID() { return id; }
 
 		public virtual string name { get { return m_name; } set { m_name = value; } }
 
@@ -172,6 +176,7 @@ namespace UnityEngine
 	{
 		public static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
+			if (original == null) throw new ArgumentException("Instantiate was handed no object.");
 			GameObject root = original is Component ? ((Component)original).gameObject : original as GameObject;
 			if (root == null) return original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();

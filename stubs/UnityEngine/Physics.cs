@@ -176,8 +176,9 @@ namespace UnityEngine
 					else { Send(a, "OnCollisionEnter", Hit(b, point)); Send(b, "OnCollisionEnter", Hit(a, point)); }
 				}
 			foreach (Tuple<Collider, Collider> gone in touching)
-				if (!now.Contains(gone) && gone.Item1 && gone.Item2 && gone.Item1.enabled && gone.Item2.enabled && (gone.Item1.isTrigger || gone.Item2.isTrigger))
-				{ Send(gone.Item1, "OnTriggerExit", gone.Item2); Send(gone.Item2, "OnTriggerExit", gone.Item1); }
+				if (!now.Contains(gone) && gone.Item1 && gone.Item2 && gone.Item1.enabled && gone.Item2.enabled)
+					if (gone.Item1.isTrigger || gone.Item2.isTrigger) { Send(gone.Item1, "OnTriggerExit", gone.Item2); Send(gone.Item2, "OnTriggerExit", gone.Item1); }
+					else { Send(gone.Item1, "OnCollisionExit", new Collision { collider = gone.Item2 }); Send(gone.Item2, "OnCollisionExit", new Collision { collider = gone.Item1 }); }
 			touching = now;
 		}
 

@@ -66,9 +66,8 @@ namespace ZENRIVAN.KeyValue
 				break;
 			case InitValueTypeKind.FLOAT:
 				float _float  = 0f;
-				// float.TryParse uses the current culture. Under a comma-decimal locale "1.5"
-				// fails and 0f is stored.
-				float.TryParse(InitValue, out _float);
+				// Read with the invariant culture, so "1.5" means 1.5 under any locale.
+				float.TryParse(InitValue, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _float);
 				ret.Set_data(_float);
 				break;
 			case InitValueTypeKind.STRING:

@@ -56,7 +56,7 @@ namespace ZENRIVAN.SSIO
 
 					// Each row becomes an element named after the sheet's TypeName with an Index
 					// attribute. Sheet names, type names and field names must be valid XML element
-					// names, and values are not escaped.
+					// names; values are escaped.
 					psXml += string.Format( "\t\t<{0} {1} = \"{2}\">\n\t\t\t{3}\n\t\t</{0}>",
 						_sheet.TypeName, Consts.Index_Attrib, index, from_oneData( _sheet[ index ] ) );
 				}
@@ -70,7 +70,7 @@ namespace ZENRIVAN.SSIO
 				string psXml = string.Empty;
 
 				for( int index = 0; index < _data.Count; index++ )
-					psXml += string.Format( "<{0}>{1}</{0}>", _data.Fields[ index ], _data[ index ] );
+					psXml += string.Format( "<{0}>{1}</{0}>", _data.Fields[ index ], System.Security.SecurityElement.Escape( _data[ index ] ) );
 
 				return psXml;
 			}
@@ -134,12 +134,13 @@ namespace ZENRIVAN.SSIO
 			{
 				Data my_data = new Data();
 
-				// Each child element of a row is one field, read in document order; InnerXml keeps
-				// any markup inside it.
-				_myNavi.MoveToFirstChild();
+				// Each child element of a row is one field, read in document order as its text. A
+				// row with no fields gives an empty row.
+				if( !_myNavi.MoveToFirstChild() )
+					return my_data;
 				do
 				{
-					string data = _myNavi.InnerXml;
+					string data = _myNavi.Value;
 
 					// Brings back the empty value that setters store as a marker.
 					if( data == "[e][m][p][t][y]-[d][a][t][a]" )

@@ -50,7 +50,7 @@ namespace ZENRIVAN.TrackMover
           _mark3 += ";";
         _mark3 += position.to_String();
       }
-      string _mark4 = _mark3 + Separator.Variable_Wrapper("Positions" , _mark3);
+      string _mark4 = Separator.Variable_Wrapper("Positions" , _mark3);
       return string.Format("{1}{0}{2}" , (object) "|" , (object) _mark2 , (object) _mark4);
     }
 
