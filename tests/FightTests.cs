@@ -456,7 +456,7 @@ public class FightTests : Scene
 		hero.GetComponent<EquipmentSystem__PS0009>().disArmed(hall);
 		Logs.Clear();
 		int played = AudioSource.played.Count;
-		Assert.Same(hall, fight.GetComponent<EquipHallSelector>().get_Hall("oldSelect"));   // an empty hall is passed over
+		Assert.Same(hall, fight.GetComponent<EquipHallSelector>().get_Hall("oldSelect"));   // no hall holds a weapon: the selection stays
 		fight.GetComponent<EffectQueue>().call_Method("Swing");
 		effects.call_Method("Spark");
 		fight.GetComponent<Weapon_Enable>().call_Method("0");
