@@ -12,9 +12,9 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   public CP_MainColliderAdjuster__PS0007 MainAdjuster;
   public bool Lock_xMove;
   public bool Lock_zMove;
-  private TrackMoverPlayer__PS0007._DoublePlay _doublePlay;
-  private TrackMoverPlayer__PS0007._CharPlay _charPlay;
-  private TrackMoverPlayer__PS0007.heightBlending hBlending;
+  private _DoublePlay _doublePlay;
+  private _CharPlay _charPlay;
+  private heightBlending hBlending;
   public TextAsset tmDataFile;
   public bool isDataInit;
   public CP_ColliderAdjuster__PS0007[] cAdjuster;
@@ -79,7 +79,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   {
     get
     {
-      if ((Object)this._maker == (Object)null)
+      if (this._maker == null)
       {
         this._maker = new GameObject("Origin Maker");
         this.preMaker = new GameObject("pref Maker");
@@ -100,7 +100,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   {
     get
     {
-      if ((Object)this._roadMaker == (Object)null)
+      if (this._roadMaker == null)
       {
         this._roadMaker = new GameObject("road Maker");
         this.preRoadMaker = new GameObject("pre Road Maker");
@@ -117,10 +117,10 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   {
     get
     {
-      if ((Object)this._dummy == (Object)null)
+      if (this._dummy == null)
       {
-        GameObject original = (GameObject) Resources.Load("0007.TrackMover/Dummy" , typeof (GameObject));
-        this._dummy = (GameObject) Object.Instantiate((Object) original);
+        GameObject original = (GameObject) Resources.Load(_DoublePlay.DummyResource , typeof (GameObject));
+        this._dummy = (GameObject) Object.Instantiate(original);
       }
       return this._dummy;
     }
@@ -155,8 +155,8 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   private void Check_needComp()
   {
     CharacterPhysics__PS0007 cPhy = this.GetComponent<CharacterPhysics__PS0007>();
-    if ((Object)cPhy == (Object)null)
-      Debug.LogError((object) string.Format("'{0}' Obj is no set 'CharacterPhysics__PS0007' comp to cPhy valiable.\n'{1}' required that" , (object) this.name , (object) "TrackMoverPlayer__PS0007"));
+    if (cPhy == null)
+      Debug.LogError(string.Format("'{0}' Obj is no set 'CharacterPhysics__PS0007' comp to cPhy valiable.\n'{1}' required that" , this.name , "TrackMoverPlayer__PS0007"));
   }
 
   /// <summary>
@@ -184,12 +184,12 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
       this.run_doublePlay.LateUpdate();
     // The blend is dropped on the frame its time is used up.
     if (this.hBlending != null && this.hBlending.LateUpdate())
-      this.hBlending = (heightBlending) null;
+      this.hBlending = null;
     // Offset from the T pose, e.g. adjustHeight 1.2 with TPoseTargetHeight 1.0 gives 0.2.
     float _constructorHeight = this.adjustHeight - this.TPoseTargetHeight;
     this.MainAdjuster.repositioning_Collider(_constructorHeight);
-    foreach (CP_ColliderAdjuster__PS0007 cpColliderAdjuster0007 in this.cAdjuster)
-      cpColliderAdjuster0007.Collider_set_Height();
+    foreach (CP_ColliderAdjuster__PS0007 adjuster in this.cAdjuster)
+      adjuster.Collider_set_Height();
   }
 
   /// <summary>
@@ -201,7 +201,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     this.run_charPlay = null;
     _ca.PlayAction(_data.ClipName, 1f, 0f, -1f, WrapMode.Once);
     this.dummy.transform.position = new Vector3(_ca.transform.position.x, _ca.transform.position.y, _ca.transform.position.z);
-    this.run_doublePlay = new _DoublePlay(new _DoublePlay.Del_endMethod(this.End_DlublePlay), _data, this.dummy, _ca, this.maker, this.preMaker, this.nowMaker, this.roadMaker, this.preRoadMaker, this);
+    this.run_doublePlay = new _DoublePlay(this.End_DlublePlay, _data, this.dummy, _ca, this.maker, this.preMaker, this.nowMaker, this.roadMaker, this.preRoadMaker, this);
   }
 
   private void End_DlublePlay()
@@ -220,7 +220,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
       this.hBlending.adjust_Delta(60000f);
     this.hBlending = new heightBlending(this._doublePlay.get_blendingTime(), this);
     this.hBlending.Heights.Add(this._doublePlay.restoure_Height());
-    this._doublePlay = (_DoublePlay) null;
+    this._doublePlay = null;
   }
 
   /// <summary>
@@ -293,7 +293,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     {
       int _small_Index = -1;
       int _large_Index = -1;
-      bool _EndIndex = this.get_Index(ref _small_Index, ref _large_Index);
+      this.get_Index(ref _small_Index, ref _large_Index);
       Vector3 _deltaDistance = this.Move(_small_Index, _large_Index);
       tm.adjustHeight += _deltaDistance.y;
     }
@@ -304,22 +304,21 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     /// </summary>
     private bool get_Index(ref int _small_Index, ref int _large_Index)
     {
-      int index = this.findedIndex;
       // With an empty Positions list, the last index is -1 and Move will throw.
-      for (int index1 = index; index1 < this.data.Positions.Count; ++index1)
+      for (int i = this.findedIndex; i < this.data.Positions.Count; ++i)
       {
-        DeltaPosition position = this.data.Positions[index1];
-        if ((double) position.time >= (double) this.ca.PlayTime)
+        DeltaPosition position = this.data.Positions[i];
+        if (position.time >= this.ca.PlayTime)
         {
-          this.findedIndex = index1;
-          if (index1 == 0)
+          this.findedIndex = i;
+          if (i == 0)
           {
             _small_Index = 0;
             _large_Index = 0;
             break;
           }
-          _large_Index = index1;
-          _small_Index = index1 - 1;
+          _large_Index = i;
+          _small_Index = i - 1;
           break;
         }
       }
@@ -340,17 +339,17 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     {
       DeltaPosition position1 = this.data.Positions[_small_Index];
       DeltaPosition position2 = this.data.Positions[_large_Index];
-      float num1 = position2.time - position1.time;
-      float num2 = this.ca.PlayTime - position1.time;
+      float keySpan = position2.time - position1.time;
+      float elapsed = this.ca.PlayTime - position1.time;
       float t = 0.0f;
-      if ((double) num1 != 0.0)
-        t = num2 / num1;
+      if (keySpan != 0.0f)
+        t = elapsed / keySpan;
       this.nowMaker.transform.localPosition = Vector3.Lerp(position1.Position, position2.Position, t);
-      Vector3 vector3_1 = new Vector3(this.nowMaker.transform.localPosition.x - this.preMaker.transform.localPosition.x, this.nowMaker.transform.localPosition.y - this.preMaker.transform.localPosition.y, this.nowMaker.transform.localPosition.z - this.preMaker.transform.localPosition.z);
+      Vector3 delta = new Vector3(this.nowMaker.transform.localPosition.x - this.preMaker.transform.localPosition.x, this.nowMaker.transform.localPosition.y - this.preMaker.transform.localPosition.y, this.nowMaker.transform.localPosition.z - this.preMaker.transform.localPosition.z);
       if (this.tm.Lock_xMove)
-        vector3_1 = new Vector3(0.0f, vector3_1.y, vector3_1.z);
+        delta = new Vector3(0.0f, delta.y, delta.z);
       if (this.tm.Lock_zMove)
-        vector3_1 = new Vector3(vector3_1.x, vector3_1.y, 0.0f);
+        delta = new Vector3(delta.x, delta.y, 0.0f);
       // The road marker is zeroed under the object, so the step is applied in the object's local
       // axes and rotation.
       this.RoadMaker.transform.parent = this.targetObject.transform;
@@ -358,11 +357,11 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
       this.RoadMaker.transform.localEulerAngles = Vector3.zero;
       this.preRoadMaker.transform.localPosition = Vector3.zero;
       this.preRoadMaker.transform.localEulerAngles = Vector3.zero;
-      this.preRoadMaker.transform.localPosition = new Vector3(this.preRoadMaker.transform.localPosition.x + vector3_1.x, this.preRoadMaker.transform.localPosition.y + vector3_1.y, this.preRoadMaker.transform.localPosition.z + vector3_1.z);
+      this.preRoadMaker.transform.localPosition = new Vector3(this.preRoadMaker.transform.localPosition.x + delta.x, this.preRoadMaker.transform.localPosition.y + delta.y, this.preRoadMaker.transform.localPosition.z + delta.z);
       this.targetObject.transform.position = new Vector3(this.preRoadMaker.transform.position.x, this.preRoadMaker.transform.position.y, this.preRoadMaker.transform.position.z);
       // The current point becomes the previous one, so the next delta starts here.
       this.preMaker.transform.localPosition = new Vector3(this.nowMaker.transform.localPosition.x, this.nowMaker.transform.localPosition.y, this.nowMaker.transform.localPosition.z);
-      return vector3_1;
+      return delta;
     }
 
     private void InitAdjustData()
@@ -381,19 +380,18 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     /// </summary>
     private void adjust_LateUpdate()
     {
-      if ((double) this.runTime_to_adjust >= (double) this.totalTime_to_adjust)
+      if (this.runTime_to_adjust >= this.totalTime_to_adjust)
         return;
       float deltaTime = Time.deltaTime;
-      float num1 = this.totalTime_to_adjust - this.runTime_to_adjust;
       this.runTime_to_adjust += deltaTime;
-      if ((double) this.runTime_to_adjust > (double) this.totalTime_to_adjust)
+      if (this.runTime_to_adjust > this.totalTime_to_adjust)
       {
-        float num2 = this.runTime_to_adjust - this.totalTime_to_adjust;
-        deltaTime -= num2;
+        float overshoot = this.runTime_to_adjust - this.totalTime_to_adjust;
+        deltaTime -= overshoot;
       }
       // A blending time of 0 returns above without dividing.
-      float num3 = deltaTime / this.totalTime_to_adjust;
-      float _height = this.height_to_adjust * num3;
+      float ratio = deltaTime / this.totalTime_to_adjust;
+      float _height = this.height_to_adjust * ratio;
       this.targetObject.transform.position = new Vector3(this.targetObject.transform.position.x, this.targetObject.transform.position.y + _height, this.targetObject.transform.position.z);
       tm.adjustHeight += _height;
     }
@@ -405,7 +403,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
   private class _DoublePlay
   {
     public const string DummyResource = "0007.TrackMover/Dummy";
-    private _DoublePlay.Del_endMethod endMethod;
+    private Del_endMethod endMethod;
     private Data data;
     private int findedIndex;
     private GameObject TargetObject;
@@ -418,7 +416,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     private bool isAdjust_from_Lock;
     private TrackMoverPlayer__PS0007 tm;
 
-    public _DoublePlay(_DoublePlay.Del_endMethod _endMethod, Data _data, GameObject _targetObject, CharacterAction__PS0004 _ca, GameObject _OriginMaker, GameObject _preMaker, GameObject _nowMaker, GameObject _RoadMaker, GameObject _preRoadMaker, TrackMoverPlayer__PS0007 _tm)
+    public _DoublePlay(Del_endMethod _endMethod, Data _data, GameObject _targetObject, CharacterAction__PS0004 _ca, GameObject _OriginMaker, GameObject _preMaker, GameObject _nowMaker, GameObject _RoadMaker, GameObject _preRoadMaker, TrackMoverPlayer__PS0007 _tm)
     {
       this.endMethod = _endMethod;
       this.data = _data;
@@ -444,7 +442,7 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     {
       int _small_Index = -1;
       int _large_Index = -1;
-      bool _EndIndex = this.get_Index(ref _small_Index, ref _large_Index);
+      this.get_Index(ref _small_Index, ref _large_Index);
       Vector3 _deltaDistance = this.Move(_small_Index, _large_Index);
       this.adjust_Height(_deltaDistance);
       // endMethod is called on every frame.
@@ -478,21 +476,20 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
 
     private bool get_Index(ref int _small_Index, ref int _large_Index)
     {
-      int index = this.findedIndex;
-      for (int index1 = index; index1 < this.data.Positions.Count; ++index1)
+      for (int i = this.findedIndex; i < this.data.Positions.Count; ++i)
       {
-        DeltaPosition position = this.data.Positions[index1];
-        if ((double) position.time >= (double) this.ca.PlayTime)
+        DeltaPosition position = this.data.Positions[i];
+        if (position.time >= this.ca.PlayTime)
         {
-          this.findedIndex = index1;
-          if (index1 == 0)
+          this.findedIndex = i;
+          if (i == 0)
           {
             _small_Index = 0;
             _large_Index = 0;
             break;
           }
-          _large_Index = index1;
-          _small_Index = index1 - 1;
+          _large_Index = i;
+          _small_Index = i - 1;
           break;
         }
       }
@@ -509,22 +506,22 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     {
       DeltaPosition position1 = this.data.Positions[_small_Index];
       DeltaPosition position2 = this.data.Positions[_large_Index];
-      float num1 = position2.time - position1.time;
-      float num2 = this.ca.PlayTime - position1.time;
+      float keySpan = position2.time - position1.time;
+      float elapsed = this.ca.PlayTime - position1.time;
       float t = 0.0f;
-      if ((double) num1 != 0.0)
-        t = num2 / num1;
+      if (keySpan != 0.0f)
+        t = elapsed / keySpan;
       this.nowMaker.transform.localPosition = Vector3.Lerp(position1.Position, position2.Position, t);
-      Vector3 vector3 = new Vector3(this.nowMaker.transform.localPosition.x - this.preMaker.transform.localPosition.x, this.nowMaker.transform.localPosition.y - this.preMaker.transform.localPosition.y, this.nowMaker.transform.localPosition.z - this.preMaker.transform.localPosition.z);
+      Vector3 delta = new Vector3(this.nowMaker.transform.localPosition.x - this.preMaker.transform.localPosition.x, this.nowMaker.transform.localPosition.y - this.preMaker.transform.localPosition.y, this.nowMaker.transform.localPosition.z - this.preMaker.transform.localPosition.z);
       this.RoadMaker.transform.parent = this.TargetObject.transform;
       this.RoadMaker.transform.localPosition = Vector3.zero;
       this.RoadMaker.transform.localEulerAngles = Vector3.zero;
       this.preRoadMaker.transform.localPosition = Vector3.zero;
       this.preRoadMaker.transform.localEulerAngles = Vector3.zero;
-      this.preRoadMaker.transform.localPosition = new Vector3(this.preRoadMaker.transform.localPosition.x + vector3.x, this.preRoadMaker.transform.localPosition.y + vector3.y, this.preRoadMaker.transform.localPosition.z + vector3.z);
+      this.preRoadMaker.transform.localPosition = new Vector3(this.preRoadMaker.transform.localPosition.x + delta.x, this.preRoadMaker.transform.localPosition.y + delta.y, this.preRoadMaker.transform.localPosition.z + delta.z);
       this.TargetObject.transform.position = new Vector3(this.preRoadMaker.transform.position.x, this.preRoadMaker.transform.position.y, this.preRoadMaker.transform.position.z);
       this.preMaker.transform.localPosition = new Vector3(this.nowMaker.transform.localPosition.x, this.nowMaker.transform.localPosition.y, this.nowMaker.transform.localPosition.z);
-      return vector3;
+      return delta;
     }
 
     public float restoure_Height()
@@ -568,22 +565,22 @@ public class TrackMoverPlayer__PS0007 : MonoBehaviour
     /// </summary>
     public bool adjust_Delta(float _moveTime)
     {
-      bool flag = false;
-      float num1 = _moveTime;
-      float num2 = this.BlendingTime - this.Runtime;
-      if ((double) num1 >= (double) num2)
+      bool isTimeUsedUp = false;
+      float step = _moveTime;
+      float remainingTime = this.BlendingTime - this.Runtime;
+      if (step >= remainingTime)
       {
-        num1 = num2;
-        flag = true;
+        step = remainingTime;
+        isTimeUsedUp = true;
       }
-      this.Runtime += num1;
-      foreach (float num3 in this.Heights)
+      this.Runtime += step;
+      foreach (float height in this.Heights)
       {
-        float num4 = this.BlendingTime == 0f ? num3 : num1 * num3 / this.BlendingTime;
-        tmPlayer.transform.position = new Vector3(tmPlayer.transform.position.x, tmPlayer.transform.position.y + num4, tmPlayer.transform.position.z);
-        this.tmPlayer.adjustHeight += num4;
+        float heightStep = this.BlendingTime == 0f ? height : step * height / this.BlendingTime;
+        tmPlayer.transform.position = new Vector3(tmPlayer.transform.position.x, tmPlayer.transform.position.y + heightStep, tmPlayer.transform.position.z);
+        this.tmPlayer.adjustHeight += heightStep;
       }
-      return flag;
+      return isTimeUsedUp;
     }
   }
 }
