@@ -28,42 +28,40 @@ namespace ZENRIVAN.TrackMover
 
     public string get_InforString()
     {
-      string str1 = string.Empty;
+      string positionsText = string.Empty;
       foreach (DeltaPosition position in this.Positions)
       {
-        if (str1.Length > 0)
-          str1 += "\n";
-        str1 += position.to_String();
+        if (positionsText.Length > 0)
+          positionsText += "\n";
+        positionsText += position.to_String();
       }
-      string str2 = string.Format("ClipName : {0}\nadjustHeight : {1}\n{2}" , (object) this.ClipName , (object) this.adjustHeight , (object) str1);
-      return str2;
+      return string.Format("ClipName : {0}\nadjustHeight : {1}\n{2}" , this.ClipName , this.adjustHeight , positionsText);
     }
 
     public string to_String_del()
     {
-      string _mark1 = string.Empty;
-      string _mark2 = Separator.Variable_Wrapper("ClipName" , this.ClipName);
-      string _mark3 = string.Empty;
+      string clipNameField = Separator.Variable_Wrapper("ClipName" , this.ClipName);
+      string positionsText = string.Empty;
       foreach (DeltaPosition position in this.Positions)
       {
-        if (_mark3.Length > 0)
-          _mark3 += ";";
-        _mark3 += position.to_String();
+        if (positionsText.Length > 0)
+          positionsText += Separator.Array;
+        positionsText += position.to_String();
       }
-      string _mark4 = Separator.Variable_Wrapper("Positions" , _mark3);
-      return string.Format("{1}{0}{2}" , (object) "|" , (object) _mark2 , (object) _mark4);
+      string positionsField = Separator.Variable_Wrapper("Positions" , positionsText);
+      return string.Format("{1}{0}{2}" , Separator.Variable , clipNameField , positionsField);
     }
 
     public string to_String()
     {
-      string _mark1 = string.Empty;
+      string positionsText = string.Empty;
       foreach (DeltaPosition position in this.Positions)
       {
-        if (_mark1.Length > 0)
-          _mark1 += ";";
-        _mark1 += position.to_String();
+        if (positionsText.Length > 0)
+          positionsText += Separator.Array;
+        positionsText += position.to_String();
       }
-      return string.Format("{1}{0}{2}{0}{3}" , (object) ">TrackMover<" , (object) this.ClipName , (object) this.adjustHeight.ToString() , (object) _mark1);
+      return string.Format("{1}{0}{2}{0}{3}" , DataSeparator , this.ClipName , this.adjustHeight.ToString() , positionsText);
     }
 
     /// <summary>
@@ -72,21 +70,20 @@ namespace ZENRIVAN.TrackMover
     /// </summary>
     public void Load(string _data)
     {
-      string[] strArray = _data.Split(new string[1]
+      string[] sections = _data.Split(new string[]
       {
-        ">TrackMover<"
+        DataSeparator
       } , StringSplitOptions.None);
-      this.ClipName = strArray[0];
+      this.ClipName = sections[0];
       // An unreadable height becomes 0.
-      float.TryParse(strArray[1] , out this.adjustHeight);
-      string _data1 = strArray[2];
-      string[] strArray1 = _data1.Split(new string[1]
+      float.TryParse(sections[1] , out this.adjustHeight);
+      string[] positionTexts = sections[2].Split(new string[]
       {
-        ";"
+        Separator.Array
       } , StringSplitOptions.None);
       this.Positions = new List<DeltaPosition>();
-      foreach (string _data2 in strArray1)
-        this.Positions.Add(new DeltaPosition(_data2));
+      foreach (string positionText in positionTexts)
+        this.Positions.Add(new DeltaPosition(positionText));
     }
   }
 }

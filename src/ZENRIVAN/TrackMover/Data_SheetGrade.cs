@@ -55,31 +55,29 @@ namespace ZENRIVAN.TrackMover
         if (data.ClipName == _clipName)
           return data;
       }
-      return (Data) null;
+      return null;
     }
 
     public void Save(string _fname)
     {
-      string _String = this.to_String();
-      Simple_IO.Save_to_String(_String , _fname , true);
+      Simple_IO.Save_to_String(this.to_String() , _fname , true);
     }
 
     public void Load(string _fname)
     {
-      string _String = Simple_IO.Load_to_String(_fname);
-      this.Load_from_String(_String);
+      this.Load_from_String(Simple_IO.Load_to_String(_fname));
     }
 
     public string to_String()
     {
-      string str = string.Empty;
+      string serializeString = string.Empty;
       foreach (Data data in this)
       {
-        if (str.Length > 0)
-          str += "[d]";
-        str += data.to_String();
+        if (serializeString.Length > 0)
+          serializeString += Separator.workbook_Data;
+        serializeString += data.to_String();
       }
-      return str;
+      return serializeString;
     }
 
     /// <summary>
@@ -90,15 +88,12 @@ namespace ZENRIVAN.TrackMover
     {
       if (string.IsNullOrEmpty(_serializeString))
         return;
-      string[] strArray = _serializeString.Split(new string[1]
+      string[] entries = _serializeString.Split(new string[]
       {
-        "[d]"
+        Separator.workbook_Data
       } , System.StringSplitOptions.None);
-      for (int index = 0; index < strArray.Length; ++index)
-      {
-        Data tmpData = new Data(strArray[index]);
-        this.Add(tmpData);
-      }
+      for (int index = 0; index < entries.Length; ++index)
+        this.Add(new Data(entries[index]));
     }
   }
 }

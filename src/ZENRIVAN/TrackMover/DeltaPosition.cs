@@ -28,18 +28,15 @@ namespace ZENRIVAN.TrackMover
     /// </summary>
     public void Load(string _Data)
     {
-      string _data1 = Separator.Variable_unWrapper(_Data , "Position");
-      this.Position = Separator.to_Vector3(_data1);
+      this.Position = Separator.to_Vector3(Separator.Variable_unWrapper(_Data , "Position"));
       float.TryParse(Separator.Variable_unWrapper(_Data , "time") , out this.time);
     }
 
     public string to_String()
     {
-      string empty = string.Empty;
-      string _data1 = Separator.Variable_Wrapper("Position" , Separator.vector3_Wrapper(this.Position));
-      string _data2 = Separator.Variable_Wrapper("time" , this.time.ToString());
-      string str = string.Format("{1}{0}{2}" , (object) "|" , (object) _data1 , (object) _data2);
-      return str;
+      string positionField = Separator.Variable_Wrapper("Position" , Separator.vector3_Wrapper(this.Position));
+      string timeField = Separator.Variable_Wrapper("time" , this.time.ToString());
+      return string.Format("{1}{0}{2}" , Separator.Variable , positionField , timeField);
     }
   }
 }
