@@ -61,22 +61,19 @@ public class ActionMethod__PS0010 : MonoBehaviour
     {
         if (aEvent_Linker == null)
         {
-            string str = string.Format("aEvent_Linker에 값이 설정되지 않았습니다.\n{0}게임 오브젝트 속 {1} 컴포넌트에 설정해 주세요.", this.name, "ActionMethod__PS0010");
-            Debug.LogError(str);
+            Debug.LogError(string.Format("aEvent_Linker에 값이 설정되지 않았습니다.\n{0}게임 오브젝트 속 {1} 컴포넌트에 설정해 주세요.", this.name, "ActionMethod__PS0010"));
             return;
         }
 
         if (cAction == null)
         {
-            string str = string.Format("cAction에 값이 설정되지 않았습니다.\n{0}게임 오브젝트 속 {1} 컴포넌트에 설정해 주세요.", this.name, "CharacterAction__PS0004");
-            Debug.LogError(str);
+            Debug.LogError(string.Format("cAction에 값이 설정되지 않았습니다.\n{0}게임 오브젝트 속 {1} 컴포넌트에 설정해 주세요.", this.name, "CharacterAction__PS0004"));
             return;
         }
 
         if (MainObj == null)
         {
-            string str = string.Format("MainObj에 값이 설정되지 않았습니다.\n{0}게임 오브젝트 속 {1} 컴포넌트에 설정해 주세요.", this.name, "CharacterAction__PS0004");
-            Debug.LogError(str);
+            Debug.LogError(string.Format("MainObj에 값이 설정되지 않았습니다.\n{0}게임 오브젝트 속 {1} 컴포넌트에 설정해 주세요.", this.name, "CharacterAction__PS0004"));
             return;
         }
     }
@@ -293,9 +290,7 @@ public class ActionMethod__PS0010 : MonoBehaviour
         {
             foreach (ZENRIVAN.SSIO.Data vv in _sheet)
             {
-                ZENRIVAN.ActionMethod.Data g = new ZENRIVAN.ActionMethod.Data(vv);
-
-                Add(g);
+                Add(new ZENRIVAN.ActionMethod.Data(vv));
             }
         }
 

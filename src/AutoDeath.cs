@@ -44,7 +44,7 @@ public class AutoDeath : MonoBehaviour
 			// character object.
 			if(Parents.Length == 0)
 			{
-				Target = (GameObject)Iter.Key;
+				Target = Iter.Key;
 			}
 			else
 			{

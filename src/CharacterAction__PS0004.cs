@@ -314,8 +314,8 @@ public class CharacterAction__PS0004 : MonoBehaviour
 		{
 			this.animation.AddClip(sourceClip, newClipName, get_Animframe(_startCut, sourceClip) , get_Animframe(_endCut, sourceClip) );
 		}
-		((AnimationState)this.animation[newClipName]).speed = _speed;
-		((AnimationState)this.animation[newClipName]).wrapMode = _wrapmode;
+		this.animation[newClipName].speed = _speed;
+		this.animation[newClipName].wrapMode = _wrapmode;
 		
 		// fullTime is the end frame divided by the frame rate, measured from clip start rather
 		// than from the start cut. Example: at 30 fps, endCut 2 and startCut 1 give 60/30 = 2 s.
@@ -358,7 +358,7 @@ public class CharacterAction__PS0004 : MonoBehaviour
 		{	return true;	}
 		
 		if(animation[Played_animNames[Played_animNames.Count-1]].wrapMode == WrapMode.ClampForever
-		   && (animation[Played_animNames[Played_animNames.Count-1]] as AnimationState).normalizedTime >= 1f )
+		   && animation[Played_animNames[Played_animNames.Count-1]].normalizedTime >= 1f )
 		{	return true;	}
 		
 		return false;

@@ -16,7 +16,7 @@ public class CharacterControl : MonoBehaviour
 
     private void Awake()
     {
-        this.InterfaceCamera = base.GetComponentInChildren<Camera>();
+        this.InterfaceCamera = GetComponentInChildren<Camera>();
         // The last instance to wake becomes the static one, and HPbar reads its camera from it in
         // Awake.
         _characterControl = this;

@@ -18,7 +18,7 @@ public class CharacterFinder : MonoBehaviour
     private void Awake()
     {
         this.HeroList = NamedList__PS0016.AddList(this.Key_Hero);
-        base.name = this.MyName;
+        this.name = this.MyName;
     }
 
     private void Finder()
@@ -27,33 +27,33 @@ public class CharacterFinder : MonoBehaviour
         // This runs again every LateUpdate until the list holds at least one hero.
         if (list.Count != 0)
         {
-            GameObject obj2 = (GameObject) UnityEngine.Object.Instantiate(this.prefab_FightButton);
+            GameObject fightButtons = (GameObject) UnityEngine.Object.Instantiate(this.prefab_FightButton);
             // Only the first registered hero gets the buttons.
-            CharacterController componentInChildren = list[0].Key.GetComponentInChildren<CharacterController>();
-            componentInChildren.interfaceCamera = base.GetComponentInChildren<Camera>();
-            foreach (BoxCollider collider in obj2.GetComponentsInChildren<BoxCollider>())
+            CharacterController heroController = list[0].Key.GetComponentInChildren<CharacterController>();
+            heroController.interfaceCamera = GetComponentInChildren<Camera>();
+            foreach (BoxCollider collider in fightButtons.GetComponentsInChildren<BoxCollider>())
             {
                 // Buttons are matched by exact object name, so renaming them in the prefab
                 // silently leaves them unwired.
                 if (collider.name == "0. DirectionButton")
                 {
-                    UIButtonMessage[] componentsInChildren = collider.GetComponentsInChildren<UIButtonMessage>();
+                    UIButtonMessage[] directionMessages = collider.GetComponentsInChildren<UIButtonMessage>();
                     // The first message under the direction button becomes the direct button; an
                     // empty set throws here.
-                    componentInChildren.DirectButton = componentsInChildren[0].gameObject;
-                    foreach (UIButtonMessage message in componentsInChildren)
+                    heroController.DirectButton = directionMessages[0].gameObject;
+                    foreach (UIButtonMessage message in directionMessages)
                     {
                         // Only press and release triggers are wired; any other trigger is left
                         // untouched.
                         switch (message.trigger)
                         {
                             case UIButtonMessage.Trigger.OnPress:
-                                message.target = componentInChildren.gameObject;
+                                message.target = heroController.gameObject;
                                 message.functionName = "Press_ScreenDirection";
                                 break;
 
                             case UIButtonMessage.Trigger.OnRelease:
-                                message.target = componentInChildren.gameObject;
+                                message.target = heroController.gameObject;
                                 message.functionName = "Release_ScreenDirection";
                                 break;
                         }
@@ -62,18 +62,18 @@ public class CharacterFinder : MonoBehaviour
                 }
                 if (collider.name == "1. PickupButton")
                 {
-                    foreach (UIButtonMessage message2 in collider.GetComponentsInChildren<UIButtonMessage>())
+                    foreach (UIButtonMessage pickupMessage in collider.GetComponentsInChildren<UIButtonMessage>())
                     {
-                        switch (message2.trigger)
+                        switch (pickupMessage.trigger)
                         {
                             case UIButtonMessage.Trigger.OnPress:
-                                message2.target = componentInChildren.gameObject;
-                                message2.functionName = "Press_ScreenDraw";
+                                pickupMessage.target = heroController.gameObject;
+                                pickupMessage.functionName = "Press_ScreenDraw";
                                 break;
 
                             case UIButtonMessage.Trigger.OnRelease:
-                                message2.target = componentInChildren.gameObject;
-                                message2.functionName = "Release_ScreenDraw";
+                                pickupMessage.target = heroController.gameObject;
+                                pickupMessage.functionName = "Release_ScreenDraw";
                                 break;
                         }
                     }
@@ -81,18 +81,18 @@ public class CharacterFinder : MonoBehaviour
                 }
                 if (collider.name == "2. AttackButton")
                 {
-                    foreach (UIButtonMessage message3 in collider.GetComponentsInChildren<UIButtonMessage>())
+                    foreach (UIButtonMessage attackMessage in collider.GetComponentsInChildren<UIButtonMessage>())
                     {
-                        switch (message3.trigger)
+                        switch (attackMessage.trigger)
                         {
                             case UIButtonMessage.Trigger.OnPress:
-                                message3.target = componentInChildren.gameObject;
-                                message3.functionName = "Press_ScreenPunch";
+                                attackMessage.target = heroController.gameObject;
+                                attackMessage.functionName = "Press_ScreenPunch";
                                 break;
 
                             case UIButtonMessage.Trigger.OnRelease:
-                                message3.target = componentInChildren.gameObject;
-                                message3.functionName = "Release_ScreenPunch";
+                                attackMessage.target = heroController.gameObject;
+                                attackMessage.functionName = "Release_ScreenPunch";
                                 break;
                         }
                     }

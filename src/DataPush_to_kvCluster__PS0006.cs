@@ -38,21 +38,21 @@ public class DataPush_to_kvCluster__PS0006 : MonoBehaviour
  
   private void checkRequired()
   {
-    if ((Object)this.cCombo == (Object)null)
+    if (this.cCombo == null)
     {
-      Debug.LogError((object) string.Format("'{0}’ 값을 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’ 컴포넌트)" , (object) "cCombo" , (object) GameObject_Hierachy.get_ParentObjs_toString(this.gameObject) , (object) "DataPush_to_kvCluster__PS0006"));
+      Debug.LogError(string.Format("'{0}’ 값을 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’ 컴포넌트)" , "cCombo" , GameObject_Hierachy.get_ParentObjs_toString(this.gameObject) , "DataPush_to_kvCluster__PS0006"));
     }
     else
     {
       if (string.IsNullOrEmpty(this.targetKey))
       {
-        Debug.LogError((object) string.Format("'{0}’ 값을 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’ 컴포넌트)" , (object) "targetKey" , (object) GameObject_Hierachy.get_ParentObjs_toString(this.gameObject) , (object) "DataPush_to_kvCluster__PS0006"));
+        Debug.LogError(string.Format("'{0}’ 값을 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’ 컴포넌트)" , "targetKey" , GameObject_Hierachy.get_ParentObjs_toString(this.gameObject) , "DataPush_to_kvCluster__PS0006"));
       }
       else
       {
         if (!string.IsNullOrEmpty(this.pushData))
           return;
-        Debug.LogError((object) string.Format("'{0}’ 값을 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’ 컴포넌트)" , (object) "pushData" , (object) GameObject_Hierachy.get_ParentObjs_toString(this.gameObject) , (object) "DataPush_to_kvCluster__PS0006"));
+        Debug.LogError(string.Format("'{0}’ 값을 설정하지 않았습니다.\n(‘{1}’ 게임오브젝트 속, ‘{2}’ 컴포넌트)" , "pushData" , GameObject_Hierachy.get_ParentObjs_toString(this.gameObject) , "DataPush_to_kvCluster__PS0006"));
       }
     }
   }

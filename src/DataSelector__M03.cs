@@ -53,16 +53,16 @@ public class DataSelector__M03 : MonoBehaviour
 			return;
 		}
 		Process_Target = targetObj;
-		CharacterCombo__PS0006 componentInChildren = Process_Target.GetComponentInChildren<CharacterCombo__PS0006>();
-		if (componentInChildren == null)
+		CharacterCombo__PS0006 combo = Process_Target.GetComponentInChildren<CharacterCombo__PS0006>();
+		if (combo == null)
 		{
 			Debug.LogError(string.Format("{0}게임오브젝트 속에는 {1}컴포넌트가 없습니다.", Process_Target.name, "CharacterCombo__PS0006"));
 			Process_Cluster = null;
 			return;
 		}
 		// Awake is called directly so kvCluster is set before it is read here.
-		componentInChildren.Awake();
-		Process_Cluster = componentInChildren.kvCluster;
+		combo.Awake();
+		Process_Cluster = combo.kvCluster;
 	}
 
 	private void show_Information()

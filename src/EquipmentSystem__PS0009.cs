@@ -119,8 +119,7 @@ public class EquipmentSystem__PS0009 : MonoBehaviour
 
         if (ehall == null)
         {
-            string str = string.Format("{0} 홀은 존재 하지 않습니다.", _eHall.HallName);
-            return str;
+            return string.Format("{0} 홀은 존재 하지 않습니다.", _eHall.HallName);
         }           
 
         List<EquipWeapon__PS0009> disList = new List<EquipWeapon__PS0009>();

@@ -18,8 +18,7 @@ public class MonsterSetter : MonoBehaviour
 		}
 		if (DeleteConstroller_atAwake)
 		{
-			CharacterController characterController = mainCharacter.GetComponentInChildren<CharacterController>();
-			Object.Destroy(characterController);
+			Object.Destroy(mainCharacter.GetComponentInChildren<CharacterController>());
 		}
 		// This places the character at this setter's own position.
 		mainCharacter.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);

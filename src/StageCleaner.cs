@@ -39,7 +39,7 @@ public class StageCleaner : MonoBehaviour
 			GameObject Target= null;
 			if(parents.Length == 0)
 			{
-				Target =(GameObject)Iter.Key;
+				Target =Iter.Key;
 			}
 			else
 			{

@@ -235,8 +235,7 @@ public class TrackMover__PS0007 : MonoBehaviour {
       string clipName = animNames[NextIndex++];
       tMover.player.rewind_from_name(clipName, _Interface.startRect, tMover);
 
-      string str = string.Format("{0}. Recording '{1}'", NextIndex, clipName);
-      Debug.Log(str);
+      Debug.Log(string.Format("{0}. Recording '{1}'", NextIndex, clipName));
     }
   }
   

@@ -25,7 +25,7 @@ namespace ZENRIVAN
 					{
 						// A missing key leaves the holder null, so each later read of Method
 						// searches again.
-						bool check = get_Method(Key, out h_Method);
+						get_Method(Key, out h_Method);
 					}
 					return (T)h_Method;
 				} }
@@ -42,8 +42,7 @@ namespace ZENRIVAN
 			public static void Reg_Method(string _key, bool _isSceneOnly, System.Object _Method)
 			{
 				// Stored under get_MethodKey(_key), the same prefixed key get_Method searches for.
-				Global_Value<object> gV_method = 
-					new Global_Value<object>(_isSceneOnly, ZENRIVAN.GlobalMethod.Manager<T>.get_MethodKey(_key), _Method);
+				new Global_Value<object>(_isSceneOnly, ZENRIVAN.GlobalMethod.Manager<T>.get_MethodKey(_key), _Method);
 			}
 			public static bool get_Method(string _key, out System.Object _method)
 			{
@@ -72,8 +71,7 @@ namespace ZENRIVAN
 			{
 				// Key "Jump" gives "$%^ GlobalMethod #  | Jump". The prefix ends in a space, so
 				// there are two spaces before "|".
-				string _keyName = string.Format("{0} | {1}", Prefix_String, _key);
-				return _keyName;
+				return string.Format("{0} | {1}", Prefix_String, _key);
 			}
 		}
 		
@@ -105,7 +103,7 @@ namespace ZENRIVAN
 			/// <summary> 필요한 순간에 초기화 실행. </summary>
 			public static void reg()
 			{
-				Global_Value<Dictionary<string,object>> gv = new Global_Value<Dictionary<string,object>>(globalKey, false, new ZENRIVAN.Global_Value_Manager.Del_createValue(createValue));
+				Global_Value<Dictionary<string,object>> gv = new Global_Value<Dictionary<string,object>>(globalKey, false, createValue);
 			
 				_gm = gv.Data;
 			}
@@ -115,7 +113,7 @@ namespace ZENRIVAN
 			{
 				isStop = false;
 				
-				Dictionary<string,object> rets = (Dictionary<string, object>)Config.get_Data(configName);
+				Dictionary<string,object> rets = Config.get_Data(configName);
 				
 				//Key-List 뽑아오기.
 				List<string> keys = new List<string>();
@@ -130,7 +128,7 @@ namespace ZENRIVAN
 					// public parameterless constructor. An unknown name gives a null type, and
 					// CreateInstance then throws.
 					Type _type = _as.GetType((string)rets[key]);
-					rets[key] = (object)Activator.CreateInstance(_type);
+					rets[key] = Activator.CreateInstance(_type);
 				}
 				
 				return rets;
@@ -140,8 +138,7 @@ namespace ZENRIVAN
 			{
 				// An unregistered key throws KeyNotFoundException. An instance that is not a
 				// gmInterface throws InvalidCastException.
-				gmInterface ret = (gmInterface)gm[_key];
-				return ret;
+				return (gmInterface)gm[_key];
 			}
 			
 			public static string get_ListString()

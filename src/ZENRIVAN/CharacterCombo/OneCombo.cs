@@ -88,17 +88,17 @@ namespace ZENRIVAN.CharacterCombo
     public List<Condition> get_ConditionList(string _data)
     {
       List<Condition> list = new List<Condition>();
-      string[] strArray = _data.Split(new string[1]
+      string[] conditionTexts = _data.Split(new string[]
       {
         ";"
       } , StringSplitOptions.None);
       // Only the first slot is checked for the marker, so the marker followed by more entries
       // still yields conditions for the later slots.
-      if (strArray[0] == "[e][m][p][t][y]-[d][a][t][a]")
-        strArray[0] = string.Empty;
-      if (string.IsNullOrEmpty(strArray[0]))
+      if (conditionTexts[0] == "[e][m][p][t][y]-[d][a][t][a]")
+        conditionTexts[0] = string.Empty;
+      if (string.IsNullOrEmpty(conditionTexts[0]))
         return list;
-      foreach (string _condition in strArray)
+      foreach (string _condition in conditionTexts)
       {
         Condition condition = new Condition(_condition);
         // Each condition resolves its key as it is built, before it is added to the list.
