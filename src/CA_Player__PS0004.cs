@@ -125,7 +125,7 @@ public class CA_Player__PS0004 : MonoBehaviour {
       }
       
   		public static void Speed_Interface(CharacterAction__PS0004 _cAction) {
-  			GUI.Label(new Rect(baseLeft, 0, 50, 40), "Speed : ");
+  			GUI.Label(new Rect(baseLeft, baseHeight, 50, 40), "Speed : ");
         string str = _cAction.Speed.ToString();
         if( !str.Contains(".") ) {
           str += ".";
@@ -149,9 +149,7 @@ public class CA_Player__PS0004 : MonoBehaviour {
         if( !str2.Contains(".") ) {
           str2 += ".";
         }
-        str2 = GUI.TextField(new Rect(baseLeft+280, 0, 50, 40), str2);
-        // This field uses a literal 0 for its top, which matches baseHeight only while baseHeight
-        // stays 0.
+        str2 = GUI.TextField(new Rect(baseLeft+280, baseHeight, 50, 40), str2);
         float.TryParse(str2, out _cAction.EndCut);
       }
       

@@ -42,7 +42,7 @@ public class IntruderPart__PS0008 : MonoBehaviour
 
         rigidbody.useGravity = false;
 
-        gameObject.layer = LayerMask.NameToLayer("Region_Intruder");
+        gameObject.layer = LayerMask.NameToLayer(RI_Parts.Contants.LayerName);
     }
 
     void checkRequired()

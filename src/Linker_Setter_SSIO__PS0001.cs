@@ -26,7 +26,7 @@ public class Linker_Setter_SSIO__PS0001 : Linker_SSIO__PS0001
 			{
 				for( int i = 0; i < data.Count; i++ )
 				{
-					data[ i ] = data[ i ].Replace( "[e][m][p][t][y]-[d][a][t][a]", string.Empty );
+					data[ i ] = data[ i ].Replace( ZENRIVAN.Separator.EmptyData, string.Empty );
 				}
 			}
 		}

@@ -21,7 +21,7 @@ public class RI_Parts : MonoBehaviour
                 _RI_PartObjs = new GameObject("RI_PartObjs");
                 // On first access, collisions between the Default and Region_Intruder layers are
                 // turned off.
-                Physics.IgnoreLayerCollision(LayerMask.NameToLayer("Default"), LayerMask.NameToLayer("Region_Intruder"));
+                Physics.IgnoreLayerCollision(LayerMask.NameToLayer(Contants.DefaultLayerName), LayerMask.NameToLayer(Contants.LayerName));
                 Debug.LogWarning("Region_Intruder 레이어 외 모든 레이어와 충돌을 끕니다.");
             }
 

@@ -32,7 +32,7 @@ public class RegionPart__PS0008 : MonoBehaviour
             rb.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
         }
 
-        gameObject.layer = LayerMask.NameToLayer("Region_Intruder");
+        gameObject.layer = LayerMask.NameToLayer(RI_Parts.Contants.LayerName);
     }
 
     void checkRequired()

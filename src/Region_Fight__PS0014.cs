@@ -80,39 +80,39 @@ public class Region_Fight__PS0014 : Region__PS0008 {
     /// </summary>
     public void checkKeyValue(bool _isCreateKeyValues) {
         if (kvCluster.get_keyValue(Keys.FS_TouchedPart) == null && _isCreateKeyValues) {
-            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue("FS_TouchedPart");
+            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue(KeyString.FS_TouchedPart);
             keyValue.Set_data("None");
             this.kvCluster.Add(keyValue);
         }
         if (kvCluster.get_keyValue(Keys.FS_TouchedType) == null && _isCreateKeyValues) {
-            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue("FS_TouchedType");
+            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue(KeyString.FS_TouchedType);
             keyValue.Set_data("None");
             this.kvCluster.Add(keyValue);
         }
         if (kvCluster.get_keyValue(Keys.FS_TouchedWType) == null && _isCreateKeyValues) {
-            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue("FS_TouchedWType");
+            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue(KeyString.FS_TouchedWType);
             keyValue.Set_data("None");
             this.kvCluster.Add(keyValue);
         }
         if (kvCluster.get_keyValue(Keys.FS_AttackerAngle) == null && _isCreateKeyValues) {
-            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue("FS_AttackerAngle");
+            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue(KeyString.FS_AttackerAngle);
             keyValue.Set_data("0");
             this.kvCluster.Add(keyValue);
         }
         // The angle string key is permanent, unlike the others, so the Front/Back and Left/Right
         // values written on a hit persist.
         if (kvCluster.get_keyValue(Keys.FS_AttackerAngleString) == null && _isCreateKeyValues) {
-            ZENRIVAN.KeyValue.Perm_KeyValue keyValue = new ZENRIVAN.KeyValue.Perm_KeyValue("FS_AttackerAngleString");
+            ZENRIVAN.KeyValue.Perm_KeyValue keyValue = new ZENRIVAN.KeyValue.Perm_KeyValue(KeyString.FS_AttackerAngleString);
             keyValue.Set_data("None");
             this.kvCluster.Add(keyValue);
         }
         if (kvCluster.get_keyValue(Keys.FS_HitPower) == null && _isCreateKeyValues) {
-            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue("FS_HitPower");
+            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue(KeyString.FS_HitPower);
             keyValue.Set_data("Normal");
             this.kvCluster.Add(keyValue);
         }
         if (kvCluster.get_keyValue(Keys.FS_TouchedPowerString) == null && _isCreateKeyValues) {
-            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue("FS_TouchedPowerString");
+            ZENRIVAN.KeyValue.Late_KeyValue keyValue = new ZENRIVAN.KeyValue.Late_KeyValue(KeyString.FS_TouchedPowerString);
             keyValue.Set_data("0");
             this.kvCluster.Add(keyValue);
         }

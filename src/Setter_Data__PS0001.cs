@@ -29,7 +29,7 @@ public class Setter_Data__PS0001 : MonoBehaviour
 			// Empty values are stored as a marker string so they survive as a column; the linker
 			// turns them back into empty text.
 			if( string.IsNullOrEmpty( dt ) )
-				dt = "[e][m][p][t][y]-[d][a][t][a]";
+				dt = ZENRIVAN.Separator.EmptyData;
 
 			my_Data.Add( dt );
 		}

@@ -40,7 +40,7 @@ namespace ZENRIVAN.ActionMethod
             for (int ii = 0; ii < serializeList.Count; ii++)
             {
                 // This marker string in a cell stands for an empty cell.
-                if (serializeList[ii] == "[e][m][p][t][y]-[d][a][t][a]")
+                if (serializeList[ii] == Separator.EmptyData)
                     serializeList[ii] = string.Empty;
             }
 

@@ -94,7 +94,7 @@ namespace ZENRIVAN.CharacterCombo
       } , StringSplitOptions.None);
       // Only the first slot is checked for the marker, so the marker followed by more entries
       // still yields conditions for the later slots.
-      if (conditionTexts[0] == "[e][m][p][t][y]-[d][a][t][a]")
+      if (conditionTexts[0] == Separator.EmptyData)
         conditionTexts[0] = string.Empty;
       if (string.IsNullOrEmpty(conditionTexts[0]))
         return list;

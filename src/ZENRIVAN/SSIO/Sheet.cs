@@ -46,7 +46,7 @@ namespace ZENRIVAN.SSIO
 				{
 					string _data = data;
 					if( string.IsNullOrEmpty( _data ) )
-						_data = "[e][m][p][t][y]-[d][a][t][a]";
+						_data = Separator.EmptyData;
 
 					lineString += string.Format( "\t{0}", _data );
 				}

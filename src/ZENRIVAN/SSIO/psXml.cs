@@ -143,7 +143,7 @@ namespace ZENRIVAN.SSIO
 					string data = _myNavi.Value;
 
 					// Brings back the empty value that setters store as a marker.
-					if( data == "[e][m][p][t][y]-[d][a][t][a]" )
+					if( data == Separator.EmptyData )
 						data = string.Empty;
 
 					my_data.Add( data );
