@@ -19,9 +19,9 @@ public class CC_Method_Waiter__PS0006 : CC_Method__PS0006
 		// this index, since CheckNextCombo kept only combos long enough.
 		float		_waitTime		=	_curCombo[ _Index ].waitTime;
 
-		foreach( CharacterCombo.Combo		comboes in _comboSet )
+		foreach( CharacterCombo.Combo		combo in _comboSet )
 		{
-			CharacterCombo.OneCombo		curOneCombo		=	comboes[ _Index ];
+			CharacterCombo.OneCombo		curOneCombo		=	combo[ _Index ];
 			if( curOneCombo.waitTime < _waitTime )			_waitTime		=	curOneCombo.waitTime;
 		}
 

@@ -44,7 +44,7 @@ public class CharacterAction__PS0004 : MonoBehaviour
 	public delegate void Del_EndCall(string _clipName, object _param);
 	public Del_EndCall EndCall;		//애니메이션이 끝났을 때, 이벤트로 넘겨주는 함수 포인터
 	public object EndCall_Param;		//EndEvent 실행시 마지막 인자로 넘겨주는 파라미터.
-	private int _animName = 0;
+	private int _animNumber = 0;
 	
 	public _playInfor playInfor;
 	
@@ -53,7 +53,7 @@ public class CharacterAction__PS0004 : MonoBehaviour
 		{ 
 			// Each read advances the counter, so every read yields a new name ("Anim : 0", "Anim :
 			// 1", ...). Reading it only to inspect it uses up a number.
-			return string.Format("Anim : {0}", _animName++);
+			return string.Format("Anim : {0}", _animNumber++);
 		}
 	}
 	///<summary> 실행되고난 최근의 AnimName을 반환 합니다. </summary>

@@ -95,24 +95,24 @@ public class CharacterLoader__PS0022 : MonoBehaviour
         // Runs backwards and returns after the first match, so at most one setter fires per frame.
         for (int i = setterList.Count - 1; i > -1; i--)
         {
-            cl_Setter__PS0022 _tt = setterList[i];
-            bool bo = false;
+            cl_Setter__PS0022 setter = setterList[i];
+            bool isInZone = false;
 
             Zone__PS0020[] innerZones = mover.get_InnerZones();
 
             foreach (Zone__PS0020 zone in innerZones)
             {
-                if (_tt.name == zone.name)
+                if (setter.name == zone.name)
                 {
-                    bo = true; break;
+                    isInZone = true; break;
                 }
             }
 
-            if ( bo )
+            if ( isInZone )
             {
-                _tt.All_Load(ref Blocker);
+                setter.All_Load(ref Blocker);
                 // Only the setter component is destroyed; its GameObject stays in place.
-                Destroy(_tt);
+                Destroy(setter);
                 setterList.RemoveAt(i);
                 return;
             }

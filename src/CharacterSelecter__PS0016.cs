@@ -130,14 +130,14 @@ public class CharacterSelecter__PS0022 : MonoBehaviour
     {
         setIndex();
 
-        GameObject t_cloned = get_Prefab();
+        GameObject t_Prefab = get_Prefab();
 
-        if (t_cloned == null)
+        if (t_Prefab == null)
         {
             return;
         }
 
-        if (Character != null && Character.name == t_cloned.name)
+        if (Character != null && Character.name == t_Prefab.name)
         {
             return;
         }
@@ -151,10 +151,10 @@ public class CharacterSelecter__PS0022 : MonoBehaviour
         }
 
 
-        Character = Object.Instantiate(t_cloned) as GameObject;
+        Character = Object.Instantiate(t_Prefab) as GameObject;
         Character.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
         Character.transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z);
-        Character.name = t_cloned.name;
+        Character.name = t_Prefab.name;
     }
 
     /// <summary>

@@ -10,11 +10,11 @@ public abstract class Dropper : MonoBehaviour {
 	/// Dropper. Returns null when no prefab exists under that name.
 	/// </summary>
 	public static Dropper get_Drop( string _DropperName){
-		GameObject Clone = Resources.Load<GameObject>(dropResourcePath + _DropperName);
-		if(Clone == null){
+		GameObject prefab = Resources.Load<GameObject>(dropResourcePath + _DropperName);
+		if(prefab == null){
 			return null;
 		}
-		Dropper Script = ((GameObject)Instantiate (Clone)).GetComponent<Dropper>();
+		Dropper Script = ((GameObject)Instantiate (prefab)).GetComponent<Dropper>();
 		return Script;
 	}
 	public abstract void StartDrop( GameObject _ItemObj);

@@ -38,19 +38,19 @@ public class EquipHallSelector : MonoBehaviour {
 	// 모든 홀 검색하며 : EquipHall를 가진 오브젝트를 검색 후 선택하기 (무기가 없는 홀은 건너뛴다)
 	void Select_OldWeapon(){
 		EquipHall__PS0009 target = null;
-		uint big = 0;
+		uint oldestLatelyNum = 0;
 		for(int i = 0; i < eHalls.Length; i++ ){
 			if( eHalls[i].EquipedWeapon == null ){ continue; }
 			if(target == null ){ 
 				target = eHalls[i];
-				big = target.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>().LatelyNum;
+				oldestLatelyNum = target.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>().LatelyNum;
 				continue;
 			}
 			EquipHall__PS0009 Hall = eHalls[i];
 			uint Hall_value = Hall.EquipedWeapon.GetComponentInChildren<Intruder_Fight__PS0014>().LatelyNum;
-			if( Hall_value < big){
+			if( Hall_value < oldestLatelyNum){
 				target = Hall;
-				big = Hall_value;
+				oldestLatelyNum = Hall_value;
 			}
 		}
 		// With every hall empty, the selection stays as it was.

@@ -188,9 +188,9 @@ public class EquipmentSystem__PS0009 : MonoBehaviour
         return lewp.ToArray();
     }
 
-    public EquipWeapon__PS0009 disArmed(WeaponHall__PS0009 _ew)
+    public EquipWeapon__PS0009 disArmed(WeaponHall__PS0009 _wh)
     {
-        EquipHall__PS0009 eh = get_EquipHall(_ew);
+        EquipHall__PS0009 eh = get_EquipHall(_wh);
 
         if (eh == null)
             return null;
@@ -242,11 +242,11 @@ public class EquipmentSystem__PS0009 : MonoBehaviour
         return avaliablesWH.ToArray();
     }
 
-    public EquipHall__PS0009 get_EquipHall(WeaponHall__PS0009 _ew)
+    public EquipHall__PS0009 get_EquipHall(WeaponHall__PS0009 _wh)
     {
         foreach (EquipHall__PS0009 eh in ehList)
         {
-            if (eh.keyName == _ew.EquipHallName)
+            if (eh.keyName == _wh.EquipHallName)
                 return eh;
         }
 

@@ -49,8 +49,8 @@ public class Gobj_GlobalValue__PS0000 : MonoBehaviour
     /// </summary>
     public static GameObject getValue(string _keyName)
     {
-        var children = Gobj_GlobalValue__PS0000.gValues.transform.childCount;
-        for(int one = 0; one < children; one++)
+        var childCount = Gobj_GlobalValue__PS0000.gValues.transform.childCount;
+        for(int one = 0; one < childCount; one++)
         {
             Transform oneChild = Gobj_GlobalValue__PS0000.gValues.transform.GetChild(one);
             if (oneChild.name == _keyName)

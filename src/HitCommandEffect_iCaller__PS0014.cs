@@ -108,7 +108,7 @@ public class HitCommandEffect_iCaller__PS0014 : IntruderCaller__PS0008
             return;
         }
 
-        Vector3 hitTransform = _col.contacts[0].point;
+        Vector3 hitPoint = _col.contacts[0].point;
 
         List<string> CommandList = new List<string>();
         foreach (var item in h_CommandList)
@@ -116,7 +116,7 @@ public class HitCommandEffect_iCaller__PS0014 : IntruderCaller__PS0008
             // Builds one command per stored item, ten fields joined by '~': the command name, the
             // function name, hit x, y and z, "DOT", three zeros and the item.
             string CommandStr = string.Format("{0}~{1}~{2}~{3}~{4}~{5}~{6}~{7}~{8}~{9}",
-                CommnadName, CommnadFunctionName, hitTransform.x, hitTransform.y, hitTransform.z, "DOT", 0f, 0f, 0f, item);
+                CommnadName, CommnadFunctionName, hitPoint.x, hitPoint.y, hitPoint.z, "DOT", 0f, 0f, 0f, item);
             CommandList.Add(CommandStr);
         }
 

@@ -16,16 +16,16 @@ public class HiterMove_iCaller__PS0014 : IntruderCaller__PS0008
         Region_Fight__PS0014 _inder_fr = _inder.fRegion;
         Region_Fight__PS0014 _rion_fr = (Region_Fight__PS0014)_rp.region;
 
-        float gmd = 0;
+        float hitDistance = 0;
         // Values that do not parse give 0 distance or 0 time.
-        float.TryParse(_inder.HitMove_Distance, out gmd);
+        float.TryParse(_inder.HitMove_Distance, out hitDistance);
         float hitTime = 0;
         float.TryParse(_inder.HitMove_Time, out hitTime);
 
         // A new object is made for each hit, so every hit runs its own HiterMover.
         GameObject go = new GameObject("HiterMover");
         HiterMover__PS0014 hm = go.AddComponent<HiterMover__PS0014>();
-        hm.Init(Process, gmd, hitTime, _inder_fr, _rion_fr);
+        hm.Init(Process, hitDistance, hitTime, _inder_fr, _rion_fr);
     }
 
     public override void at_Enable(Intruder__PS0008 _intruder)

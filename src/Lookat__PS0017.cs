@@ -86,11 +86,11 @@ public class Lookat__PS0017 : Plan__PS0017{
 		if(targetObj == null)
 			return false;
 		
-		float D = Vector3.Distance(targetObj.transform.position,FrontMaker.transform.position);
-		float E = Vector3.Distance(targetObj.transform.position,myObj.transform.position);
+		float frontMakerDistance = Vector3.Distance(targetObj.transform.position,FrontMaker.transform.position);
+		float myObjDistance = Vector3.Distance(targetObj.transform.position,myObj.transform.position);
 		
 		// Ties count as behind, so a target at equal distance also triggers a turn.
-		if(E > D)
+		if(myObjDistance > frontMakerDistance)
 		{
 			return false;
 		}else

@@ -101,14 +101,14 @@ public class TrackMoverRecorder__PS0007 : MonoBehaviour {
         float originAdjust_att = _recorder.ca.lockMaker.transform.localPosition.y;
         // A throwaway object gives the target's origin in the action object's local space; its y
         // value is stored as the height adjustment.
-        GameObject test = new GameObject("tempMaker");
-        test.transform.parent = _recorder.targetObject.transform;
-        test.transform.localPosition = Vector3.zero;
+        GameObject tempMaker = new GameObject("tempMaker");
+        tempMaker.transform.parent = _recorder.targetObject.transform;
+        tempMaker.transform.localPosition = Vector3.zero;
         
-        test.transform.parent = _recorder.ca.transform;
+        tempMaker.transform.parent = _recorder.ca.transform;
         
-        float adjustHeight = test.transform.localPosition.y;
-        Destroy(test);
+        float adjustHeight = tempMaker.transform.localPosition.y;
+        Destroy(tempMaker);
         _recorder.recData.adjustHeight = adjustHeight;
         
         _recorder.isWrite_AdjustHeight = true;

@@ -8,9 +8,9 @@ public class UI_SpecialItemCount : MonoBehaviour
 	public UISprite TargetSprite;
 	public UILabel TargetLabel;
 	
-	public void Change_Image(string atlas_Name)
+	public void Change_Image(string sprite_Name)
 	{
-		TargetSprite.spriteName = atlas_Name;
+		TargetSprite.spriteName = sprite_Name;
 	}
 
 	public void Set_ItemCount(string _Count)

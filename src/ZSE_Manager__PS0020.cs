@@ -220,9 +220,7 @@ public class ZSE_Manager__PS0020 : MonoBehaviour
 		Route__PS0020 nearRoute = null;
 		// Stays -1 with a null return when no route joins the two zones.
 		nearDistance = -1;
-		Route__PS0020[] rs = routes;
-		
-		foreach(Route__PS0020 _route in rs) // find near route
+		foreach(Route__PS0020 _route in routes) // find near route
 		{
 			if(_startZone != _route.ZoneList[0])
 			{
@@ -243,8 +241,8 @@ public class ZSE_Manager__PS0020 : MonoBehaviour
 			}
 			if(_EndObject != null)
 			{
-				EscapePathTerminal__PS0020 _st = _route.PathList[_route.PathList.Count - 1].get_Terminal(_route.ZoneList[_route.ZoneList.Count -1]);
-				_distance += Vector3.Distance(_st.transform.position, _EndObject.transform.position); 
+				EscapePathTerminal__PS0020 _et = _route.PathList[_route.PathList.Count - 1].get_Terminal(_route.ZoneList[_route.ZoneList.Count -1]);
+				_distance += Vector3.Distance(_et.transform.position, _EndObject.transform.position); 
 			}
 
 			// The nearRoute null test takes the first match even though nearDistance starts at -1.

@@ -307,17 +307,16 @@ public class toTarget_zse__PS0017 : Plan__PS0017
 	}
 	
 	/// <summary>
-	/// The loop variable names are swapped, but the test is symmetric, so it is true when the two
-	/// movers share any zone.
+	/// True when the two movers share any zone.
 	/// </summary>
 	bool isSameZone()
 	{
 		Zone__PS0020[] targetZones = targetMover.get_InnerZones();
         Zone__PS0020[] myZones = myMover.get_InnerZones();
         
-        foreach(Zone__PS0020 targetZone in myZones)
+        foreach(Zone__PS0020 myZone in myZones)
         {
-            foreach(Zone__PS0020 myZone in targetZones)
+            foreach(Zone__PS0020 targetZone in targetZones)
             {
                 if(targetZone == myZone)
                 {

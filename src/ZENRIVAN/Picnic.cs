@@ -209,10 +209,10 @@ namespace ZENRIVAN
             Data_One_Marker result = null;
             for (int one = 0; one < Datas.Count; one++)
             {
-                Data_One_Marker oneId = Datas[one];
-                if (oneId.getKey() == _key)
+                Data_One_Marker oneData = Datas[one];
+                if (oneData.getKey() == _key)
                 {
-                    return oneId;
+                    return oneData;
                 }
             }
 

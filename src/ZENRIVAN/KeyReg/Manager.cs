@@ -125,7 +125,7 @@ namespace ZENRIVAN.KeyReg
 			public static void EntryPoint()
 			{
 				string[] KeyList = get_KeyList();
-				string debugString = get_keyList( KeyList );
+				string debugString = get_debugString( KeyList );
 				to_Screen( debugString );
 			}
 
@@ -140,7 +140,7 @@ namespace ZENRIVAN.KeyReg
 				return _keyList.ToArray();
 			}
 
-			private static string get_keyList( string[] Keys )
+			private static string get_debugString( string[] Keys )
 			{
 				Dictionary<string, int> keyDic = Register.Data;
 				string debugString = "Key Register List --\n";
