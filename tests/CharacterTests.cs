@@ -17,7 +17,7 @@ public class CharacterTests : Scene
 	string Clip { get { return combo.GetComponentInChildren<Animation>().states.Single(s => s.enabled).clip.name; } }
 
 	[Fact]
-	public void J12_keyboard_keys_become_direction_dash_punch_and_draw()
+	public void Keyboard_keys_become_direction_dash_punch_and_draw()
 	{
 		BuildHero();
 		Frames(1, "d");
@@ -43,7 +43,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J12_a_touch_on_the_direction_button_gives_its_direction_and_a_quick_second_press_a_dash()
+	public void A_touch_on_the_direction_button_gives_its_direction_and_a_quick_second_press_a_dash()
 	{
 		BuildHero();
 		Frames(1, "touch:150,240 press:0._DirectionButton");
@@ -65,7 +65,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J13_the_initializer_equips_the_sword_and_wires_one_screen_controller_by_button_name()
+	public void The_initializer_equips_the_sword_and_wires_one_screen_controller_by_button_name()
 	{
 		BuildHero();
 		BuildHero();
@@ -85,7 +85,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J13_the_finder_wires_the_fight_buttons_to_the_first_hero_and_the_attacher_parents_them()
+	public void The_finder_wires_the_fight_buttons_to_the_first_hero_and_the_attacher_parents_them()
 	{
 		BuildHero(false);
 		GameObject ui = null;
@@ -115,7 +115,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J14_the_punch_combo_steps_on_a_new_press_after_its_wait_and_ends_with_its_clip()
+	public void The_punch_combo_steps_on_a_new_press_after_its_wait_and_ends_with_its_clip()
 	{
 		BuildHero();
 		Frames(1);
@@ -139,7 +139,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J14_the_third_punch_follows_its_track_and_runs_its_global_command()
+	public void The_third_punch_follows_its_track_and_runs_its_global_command()
 	{
 		BuildHero();
 		int sounds = AudioSource.played.Count;
@@ -155,7 +155,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J14_keep_conditions_switch_runs_and_the_mover_and_rotator_follow_the_step()
+	public void Keep_conditions_switch_runs_and_the_mover_and_rotator_follow_the_step()
 	{
 		BuildHero();
 		Vector3 from = combo.transform.position;
@@ -175,7 +175,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J14_keys_that_no_step_takes_leave_the_set_waiting_with_no_step()
+	public void Keys_that_no_step_takes_leave_the_set_waiting_with_no_step()
 	{
 		BuildHero();
 		hero.GetComponent<CharacterController>().enabled = false;
@@ -189,7 +189,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J14_negative_combos_take_over_a_running_set_and_death_stays()
+	public void Negative_combos_take_over_a_running_set_and_death_stays()
 	{
 		BuildHero();
 		Frames(2, "d");
@@ -212,7 +212,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void J20_cordination_adds_and_wires_a_character_and_a_model_without_animation_stops_it()
+	public void Cordination_adds_and_wires_a_character_and_a_model_without_animation_stops_it()
 	{
 		BuildHero();
 		GameObject model = combo.GetComponentInChildren<CharacterAction__PS0004>().gameObject;

@@ -26,7 +26,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J1_a_reader_gets_a_cell_of_an_excel_workbook_through_the_linker()
+	public void A_reader_gets_a_cell_of_an_excel_workbook_through_the_linker()
 	{
 		Reader_SSIO_Data__PS0001 reader = Reader("Sample", "AutoWork/Sample");
 		reader.Key_Sheet = "Weapons"; reader.Key_Row = "Sword"; reader.key_Data = "Power";
@@ -37,7 +37,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J1_the_header_row_names_the_fields_the_type_column_is_dropped_and_only_worksheets_count()
+	public void The_header_row_names_the_fields_the_type_column_is_dropped_and_only_worksheets_count()
 	{
 		Excel_SSIO_Creator__PS0001 creator = new GameObject("c").AddComponent<Excel_SSIO_Creator__PS0001>();
 		creator.excel_Xml_Path = "Sample";
@@ -58,7 +58,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J2_child_objects_make_a_sheet_in_their_number_order_and_it_prints_tab_separated()
+	public void Child_objects_make_a_sheet_in_their_number_order_and_it_prints_tab_separated()
 	{
 		Linker_Setter_SSIO__PS0001 linker = null;
 		Setter_Sheet__PS0001 sheet = null;
@@ -90,7 +90,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J3_an_aes_linker_saves_its_creators_workbook_encrypted_under_AutoWork_and_loads_it_back_once()
+	public void An_aes_linker_saves_its_creators_workbook_encrypted_under_AutoWork_and_loads_it_back_once()
 	{
 		Reader_SSIO_Data__PS0001 reader = Reader("Sample", "AutoWork/Sample_AES");
 		Linker_psXml_SSIO__PS0001 linker = (Linker_psXml_SSIO__PS0001)reader.Linker;
@@ -108,7 +108,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J3_psXml_text_round_trips_keys_are_random_and_a_linker_without_a_path_takes_a_random_AutoWork_file()
+	public void PsXml_text_round_trips_keys_are_random_and_a_linker_without_a_path_takes_a_random_AutoWork_file()
 	{
 		WorkBook wb = new WorkBook();
 		Sheet sheet = new Sheet { Name = "Items", TypeName = "Item" };
@@ -145,7 +145,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J4_the_start_reads_BasePath_and_paths_expand_their_markers()
+	public void The_start_reads_BasePath_and_paths_expand_their_markers()
 	{
 		Start.Game.Open(Start.Game.FirstStage);
 		Assert.Equal("Xmls", ZENRIVAN.Path.get(ZENRIVAN.Path.Fields.Xmls, ZENRIVAN.Path.Types.Resource));
@@ -155,7 +155,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J4_config_values_are_typed_selected_cached_and_a_missing_group_is_tried_again()
+	public void Config_values_are_typed_selected_cached_and_a_missing_group_is_tried_again()
 	{
 		Assert.Throws<System.NullReferenceException>(() => Config.get_Data("Sample", "Lives"));
 		Host.RegisterPrefab("Config/Sample", () =>
@@ -195,7 +195,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J5_a_text_is_saved_read_back_and_kept_unless_replacing_is_asked()
+	public void A_text_is_saved_read_back_and_kept_unless_replacing_is_asked()
 	{
 		string dir = ZENRIVAN.Path.get(ZENRIVAN.Path.Fields.Temp, ZENRIVAN.Path.Types.System) + "/" + Simple_IO.Get_RandomFileName();
 		Directory.CreateDirectory(dir + "/sub");
@@ -210,7 +210,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J5_folders_and_files_are_gathered_from_every_level_and_random_names_differ()
+	public void Folders_and_files_are_gathered_from_every_level_and_random_names_differ()
 	{
 		string dir = ZENRIVAN.Path.get(ZENRIVAN.Path.Fields.Temp, ZENRIVAN.Path.Types.System) + "/" + Simple_IO.Get_RandomFileName();
 		Directory.CreateDirectory(dir + "/a/b");
@@ -227,7 +227,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J7_a_cluster_filled_from_a_workbook_keeps_late_perm_and_cloudy_values()
+	public void A_cluster_filled_from_a_workbook_keeps_late_perm_and_cloudy_values()
 	{
 		Excel_SSIO_Creator__PS0001 creator = new GameObject("c").AddComponent<Excel_SSIO_Creator__PS0001>();
 		creator.excel_Xml_Path = "Sample_KeyValues";
@@ -258,7 +258,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J7_keys_are_one_id_per_name_marker_fields_get_theirs_and_a_second_value_of_a_key_is_dropped()
+	public void Keys_are_one_id_per_name_marker_fields_get_theirs_and_a_second_value_of_a_key_is_dropped()
 	{
 		int a = ZENRIVAN.KeyReg.Manager.keyReg("Sample_A");
 		Assert.True(a >= 10000);
@@ -278,7 +278,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J8_registered_components_are_found_by_key_until_the_key_dies_and_a_new_scene_starts_empty()
+	public void Registered_components_are_found_by_key_until_the_key_dies_and_a_new_scene_starts_empty()
 	{
 		GameObject a = null, b = null;
 		RegComp__PS0016 ra = null;
@@ -310,7 +310,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J9_a_registered_method_is_called_by_key_and_an_unknown_key_has_none()
+	public void A_registered_method_is_called_by_key_and_an_unknown_key_has_none()
 	{
 		typeof(TestGlobalMethod__PS0010).TypeInitializer.Invoke(null, null);
 		ZENRIVAN.GlobalMethod.Manager<ActionMethod__PS0010.Del_eventMethod> m = new ZENRIVAN.GlobalMethod.Manager<ActionMethod__PS0010.Del_eventMethod>("TestGlobalMethod");
@@ -323,7 +323,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J11_the_language_option_shows_the_system_language_and_a_chosen_language_is_read_back()
+	public void The_language_option_shows_the_system_language_and_a_chosen_language_is_read_back()
 	{
 		File.Delete(LanguageSet);
 		try
@@ -347,7 +347,7 @@ public class DataTests : Scene
 	}
 
 	[Fact]
-	public void J11_a_missing_language_sheet_row_or_linker_gives_its_own_error()
+	public void A_missing_language_sheet_row_or_linker_gives_its_own_error()
 	{
 		File.Delete(LanguageSet);
 		try

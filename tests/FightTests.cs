@@ -30,7 +30,7 @@ public class FightTests : Scene
 	Collider Blade { get { return hero.GetComponent<EquipmentSystem__PS0009>().ehList[0].EquipedWeapon.GetComponentInChildren<IntruderPart__PS0008>().collider; } }
 
 	[Fact]
-	public void J21_each_punch_of_the_combo_arms_the_sword_whose_blade_meets_the_enemys_region_in_the_physics_step()
+	public void Each_punch_of_the_combo_arms_the_sword_whose_blade_meets_the_enemys_region_in_the_physics_step()
 	{
 		List<string> entered = new List<string>();
 		Resources.Load<GameObject>(Start.Game.EnemyPrefab).GetComponent<Region_Fight__PS0014>().EntryMethodName = "Struck";
@@ -83,7 +83,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J21_an_intruder_hits_each_region_once_never_its_own_nor_a_disabled_one_and_stops_at_its_touch_count()
+	public void An_intruder_hits_each_region_once_never_its_own_nor_a_disabled_one_and_stops_at_its_touch_count()
 	{
 		Recorder.Log.Clear();
 		ZENRIVAN.GlobalMethod.Manager<Region__PS0008.del_RegionMethod>.Reg_Method("Left", true,
@@ -138,7 +138,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J22_the_hit_takes_power_times_rate_from_hp_pushes_the_enemy_away_and_marks_the_side_it_came_from()
+	public void The_hit_takes_power_times_rate_from_hp_pushes_the_enemy_away_and_marks_the_side_it_came_from()
 	{
 		Arena();
 		GameObject behind = Enemy(new Vector3(0.4f, 0, 1.5f)), facing = Enemy(new Vector3(0.4f, 0, 1.2f), 180);
@@ -160,7 +160,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J22_the_calculator_adds_and_takes_by_command_the_force_caller_pushes_and_a_bad_command_is_named()
+	public void The_calculator_adds_and_takes_by_command_the_force_caller_pushes_and_a_bad_command_is_named()
 	{
 		Arena(fight => fight.AddComponent<HiterForceMove_iCaller__PS0014>().Index = 5);
 		GameObject zombie = Enemy(new Vector3(0.4f, 0, 1.5f));
@@ -183,7 +183,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J22_a_hit_from_the_same_spot_on_the_pushing_axis_moves_nothing()
+	public void A_hit_from_the_same_spot_on_the_pushing_axis_moves_nothing()
 	{
 		Arena(fight =>
 		{
@@ -203,7 +203,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J22_in_the_stage_zombies_bite_the_hero_and_never_another_zombie()
+	public void In_the_stage_zombies_bite_the_hero_and_never_another_zombie()
 	{
 		Host.LoadScene("Stage1");
 		hero = Host.Objects.First(g => g.GetComponent<H1_TheGirl__Initializer>() != null);
@@ -214,7 +214,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J23_a_killed_enemy_loses_its_region_and_ai_is_counted_on_the_stage_and_deleted_two_seconds_later()
+	public void A_killed_enemy_loses_its_region_and_ai_is_counted_on_the_stage_and_deleted_two_seconds_later()
 	{
 		Host.LoadScene("Stage1");
 		hero = Host.Objects.First(g => g.GetComponent<H1_TheGirl__Initializer>() != null);
@@ -233,7 +233,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J23_autodeath_and_the_zone_timer_write_hp_0_and_a_kill_without_a_counter_is_reported()
+	public void Autodeath_and_the_zone_timer_write_hp_0_and_a_kill_without_a_counter_is_reported()
 	{
 		Arena();
 		GameObject a = Enemy(new Vector3(5, 0, 0)), b = Enemy(new Vector3(-5, 0, 0));
@@ -297,7 +297,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J24_a_fired_missile_arms_follows_its_moving_mark_and_is_destroyed_at_the_goal_or_when_its_time_is_up()
+	public void A_fired_missile_arms_follows_its_moving_mark_and_is_destroyed_at_the_goal_or_when_its_time_is_up()
 	{
 		CustomMissle missile = Missile(-1);
 		Ground();
@@ -327,7 +327,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J25_a_second_weapon_disarms_the_first_from_its_hall_and_the_positioners_hold_or_throw_it()
+	public void A_second_weapon_disarms_the_first_from_its_hall_and_the_positioners_hold_or_throw_it()
 	{
 		Arena();
 		EquipmentSystem__PS0009 system = hero.GetComponent<EquipmentSystem__PS0009>();
@@ -384,7 +384,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J26_the_punchs_action_rows_set_the_hit_effects_and_the_attack_option_on_the_sword()
+	public void The_punchs_action_rows_set_the_hit_effects_and_the_attack_option_on_the_sword()
 	{
 		Arena();
 		int option = Manager.keyReg("AttackOption");
@@ -400,7 +400,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J26_weapon_callers_queue_effects_swap_looks_and_an_empty_option_changes_nothing()
+	public void Weapon_callers_queue_effects_swap_looks_and_an_empty_option_changes_nothing()
 	{
 		Arena();
 		GameObject fight = hero.GetComponentInChildren<IntruderOption__PS0008>().gameObject;
@@ -480,7 +480,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J27_a_dropped_weapon_lands_on_the_earth_and_the_heros_finder_counts_it_until_it_is_owned()
+	public void A_dropped_weapon_lands_on_the_earth_and_the_heros_finder_counts_it_until_it_is_owned()
 	{
 		Arena();
 		heroCombo.kvCluster.Add(new ZENRIVAN.KeyValue.Late_KeyValue("DropWeapons"));
@@ -508,7 +508,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J27_the_attacked_dropper_throws_up_and_lands_while_it_owns_the_item_and_a_drop_without_a_maker_or_earth_fails()
+	public void The_attacked_dropper_throws_up_and_lands_while_it_owns_the_item_and_a_drop_without_a_maker_or_earth_fails()
 	{
 		Arena();
 		GameObject item = Item("Thrown", new Vector3(3, 1, 0));
@@ -535,7 +535,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J28_names_in_the_effect_caller_key_play_a_sound_and_an_effect_at_their_markers_and_a_short_one_is_named()
+	public void Names_in_the_effect_caller_key_play_a_sound_and_an_effect_at_their_markers_and_a_short_one_is_named()
 	{
 		Arena();
 		Transform hand = hero.GetComponentInChildren<EquipHall__PS0009>().transform;
@@ -553,7 +553,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J28_action_callers_and_a_sound_queue_play_by_name_and_a_muted_group_gives_nothing()
+	public void Action_callers_and_a_sound_queue_play_by_name_and_a_muted_group_gives_nothing()
 	{
 		Arena();
 		EffectSetter_AM__PS0014 setter = hero.AddComponent<EffectSetter_AM__PS0014>();
@@ -577,7 +577,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J29_the_punchs_global_command_makes_a_spark_on_the_hand_marker_that_removes_itself_in_its_time()
+	public void The_punchs_global_command_makes_a_spark_on_the_hand_marker_that_removes_itself_in_its_time()
 	{
 		Arena();
 		Transform hand = hero.GetComponentInChildren<EquipHall__PS0009>().transform;
@@ -593,7 +593,7 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void J29_commands_by_name_position_effects_remove_by_tag_and_an_unknown_command_or_marker_is_reported()
+	public void Commands_by_name_position_effects_remove_by_tag_and_an_unknown_command_or_marker_is_reported()
 	{
 		Arena();
 		GlobalCommand__PS0023.executeCommand(new[] { "Test~a~b", "Nope~x", "Effect~MakerEffect~NoMarker~Nobody~Effects~Spark~Child~0~me~T" });

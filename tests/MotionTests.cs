@@ -51,10 +51,10 @@ public class MotionTests : Scene
 		return hero;
 	}
 
-	// ---- J15 animation
+	// ---- animation
 
 	[Fact]
-	public void J15_the_preview_panel_steps_through_the_listed_clips_plays_holds_loops_and_rewinds()
+	public void The_preview_panel_steps_through_the_listed_clips_plays_holds_loops_and_rewinds()
 	{
 		Host.LoadScene(Game.TrackMoverScene);
 		CharacterAction__PS0004 ca = Find<CharacterAction__PS0004>();
@@ -87,7 +87,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J15_cuts_ping_pong_passes_three_kept_copies_a_queued_call_the_end_callback_and_same_names()
+	public void Cuts_ping_pong_passes_three_kept_copies_a_queued_call_the_end_callback_and_same_names()
 	{
 		CharacterAction__PS0004 ca = null;
 		CA_Queue__PS0004 queue = null;
@@ -147,10 +147,10 @@ public class MotionTests : Scene
 		Assert.Equal(new[] { "Idle!", "Walk?" }, ends);   // a rewind started by an end callback calls its own
 	}
 
-	// ---- J16 animation-event actions
+	// ---- animation-event actions
 
 	[Fact]
-	public void J16_a_punch_fires_its_rows_global_method_chosen_caller_latest_caller_command_and_end_row()
+	public void A_punch_fires_its_rows_global_method_chosen_caller_latest_caller_command_and_end_row()
 	{
 		GameObject hero = HeroWithActions();
 		Frames(2);
@@ -162,7 +162,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J16_same_time_calls_run_once_a_lone_latest_mark_unreadable_flags_and_rows_of_other_clips()
+	public void Same_time_calls_run_once_a_lone_latest_mark_unreadable_flags_and_rows_of_other_clips()
 	{
 		GameObject hero = HeroWithActions();
 		ActionMethod__PS0010 actions = hero.GetComponentInChildren<ActionMethod__PS0010>();
@@ -184,10 +184,10 @@ public class MotionTests : Scene
 		Assert.Equal(new[] { "idle row" }, Logs);
 	}
 
-	// ---- J17 track mover
+	// ---- track mover
 
 	[Fact]
-	public void J17_a_clip_recorded_from_the_panel_is_saved_to_the_track_file_and_played_back_from_it()
+	public void A_clip_recorded_from_the_panel_is_saved_to_the_track_file_and_played_back_from_it()
 	{
 		string assets = Path.Combine(Path.GetTempPath(), "motion-" + System.Guid.NewGuid().ToString("N"));
 		string folder = Path.Combine(assets, "Resources", Game.TrackFolder);
@@ -227,7 +227,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J17_play_anim_takes_the_chosen_clip_rec_all_records_each_clip_and_track_text_reads_back()
+	public void Play_anim_takes_the_chosen_clip_rec_all_records_each_clip_and_track_text_reads_back()
 	{
 		Host.LoadScene(Game.TrackMoverScene);
 		CharacterAction__PS0004 ca = Find<CharacterAction__PS0004>();
@@ -266,7 +266,7 @@ public class MotionTests : Scene
 		finally { Directory.Delete(assets, true); }
 	}
 
-	// ---- J18 character physics helpers
+	// ---- character physics helpers
 
 	static GameObject Body(string name, Vector3 at)
 	{
@@ -282,7 +282,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J18_the_ground_takes_the_earth_layer_a_hit_box_its_own_and_bodies_of_one_list_pass_through_each_other()
+	public void The_ground_takes_the_earth_layer_a_hit_box_its_own_and_bodies_of_one_list_pass_through_each_other()
 	{
 		GameObject upper = null, part = null;
 		Host.Build(() =>
@@ -302,7 +302,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J18_the_track_height_moves_the_colliders_the_panel_switches_gravity_and_a_missing_collider_is_told()
+	public void The_track_height_moves_the_colliders_the_panel_switches_gravity_and_a_missing_collider_is_told()
 	{
 		Host.LoadScene(Game.TrackMoverScene);
 		TrackMoverPlayer__PS0007 player = Find<TrackMoverPlayer__PS0007>();
@@ -325,7 +325,7 @@ public class MotionTests : Scene
 		Assert.Contains("Error: Bare 속 컬라이더가 없거나 지원하는 컬라이더가 아닙니다.\n지원하는 컬라이더 : BoxCollider, CapsuleCollider, SphereCollider", Logs);
 	}
 
-	// ---- J19 AI plans
+	// ---- AI plans
 
 	/// <summary> Ground, the hero at the origin and an enemy as its loader makes one, at that spot, its AI's object given to more. </summary>
 	static GameObject EnemyNearHero(Vector3 at, System.Action<GameObject, GameObject> more = null)
@@ -343,7 +343,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J19_the_enemy_AI_turns_to_the_hero_behind_it_chases_it_and_bites_it_facing_it()
+	public void The_enemy_AI_turns_to_the_hero_behind_it_chases_it_and_bites_it_facing_it()
 	{
 		GameObject hero = null;
 		GameObject zombie = EnemyNearHero(new Vector3(-3, 0, 2), (brain, h) => { hero = h; Game.Attacker(h); });
@@ -362,7 +362,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J19_the_clear_key_stops_the_plans_lookat_turns_toward_a_target_behind_and_an_AI_without_plans_is_told()
+	public void The_clear_key_stops_the_plans_lookat_turns_toward_a_target_behind_and_an_AI_without_plans_is_told()
 	{
 		Lookat__PS0017 look = null;
 		GameObject zombie = EnemyNearHero(new Vector3(0, 0, 3), (brain, hero) =>
@@ -395,7 +395,7 @@ public class MotionTests : Scene
 	}
 
 	[Fact]
-	public void J19_a_zone_chaser_standing_in_two_zones_heads_for_the_escape_path_of_the_zone_that_has_a_route()
+	public void A_zone_chaser_standing_in_two_zones_heads_for_the_escape_path_of_the_zone_that_has_a_route()
 	{
 		GameObject zombie = EnemyNearHero(new Vector3(3, 0, 0), (brain, hero) =>
 		{

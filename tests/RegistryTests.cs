@@ -9,7 +9,7 @@ public class RegistryTests : Scene
 	class Climber : MonoBehaviour { void Update() { transform.position += new Vector3(1, 1, 0); } }
 
 	[Fact]
-	public void J10_a_kept_height_holds_after_the_frames_moves()
+	public void A_kept_height_holds_after_the_frames_moves()
 	{
 		GameObject g = null;
 		Host.Build(() =>
@@ -23,7 +23,7 @@ public class RegistryTests : Scene
 	}
 
 	[Fact]
-	public void J10_loopers_run_lowest_priority_first_and_a_destroyed_owners_are_dropped()
+	public void Loopers_run_lowest_priority_first_and_a_destroyed_owners_are_dropped()
 	{
 		List<string> calls = new List<string>();
 		Owner a = new GameObject("a").AddComponent<Owner>(), b = new GameObject("b").AddComponent<Owner>();
@@ -51,7 +51,7 @@ public class RegistryTests : Scene
 	}
 
 	[Fact]
-	public void J6_a_scene_only_value_is_gone_after_picnics_end_methods_run()
+	public void A_scene_only_value_is_gone_after_picnics_end_methods_run()
 	{
 		new Global_Value<int>(false, "Lives", 3);
 		new Global_Value<int>(true, "Combo", 7);
@@ -66,7 +66,7 @@ public class RegistryTests : Scene
 	}
 
 	[Fact]
-	public void J6_gobj_values_live_under_picnic_and_the_dumps_list_each_value_and_end_method()
+	public void Gobj_values_live_under_picnic_and_the_dumps_list_each_value_and_end_method()
 	{
 		Owner v = Gobj_GlobalValue__PS0000.AddingValue<Owner>("Score");
 		Assert.Same(v, Gobj_GlobalValue__PS0000.AddingValue<Owner>("Score"));

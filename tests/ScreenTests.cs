@@ -13,7 +13,7 @@ public class ScreenTests : Scene
 	static bool Shows(float number) { float v; return GUI.drawn.Any(d => float.TryParse(d.Substring(7), out v) && Mathf.Abs(v - number) < 0.01f); }
 
 	[Fact]
-	public void J38_the_stage_HUD_shows_the_heros_HP_the_kills_the_combo_the_go_and_the_minimap_cube()
+	public void The_stage_HUD_shows_the_heros_HP_the_kills_the_combo_the_go_and_the_minimap_cube()
 	{
 		Start.Game.Open("Stage1");
 		Frames(2);
@@ -46,7 +46,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J38_the_HP_bar_clamps_its_rate_refills_slowly_parks_off_screen_and_goes_with_its_hero()
+	public void The_HP_bar_clamps_its_rate_refills_slowly_parks_off_screen_and_goes_with_its_hero()
 	{
 		Start.Game.Open("Stage1");
 		Frames(1);
@@ -70,7 +70,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J38_combo_and_kill_count_keep_one_of_each_and_the_kill_count_reports_what_it_lacks()
+	public void Combo_and_kill_count_keep_one_of_each_and_the_kill_count_reports_what_it_lacks()
 	{
 		Start.Game.Open("Stage1");
 		Host.Build(() =>
@@ -89,7 +89,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J38_go_blinks_three_times_a_cycle_and_plays_its_commands_once_a_blink_at_the_camera()
+	public void Go_blinks_three_times_a_cycle_and_plays_its_commands_once_a_blink_at_the_camera()
 	{
 		Host.Build(() =>
 		{
@@ -113,7 +113,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J39_the_stage_camera_follows_the_hero_under_the_set_light_and_the_minimap_looks_down_on_it()
+	public void The_stage_camera_follows_the_hero_under_the_set_light_and_the_minimap_looks_down_on_it()
 	{
 		Start.Game.Open("Stage1");
 		Frames(12, "d");
@@ -132,7 +132,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J39_the_hero_camera_arm_lags_and_stays_in_the_map_and_the_setters_keep_to_their_platform()
+	public void The_hero_camera_arm_lags_and_stays_in_the_map_and_the_setters_keep_to_their_platform()
 	{
 		Host.RegisterPrefab("CameraHero", () => new GameObject("CameraHero").AddComponent<HeroCamera_Holder__PS0012>().gameObject);
 		HeroCamera_Holder__PS0012 holder = null;
@@ -185,7 +185,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J39_the_test_camera_keeps_its_offset_and_its_own_angles()
+	public void The_test_camera_keeps_its_offset_and_its_own_angles()
 	{
 		TestCamera cam = null;
 		GameObject hero = null;
@@ -205,7 +205,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J40_the_stage_camera_hands_its_frame_through_the_sepia_material()
+	public void The_stage_camera_hands_its_frame_through_the_sepia_material()
 	{
 		Start.Game.Open("Stage1");
 		Graphics.handed.Clear();
@@ -214,7 +214,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J40_the_twirl_and_vortex_effects_hand_their_material_and_current_values_each_frame()
+	public void The_twirl_and_vortex_effects_hand_their_material_and_current_values_each_frame()
 	{
 		TwirlEffect twirl = null;
 		VortexEffect vortex = null;
@@ -235,7 +235,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J41_the_debug_keys_set_the_game_speed()
+	public void The_debug_keys_set_the_game_speed()
 	{
 		Host.Build(() => new GameObject("Debug").AddComponent<FrameAdjuster__M05>());
 		Frames(1, "2");
@@ -251,7 +251,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J41_the_push_keys_write_the_heros_keys()
+	public void The_push_keys_write_the_heros_keys()
 	{
 		Start.Game.Open("Stage1");
 		GameObject hero = StageHero();
@@ -295,7 +295,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J41_key_queue_smart_debug_framer_and_time_scale_buttons_and_a_queue_without_a_key()
+	public void Key_queue_smart_debug_framer_and_time_scale_buttons_and_a_queue_without_a_key()
 	{
 		Caller caller = null;
 		Host.Build(() =>
@@ -343,7 +343,7 @@ public class ScreenTests : Scene
 	}
 
 	[Fact]
-	public void J41_the_screen_dumps_list_the_global_values_keys_cluster_and_runners_and_names_are_made_unique()
+	public void The_screen_dumps_list_the_global_values_keys_cluster_and_runners_and_names_are_made_unique()
 	{
 		Start.Game.Open("Stage1");
 		Frames(1);

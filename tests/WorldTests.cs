@@ -19,10 +19,10 @@ public class WorldTests : Scene
 		Frames(frames);
 	}
 
-	// ---- J30 item drops
+	// ---- item drops
 
 	[Fact]
-	public void J30_a_killed_zombie_asks_the_dropper_whose_setter_drops_the_item_where_it_fell()
+	public void A_killed_zombie_asks_the_dropper_whose_setter_drops_the_item_where_it_fell()
 	{
 		Stage(15);
 		ItemDropperSetter__PS0025 rule = Find<ItemDropperSetter__PS0025>();
@@ -41,7 +41,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J30_setters_roll_only_for_their_prefab_and_option_and_only_the_first_dropper_serves()
+	public void Setters_roll_only_for_their_prefab_and_option_and_only_the_first_dropper_serves()
 	{
 		GameObject zombie = Prefab(G.EnemyPrefab), item = Prefab(G.ItemPrefab);
 		ItemDropperSetter__PS0025 boss = null;
@@ -79,10 +79,10 @@ public class WorldTests : Scene
 		Assert.Equal(1, Host.Objects.Count(g => g.GetComponent<Item__PS0025>() != null));
 	}
 
-	// ---- J31 item pickup
+	// ---- item pickup
 
 	[Fact]
-	public void J31_the_hero_picks_up_an_item_its_count_goes_up_on_screen_and_the_item_command_runs()
+	public void The_hero_picks_up_an_item_its_count_goes_up_on_screen_and_the_item_command_runs()
 	{
 		Stage(2);
 		GameObject hero = Hero;
@@ -113,7 +113,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J31_counts_are_capped_floats_add_effects_keep_to_their_owner_and_untagged_objects_stay()
+	public void Counts_are_capped_floats_add_effects_keep_to_their_owner_and_untagged_objects_stay()
 	{
 		Stage(2);
 		GameObject hero = Hero;
@@ -135,10 +135,10 @@ public class WorldTests : Scene
 		Assert.Equal("12", Key(hero, "Power"));
 	}
 
-	// ---- J33 triggers and stage flow
+	// ---- triggers and stage flow
 
 	[Fact]
-	public void J33_the_wave_down_opens_the_gate_touching_it_clears_the_stage_and_the_next_stage_loads()
+	public void The_wave_down_opens_the_gate_touching_it_clears_the_stage_and_the_next_stage_loads()
 	{
 		Stage(15);
 		SetKey(Hero, "HP", "1000");
@@ -167,7 +167,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J33_triggers_count_their_shots_fire_once_and_only_a_trigger_key_touches()
+	public void Triggers_count_their_shots_fire_once_and_only_a_trigger_key_touches()
 	{
 		Trigger__PS0025 twice = null;
 		Build(() =>
@@ -209,7 +209,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J33_the_coordinator_loads_handed_prefabs_and_resources_once_and_a_named_scene_wins_over_the_prefab()
+	public void The_coordinator_loads_handed_prefabs_and_resources_once_and_a_named_scene_wins_over_the_prefab()
 	{
 		StageCordinator__PS0025.create_Prefabs = new[] { Prefab(G.BlockerPrefab) };
 		StageCordinator__PS0025.create_Resource = G.BonusPrefab + ";" + G.BlockerPrefab + ";";   // a trailing separator adds nothing
@@ -234,10 +234,10 @@ public class WorldTests : Scene
 		Assert.Null(StageCordinator__PS0025.create_Prefabs);  // the NextStage prefab was not used
 	}
 
-	// ---- J34 game over and exit
+	// ---- game over and exit
 
 	[Fact]
-	public void J34_the_hero_dies_game_over_shows_and_ten_seconds_later_the_title_scene_comes()
+	public void The_hero_dies_game_over_shows_and_ten_seconds_later_the_title_scene_comes()
 	{
 		Stage(2);
 		SetKey(Hero, "HP", "0");
@@ -251,7 +251,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J34_escape_pauses_no_resumes_title_goes_to_the_title_unless_there_and_yes_quits()
+	public void Escape_pauses_no_resumes_title_goes_to_the_title_unless_there_and_yes_quits()
 	{
 		Stage(1);
 		Transform menu = Named("UI_EXIT").transform;
@@ -283,7 +283,7 @@ public class WorldTests : Scene
 		Assert.True(Application.quitRequested);
 		Assert.DoesNotContain(Logs, l => l.StartsWith("Error"));
 	}
-	// ---- J32 spawning
+	// ---- spawning
 
 	static GameObject Plain(string name) { return new GameObject(name); }
 
@@ -296,7 +296,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J32_the_loader_spawns_nearest_first_changed_prefab_options_stats_triggers_and_drop_requests()
+	public void The_loader_spawns_nearest_first_changed_prefab_options_stats_triggers_and_drop_requests()
 	{
 		GameObject zombie = Host.RegisterPrefab("Test/Zombie", () =>
 		{
@@ -369,7 +369,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J32_waves_come_on_time_with_a_boss_every_BossLoad_th_and_a_monster_setter_drops_the_controller()
+	public void Waves_come_on_time_with_a_boss_every_BossLoad_th_and_a_monster_setter_drops_the_controller()
 	{
 		Host.RegisterPrefab("Test/Wave", () => Plain("Wave"));
 		Host.RegisterPrefab("Test/Boss", () => Plain("Boss"));
@@ -401,7 +401,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J32_selectors_make_their_character_and_go_self_delete_waits_for_a_quiet_list_and_a_setter_needs_its_loader()
+	public void Selectors_make_their_character_and_go_self_delete_waits_for_a_quiet_list_and_a_setter_needs_its_loader()
 	{
 		Host.RegisterPrefab("Test/Wave", () => Plain("Wave"));
 		GameObject key = null, target = null;
@@ -446,10 +446,10 @@ public class WorldTests : Scene
 		Assert.True(Logged("'TargetLoader’ 값을 지정하지 않았습니다."));
 	}
 
-	// ---- J35 maps
+	// ---- maps
 
 	[Fact]
-	public void J35_the_stage_makes_its_map_with_walls_and_floor_and_a_second_map_joins_at_the_connect_points()
+	public void The_stage_makes_its_map_with_walls_and_floor_and_a_second_map_joins_at_the_connect_points()
 	{
 		Stage(1);
 		WorldSystem_for_Action__PS0012 world = Find<WorldSystem_for_Action__PS0012>();
@@ -479,7 +479,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J35_a_test_world_with_no_hero_warns_and_still_makes_its_map()
+	public void A_test_world_with_no_hero_warns_and_still_makes_its_map()
 	{
 		Build(() =>
 		{
@@ -492,10 +492,10 @@ public class WorldTests : Scene
 		Assert.NotNull(Named("Map_wsfa__PS0012(Clone)"));
 	}
 
-	// ---- J36 section streaming
+	// ---- section streaming
 
 	[Fact]
-	public void J36_going_east_swaps_the_west_props_for_the_east_ones_and_the_east_setter_brings_a_wave_and_a_blocker()
+	public void Going_east_swaps_the_west_props_for_the_east_ones_and_the_east_setter_brings_a_wave_and_a_blocker()
 	{
 		Stage(15);
 		Assert.NotNull(Named("Props_West"));
@@ -525,7 +525,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J36_a_loader_waits_for_its_mover_keeps_shared_maps_and_setters_swap_one_blocker()
+	public void A_loader_waits_for_its_mover_keeps_shared_maps_and_setters_swap_one_blocker()
 	{
 		Host.RegisterPrefab("Test/Shared", () => Plain("Shared"));
 		Host.RegisterPrefab("Test/Wall", () => Plain("Wall"));
@@ -591,10 +591,10 @@ public class WorldTests : Scene
 		Assert.Empty(chars.setterList);
 	}
 
-	// ---- J37 zones and routes
+	// ---- zones and routes
 
 	[Fact]
-	public void J37_the_stage_zones_find_their_paths_the_nearest_route_goes_through_the_centre_and_the_hero_mover_follows()
+	public void The_stage_zones_find_their_paths_the_nearest_route_goes_through_the_centre_and_the_hero_mover_follows()
 	{
 		Stage(15);
 		Zone__PS0020[] zones = Host.Objects.Select(g => g.GetComponent<Zone__PS0020>()).Where(z => z != null).ToArray();
@@ -618,7 +618,7 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
-	public void J37_no_route_gives_minus_one_a_path_in_one_zone_is_refused_a_removed_path_drops_its_routes()
+	public void No_route_gives_minus_one_a_path_in_one_zone_is_refused_a_removed_path_drops_its_routes()
 	{
 		Zone__PS0020 a = null, b = null, c = null;
 		Build(() =>
