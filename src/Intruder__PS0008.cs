@@ -23,7 +23,7 @@ public class Intruder__PS0008 : MonoBehaviour
     /// </summary>
     private static uint _LatelyNumbering = 0;
     public static uint LatelyNumbering
-    { get { return ( _LatelyNumbering = _LatelyNumbering + 1 ); } }
+    { get { return ++_LatelyNumbering; } }
 
     public int EnableCount = 0;
     private _Intruder_ControlData Intruder_ControlData = null;
@@ -39,7 +39,7 @@ public class Intruder__PS0008 : MonoBehaviour
             iOption = _iOption;
             // Each new activation increments EnableCount and clears the list of regions already
             // touched.
-            ++( intruder.EnableCount );
+            ++intruder.EnableCount;
             intruder.Contacted_RegionList = new List<Region__PS0008>();
         }
     }
@@ -145,7 +145,7 @@ public class Intruder__PS0008 : MonoBehaviour
 
         // Impact callers run before the automatic disable. At the limit, impact callers run first
         // and then disable callers.
-        ++( Intruder_ControlData.TouchCount );
+        ++Intruder_ControlData.TouchCount;
         Intruder_ControlData.iOption.Run_ImpactCaller(_ip, _rp, _col);
 
         if ( Intruder_ControlData.TouchCount == Intruder_ControlData.iOption.TouchCount )
