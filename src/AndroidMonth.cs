@@ -1,7 +1,7 @@
+/// <summary>
+/// Values run from 0 to 11.
+/// </summary>
 public enum AndroidMonth {
-  /// <summary>
-  /// Values run from 0 to 11.
-  /// </summary>
   JANUARY = 0,
   FEBRUARY = 1,
   MARCH = 2,

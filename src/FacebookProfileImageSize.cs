@@ -1,7 +1,7 @@
+/// <summary>
+/// Member names are lowercase and used as they stand.
+/// </summary>
 public enum FacebookProfileImageSize {
-  /// <summary>
-  /// Member names are lowercase and used as they stand.
-  /// </summary>
   large = 0,
   normal = 1,
   small = 2,

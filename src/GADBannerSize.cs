@@ -1,7 +1,7 @@
+/// <summary>
+/// Values start at 1.
+/// </summary>
 public enum GADBannerSize {
-  /// <summary>
-  /// Values start at 1.
-  /// </summary>
   BANNER = 1,
   SMART_BANNER = 2,
   FULL_BANNER = 3,

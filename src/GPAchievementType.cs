@@ -1,7 +1,7 @@
+/// <summary>
+/// Explicit values; do not reorder.
+/// </summary>
 public enum GPAchievementType {
-  /// <summary>
-  /// Explicit values; do not reorder.
-  /// </summary>
   TYPE_STANDARD = 0,
   TYPE_INCREMENTAL = 1,
 }

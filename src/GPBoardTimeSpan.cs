@@ -1,7 +1,7 @@
+/// <summary>
+/// Members are listed from the highest value down.
+/// </summary>
 public enum GPBoardTimeSpan {
-  /// <summary>
-  /// Members are listed from the highest value down.
-  /// </summary>
   ALL_TIME = 2,
   WEEK = 1,
   TODAY = 0,

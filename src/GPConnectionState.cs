@@ -1,7 +1,7 @@
+/// <summary>
+/// Values rise from unconfigured to connected.
+/// </summary>
 public enum GPConnectionState {
-  /// <summary>
-  /// Values rise from unconfigured to connected.
-  /// </summary>
   STATE_UNCONFIGURED = 0,
   STATE_DISCONNECTED = 1,
   STATE_CONNECTING = 2,

@@ -1,7 +1,7 @@
+/// <summary>
+/// Slot numbers range from 0 to 3.
+/// </summary>
 public static class GoogleCloudSlot {
-  /// <summary>
-  /// Slot numbers range from 0 to 3.
-  /// </summary>
   public const int SLOT_0 = 0;
   public const int SLOT_1 = 1;
   public const int SLOT_2 = 2;
