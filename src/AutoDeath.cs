@@ -57,7 +57,7 @@ public class AutoDeath : MonoBehaviour
 			if( cCombo == null)
 				continue;
 			
-			// Awake is called by hand, presumably so kvCluster exists before Set_data.
+			// Awake is called by hand so kvCluster exists before Set_data.
 			cCombo.Awake();
 			
 			cCombo.kvCluster.Set_data(ref_keyNo, targetValue);
