@@ -48,11 +48,9 @@ public class EquipHall__PS0009 : MonoBehaviour{
     {
         if( string.IsNullOrEmpty (_bodyPart) ) { return false; }
 
-        const string separater = ";";
-
         // StringSplitOptions.None keeps empty entries, so "Body;;Arm" yields an empty item. An
         // empty _bodyPart is rejected before the search.
-        string[] check = requiredBodyParts.Split(new string[1]{ separater }, System.StringSplitOptions.None);
+        string[] check = requiredBodyParts.Split(new string[1]{ Separator_BPart }, System.StringSplitOptions.None);
 
         foreach (string s in check)
         {
@@ -64,8 +62,7 @@ public class EquipHall__PS0009 : MonoBehaviour{
 
     public string[] get_requiredBodyParts()
     {
-        const string separater = ";";
-        string[] result = requiredBodyParts.Split(new string[1] { separater }, System.StringSplitOptions.None);
+        string[] result = requiredBodyParts.Split(new string[1] { Separator_BPart }, System.StringSplitOptions.None);
 
         return result;
     }
