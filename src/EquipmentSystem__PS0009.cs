@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
@@ -127,7 +126,7 @@ public class EquipmentSystem__PS0009 : MonoBehaviour
         // requiredBodyParts is ';'-separated; empty pieces such as the one after a trailing ';'
         // are skipped. Every hall sharing any of these parts is emptied, including the target hall
         // itself.
-        string[] bodyParts = ehall.requiredBodyParts.Split(new string[] { EquipHall__PS0009.Separator_BPart }, StringSplitOptions.None);
+        string[] bodyParts = ehall.get_requiredBodyParts();
 
         foreach (string vv in bodyParts)
         {
@@ -370,7 +369,7 @@ public class EquipmentSystem__PS0009 : MonoBehaviour
 
         foreach(EquipHall__PS0009 ehFrag in ehChilds)
         {
-            string[] strs = ehFrag.requiredBodyParts.Split(new string []{EquipHall__PS0009.Separator_BPart}, StringSplitOptions.None);
+            string[] strs = ehFrag.get_requiredBodyParts();
 
             foreach (string vv in strs)
             {
